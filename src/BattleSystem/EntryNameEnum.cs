@@ -1,0 +1,341 @@
+namespace SyviTec.BattleSystem
+{
+    /// <summary>
+    /// 技能的一些效果的名字
+    /// </summary>
+    [System.Serializable]
+    public enum EntryNameEnum
+    {
+        /// <summary>
+        /// Members take implicit values in declaration order, and the type is serializable. If
+        /// stored by number, inserting or reordering a name shifts every later value, so new names
+        /// are appended at the end.
+        /// </summary>
+        Default,
+
+        /// <summary>
+        /// 镇神装备的效果名 //begin
+        /// </summary>
+        SanGuoQunYing,
+        LiangShanQunXiong,
+        QingGuoQingCheng,
+        QianGuLiuFang,
+        ShenGuiZhiYi,
+        WanRenDi,
+        LuanShiMouCheng,
+        JiShiMingYi,
+        ZhongGangYiDan,
+        JieAoBuXun,
+        YiWuFanGu,
+
+        XuanYuanJian,
+        RenHuangYin,
+        LeiGongChui,
+        DongHuangZhong,
+        ShenNongDing,
+        WanHunFan,
+        ZhanXianFeiDao,
+        LingLongTa,
+        KunLunJing,
+        YangZhiYuJingPing,
+        HuangJinSheng,
+        HunYuanJinDou,
+        NvWaShi,
+        FuXiQin,
+        PanGuFu,
+        HouYiGong,
+        XingTianDun,
+        YingLongLin,
+        HeTu,
+        PanGuanBi,
+        ZhuQueYu,
+        WuJinHuoHuLu,
+        ZiJinBaGuaLu,
+
+        /// <summary>
+        /// The member names here line up with the ZhenRongJiBanTypeEnum names, but the two enums
+        /// have separate numbering, so convert between them by name, not by integer.
+        /// </summary>
+        ShenTong_1,
+        ShenTong_2,
+        ShenTong_3,
+        ShenTong_4,
+        ShenTong_5,
+        ShenTong_6,
+        ShenTong_7,
+        ShenTong_8,
+        ShenTong_9,
+        ShenTong_10,
+        ShenTong_11,
+        ShenTong_12,
+        ShenTong_13,
+
+        /// <summary>
+        /// 镇神装备的效果名 //end
+        /// </summary>
+
+        Skill_1,
+        Skill_2,
+        Skill_3,
+        Skill_4,
+        Skill_5,
+        Skill_6,
+        Skill_7,
+        Skill_8,
+        Skill_9,
+        Skill_10,
+        Skill_11,
+        Skill_12,
+        Skill_13,
+        Skill_14,
+        Skill_15,
+        Skill_16,
+        Skill_17,
+        Skill_18,
+        Skill_19,
+        Skill_20,
+        Skill_21,
+        Skill_22,
+        Skill_23,
+        Skill_24,
+        Skill_25,
+        Skill_26,
+        Skill_27,
+        Skill_28,
+        Skill_29,
+        Skill_30,
+        Skill_31,
+        Skill_32,
+        Skill_33,
+        Skill_34,
+        Skill_35,
+        Skill_36,
+        Skill_37,
+        Skill_38,
+        Skill_39,
+        Skill_40,
+        Skill_41,
+        Skill_42,
+        Skill_43,
+        Skill_44,
+        Skill_45,
+        Skill_46,
+        Skill_47,
+        Skill_48,
+        Skill_49,
+        Skill_50,
+        Skill_51,
+        Skill_52,
+        Skill_53,
+        Skill_54,
+        Skill_55,
+        Skill_56,
+        Skill_57,
+        Skill_58,
+        Skill_59,
+        Skill_60,
+        Skill_61,
+        Skill_62,
+        Skill_63,
+        Skill_64,
+        Skill_65,
+        Skill_66,
+        Skill_67,
+        Skill_68,
+        Skill_69,
+        Skill_70,
+        Skill_71,
+        Skill_72,
+        Skill_73,
+        Skill_74,
+        Skill_75,
+
+        ZhenFa_1,
+        ZhenFa_2,
+        ZhenFa_3,
+        ZhenFa_4,
+        ZhenFa_5,
+        ZhenFa_6,
+        ZhenFa_7,
+        ZhenFa_8,
+        ZhenFa_9,
+
+        Enemy_Skill_1,
+        Enemy_Skill_2,
+        Enemy_Skill_3,
+        Enemy_Skill_4,
+        Enemy_Skill_5,
+        Enemy_Skill_6,
+        Enemy_Skill_7,
+        Enemy_Skill_8,
+        Enemy_Skill_9,
+        Enemy_Skill_10,
+        Enemy_Skill_11,
+        Enemy_Skill_12,
+        Enemy_Skill_13,
+        Enemy_Skill_14,
+        Enemy_Skill_15,
+
+        /// <summary>
+        /// 自身BUFF标记 //begin
+        /// </summary>
+        ZhenShe,
+        QieNuo,
+        MeiHuo,
+        LiuXie,
+        ShiXie,
+        MaBi,
+
+        Add_ATK,
+        Add_DEF,
+        Add_MingZhong,
+        Add_ShanBi,
+        Add_Damage,
+        Add_BaoJiResist,
+        Add_BeDamage,
+
+        Reduce_Speed,
+        Reduce_Recovery,
+        Reduce_BeDamage,
+        Reduce_ATK,
+        Reduce_DEF,
+        Reduce_ShanBi,
+        Reduce_MingZhong,
+        Reduce_BaoJiResis,
+
+        Mark_YanQin_Skill_23,
+        Mark_YanQin_Skill_48,
+        Mark_YanQin_Skill_67,
+        /// <summary>
+        /// Per the inline notes, this mark and the _1 mark after it carry two separate bonuses of
+        /// the same skill.
+        /// </summary>
+        Mark_YanQin_Skill_72, //你也放毒+5%
+        Mark_YanQin_Skill_72_1, //你也放毒--减益数量+1
+        Mark_YanQin_Skill_75,
+
+        /// <summary>
+        /// 自身BUFF标记 //end
+        /// </summary>
+        Boss_1,
+        /// <summary>
+        /// Each boss has a base entry and a _1 entry, kept as distinct names.
+        /// </summary>
+        Boss_1_1,
+        Boss_2,
+        Boss_2_1,
+        Boss_3,
+        Boss_3_1,
+        Boss_4,
+        Boss_4_1,
+        Boss_5,
+        Boss_5_1,
+        Boss_6,
+        Boss_6_1,
+        Boss_7,
+        Boss_7_1,
+        Boss_8,
+        Boss_8_1,
+        Boss_9,
+        Boss_9_1,
+
+        /// <summary>
+        /// These numbered skills are appended after earlier groups, so numeric order does not
+        /// follow skill number.
+        /// </summary>
+        Skill_1000,
+        Skill_1001,
+        Skill_1002,
+        Skill_1003,
+        Skill_1004,
+        Skill_1005,
+        Skill_1006,
+        Skill_1007,
+        Skill_1008,
+        Skill_1009,
+        Skill_1010,
+        Skill_1011,
+        Skill_1012,
+        Skill_1013,
+        Skill_1014,
+        Skill_1015,
+        Skill_1016,
+        Skill_1017,
+        Skill_1018,
+        Skill_1019,
+        Skill_1020,
+        Skill_1021,
+        Skill_1022,
+        Skill_1023,
+        Skill_1024,
+        Skill_1025,
+        Skill_1026,
+        Skill_1027,
+        Skill_1028,
+        Skill_1029,
+        Skill_1030,
+        Skill_1031,
+        Skill_1032,
+        Skill_1033,
+        Skill_1034,
+        Skill_1035,
+        Skill_1036,
+        Skill_1037,
+        Skill_1038,
+        Skill_1039,
+        Skill_1040,
+        Skill_1041,
+        Skill_1042,
+        Skill_1043,
+        Skill_1044,
+        Skill_1045,
+        Skill_1046,
+        Skill_1047,
+        Skill_1048,
+        Skill_1049,
+        Skill_1003_1,
+        Skill_1013_1,
+        Skill_1017_1,
+        Skill_1021_1,
+        Skill_1025_1,
+        Skill_1029_1,
+        Skill_1047_1,
+
+        ZhenFa_2_1,
+
+        ZhongJu_1,
+        ZhongJu_2,
+        ZhongJu_3,
+        ZhongJu_4,
+        ZhongJu_5,
+
+        /// <summary>
+        /// Skill_76 onward are listed here, far from Skill_75, so their enum values are not
+        /// contiguous with the first Skill block.
+        /// </summary>
+        Skill_76,
+        Skill_77,
+        Skill_78,
+        Skill_79,
+        Skill_80,
+        Skill_81,
+        Skill_82,
+        Skill_83,
+        Skill_84,
+        Skill_85,
+        Skill_86,
+        Skill_87,
+        Skill_1050,
+        Skill_1051,
+        Skill_1052,
+        Skill_1053,
+        Skill_1054,
+        Skill_1055,
+        Skill_1056,
+        Skill_1057,
+        /// <summary>
+        /// A bond name added after the others. It is also the last member of ZhenRongJiBanTypeEnum.
+        /// </summary>
+        XiXingQuJing,
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using SyviTec.BattleSystem;
+
+namespace SyviTec.CharacterSystem
+{
+    /// <summary>
+    /// Has no behaviour; both Unity callbacks are empty.
+    /// </summary>
+    public class ZhenRong_Record : MonoBehaviour
+    {
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+    }
+}
