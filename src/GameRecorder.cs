@@ -399,7 +399,7 @@ namespace SyviTec
         /// other type, GetAssetData returns null when the type is absent from the list, and the
         /// update then throws.
         /// </summary>
-        public void ChangeAssset(AssetType assetType, long Value, bool AddTure_FalseReduce)
+        public void ChangeAssset(AssetType assetType, long Value, bool AddTure_FalseReduce = true)
         {
             if (assetType == AssetType.YuLingShiEXP)
             {

@@ -393,7 +393,7 @@ public class Test : MonoBehaviour
 
     void CheckEquipPercent()
     {
-        Dictionary<int, List<EquipPercent>> dic = PropHelper.equipLevel_PercentTables_dic;
+        Dictionary<int, EquipLevel_PercentTable> dic = PropHelper.equipLevel_PercentTables_dic;
     }
 
 

@@ -13,7 +13,7 @@ namespace SyviTec.BattleSystem
     {
         public bool CanTrrigerOrNor(ActionData actionData)
         {
-            if (actionData.Action_Cha.Cur_State!=StateType.Action)
+            if (actionData.Action_Cha.Cur_State!=StateType.Alive)
             {
                 return false;
             }

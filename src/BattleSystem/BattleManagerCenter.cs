@@ -229,13 +229,13 @@ namespace SyviTec.BattleSystem
             if (_battleTargetType == BattleTargetType.WorldBoss)
             {
                 WorldBossManage worldBossManage = OverAllData_Controller.GameRecorder.worldBossManage;
-                BossHP = worldBossManage.RemandHP;
+                BossHP = (BigInteger)worldBossManage.RemandHP;
                 foreach (Battle_Character battle_Character in battle_Characters_CurBattle)
                 {
                     if (battle_Character.Cur_BattleType == Character_BattleType.Enemy
                         && battle_Character.Cur_State == StateType.Alive)
                     {
-                        battle_Character.battle_Character_Info.Cur_HP = worldBossManage.RemandHP;
+                        battle_Character.battle_Character_Info.Cur_HP = (BigInteger)worldBossManage.RemandHP;
                         battle_Character.Battle_InfoShow_UI.RefreBloodAndNuQi();
                     }
                 }

@@ -240,6 +240,14 @@ namespace SyviTec.BattleSystem
         }
 
         /// <summary>
+        /// The forms the skill entries call: enemy (or ISEnemy) picks the other side, player keeps
+        /// the living ones; with no argument, the living enemies.
+        /// </summary>
+        public List<Battle_Character> GetCha_Dead_Alive(bool enemy = true, bool player = true) => GetCha_Dead_Alive(enemy, player, false);
+
+        public List<Battle_Character> GetCha_Dead_Alive(bool ISEnemy) => GetCha_Dead_Alive(ISEnemy, true, false);
+
+        /// <summary>
         /// Stops tweens and animations and hides the object; the character stays in the battle
         /// list.
         /// </summary>

@@ -91,7 +91,7 @@ namespace SyviTec.BattleSystem
         /// <summary>
         /// SP is kept between 0 and MaxSP, for example 95 plus 10 gives 101.
         /// </summary>
-        public void  Sp_Change(int Value, bool Add)
+        public void  Sp_Change(int Value, bool Add = true)
         {
             if (Add)
             {
@@ -132,7 +132,7 @@ namespace SyviTec.BattleSystem
             this.Battle_Character.Battle_InfoShow_UI.RefreshEntry();
         }
 
-        public void AddEntry(EntryNameEnum entryNameEnum, int Level, int StayRound)
+        public void AddEntry(EntryNameEnum entryNameEnum, int Level, int StayRound = 0)
         {
             this.AddEntry(new EntryRecord(entryNameEnum, Level, StayRound));
         }
@@ -237,7 +237,7 @@ namespace SyviTec.BattleSystem
             }
             // Only a living target of a normal attack strikes back, and this also happens on a
             // miss.
-            if (this.Battle_Character.Cur_State == StateType.Alive && MonoSingleton<BattleManagerCenter>.Instance.CurrentAction != null && MonoSingleton<BattleManagerCenter>.Instance.CurrentAction.ActionType == ActionTypeEnum.common_attack)
+            if (this.Battle_Character.Cur_State == StateType.Alive && MonoSingleton<BattleManagerCenter>.Instance.CurrentAction != null && MonoSingleton<BattleManagerCenter>.Instance.CurrentAction.ActionType == ActionType.CommonAttack)
             {
                 damage_Recorder.CulFanJi(this.Battle_Character, Attaker);
             }
@@ -327,8 +327,8 @@ namespace SyviTec.BattleSystem
             }
             this.Battle_Character.SetState(StateType.Dead);
             this.Battle_Character.battle_Character_Anim.DeadAnim();
-            // Loot drops only for enemies, and only in kill-all battles.
-            if (this.Battle_Character.Cur_BattleType == Character_BattleType.Enemy && MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetEnum.killAll)
+            // Loot drops only for enemies, and only in map battles.
+            if (this.Battle_Character.Cur_BattleType == Character_BattleType.Enemy && MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetType.Map)
             {    //如果有掉落物，试着掉落。
                 MonoSingleton<UIManager>.Instance.GetUIWindows<UI.UIPanel_DropProp>().Dropprop(Cur_Cha.GetDropProp(), this.Battle_Character.HeiQuan.transform.position);
             }

@@ -71,7 +71,7 @@ namespace SyviTec.BattleSystem
             deadLabel.Hide();
             this.Battle_Character = battle_Character;
             // Friendly fighters get a green health bar; everyone else gets red.
-            if (battle_Character.Cur_BattleType == CharacterBattleType.Friend)
+            if (battle_Character.Cur_BattleType == Character_BattleType.Player)
             {
 
                 Blood.color = new Color(104f / 255f, 230f / 255f, 41f / 255f, 255f / 255f);

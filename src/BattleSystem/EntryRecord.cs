@@ -14,7 +14,7 @@ namespace SyviTec.BattleSystem
         {
         }
 
-        public EntryRecord(EntryNameEnum entryNameEnum, int Lv, int STAY)
+        public EntryRecord(EntryNameEnum entryNameEnum, int Lv, int STAY = 0)
         {
             EntryNameEnum = entryNameEnum;
             Level = Lv;

@@ -1,5 +1,5 @@
 using SyviTec.CharacterSystem;
-using static SyviTec.CharacterSystem.CharacterInfo;
+using static SyviTec.BattleSystem.Battle_Character_Info;
 namespace SyviTec.BattleSystem
 {
     public class Entry_LuanShiMouCheng : EntryMotherClass

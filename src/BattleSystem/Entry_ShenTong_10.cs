@@ -20,7 +20,7 @@ namespace SyviTec.BattleSystem
 
             var _BigInteger =  sickMan.battle_Character_Info.BattleData_Manager.GetFinalValue((CharacterSystem.PropertyTypeEnum.HP))*Base*entryRecord.Level/100;
             
-            sickMan.battle_Character_Info.BattleData_Manager.ChangeProprtyValue(CharacterSystem.PropertyTypeEnum.HP, (double)_BigInteger, isAdd: false, isShowNumberAni: true);
+            sickMan.battle_Character_Info.ReduceHP(_BigInteger);
         }
         
 

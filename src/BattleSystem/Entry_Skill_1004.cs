@@ -1,7 +1,7 @@
 using System;
 using SyviTec.CharacterSystem;
 using SyviTec.DataSystem;
-using SyviTec.Skill;
+using SyviTec.SkillSystem;
 
 namespace SyviTec.BattleSystem
 {

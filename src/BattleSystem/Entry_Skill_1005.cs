@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Numerics;
 using SyviTec.CharacterSystem;
 using SyviTec.DataSystem;
-using SyviTec.Skill;
+using SyviTec.SkillSystem;
 
 namespace SyviTec.BattleSystem
 {

@@ -1,7 +1,7 @@
 using FrameWorkHelper;
 using System.Numerics;
 using UnityEngine;
-using static SyviTec.BattleSystem.ActionEnum;
+using static SyviTec.BattleSystem.ActionType;
 
 namespace SyviTec.BattleSystem
 {

@@ -440,7 +440,7 @@ namespace SyviTec.BattleSystem
             {
                 Addition_ += DropAddition_Percent;
                 // Character 1 is the player; their Lucky value adds to the drop percent.
-                Character_Self _Character_0 = OverAllData_Controller.Cha_Dic[1];
+                Character_NPC _Character_0 = OverAllData_Controller.Cha_Dic[1];
                 Addition_ += (int)_Character_0.BattleData_Manager.GetFinalValue(PropertyTypeEnum.Lucky, null);
                 //掉落额外增幅
                 Addition_ += OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(Mark_Enum.All_Enemy_Drop);
@@ -466,7 +466,7 @@ namespace SyviTec.BattleSystem
             return SaoDangAddition_Percent;
         }
 
-        public void ChangeZhenRong(int Index, bool AddTrue_Reducefalse)
+        public void ChangeZhenRong(int Index, bool AddTrue_Reducefalse = true)
         {
             if (AddTrue_Reducefalse)
             {
@@ -484,7 +484,7 @@ namespace SyviTec.BattleSystem
 
         public BigInteger GetSaoDangZhenRong_ZhanLi()
         {
-            Character_Self _Character_Self = OverAllData_Controller.Cha_Dic[1];
+            Character_NPC _Character_Self = OverAllData_Controller.Cha_Dic[1];
             BigInteger BigInteger = 0;
             foreach (var item in SaoDangZhenRong)
             {
@@ -553,7 +553,7 @@ namespace SyviTec.BattleSystem
         {
             ReduceRound_1(Value);
             // 如果是挑战，启动战斗
-            if (MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetType.Challenge)
+            if (MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetType.Map)
             {
                 MonoSingleton<BattleManagerCenter>.Instance.EnterBattleForMap();
             }
@@ -655,7 +655,7 @@ namespace SyviTec.BattleSystem
             long Value = GetNextAddition();
             AdditionCur += Value;
             CurStrength += 1;
-            Character_Self _Character_Self = OverAllData_Controller.Cha_Dic[1];
+            Character_NPC _Character_Self = OverAllData_Controller.Cha_Dic[1];
             _Character_Self.BattleData_Manager.ChangeProprtyValue(shengShouData.Property1, Value, false, true);
             _Character_Self.BattleData_Manager.ChangeProprtyValue(shengShouData.Property2, Value, false, true);
             // Checked after the increment, so this fires when upgrading from levels 0, 250, 500
@@ -707,7 +707,7 @@ namespace SyviTec.BattleSystem
             long Heci = (CurStrength + 250) / 250;
             if (Heci > special)
             {
-                Character_Self _Character_Self = OverAllData_Controller.Cha_Dic[1];
+                Character_NPC _Character_Self = OverAllData_Controller.Cha_Dic[1];
                 _Character_Self.BattleData_Manager.ChangeProprtyValue(mapRecorder.Map_Data.ShengShouData.Property3, Heci - special, true, true);
                 special = Heci;
             }

@@ -94,7 +94,7 @@ namespace SyviTec.CharacterSystem
         /// <summary>
         /// 对记录表内属性进行改变
         /// </summary>
-        public void ChangeProprtyValue(PropertyTypeEnum propertyTypeEnum, double Value, bool percent, bool Add)
+        public void ChangeProprtyValue(PropertyTypeEnum propertyTypeEnum, double Value, bool percent = false, bool Add = true)
         {
             GetData(propertyTypeEnum).ChangeValue(Value, percent, Add);
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static SyviTec.PropSystem.ConfigDataControllerCenter;
+using static SyviTec.ConfigDataControllerCenter;
 
 namespace SyviTec.CharacterSystem
 {

@@ -95,5 +95,15 @@ namespace SyviTec.CharacterSystem
         /// 幸运值
         /// </summary>
         Lucky,
+
+        /// <summary>
+        /// 生命上限扩展(突破等级上限)
+        /// </summary>
+        MAX_HP_EX,
+
+        /// <summary>
+        /// 攻击上限扩展(突破等级上限)
+        /// </summary>
+        MAX_ATK_EX,
     }
 }

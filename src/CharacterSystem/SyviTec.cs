@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using SyviTec.PropSystem;
-using static SyviTec.PropSystem.ConfigDataControllerCenter;
+using static SyviTec.ConfigDataControllerCenter;
 
 namespace SyviTec.CharacterSystem
 {

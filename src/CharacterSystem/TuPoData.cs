@@ -1,6 +1,6 @@
 using System;
 using SyviTec.PropSystem;
-using static SyviTec.PropSystem.ConfigDataControllerCenter;
+using static SyviTec.ConfigDataControllerCenter;
 
 namespace SyviTec.CharacterSystem
 {

@@ -6,7 +6,7 @@ using UI.FrameWork;
 using UnityEngine;
 using SyviTec.BattleSystem;
 using SyviTec.PropSystem;
-using static SyviTec.PropSystem.ConfigDataControllerCenter;
+using static SyviTec.ConfigDataControllerCenter;
 
 namespace SyviTec.CharacterSystem
 { /// <summary>
@@ -206,9 +206,9 @@ namespace SyviTec.CharacterSystem
             }
             foreach (var item in this.GetZhenFaData.ZhenFa_Skill)
             {
-                // Only TrriggerImmediately effects are applied on load; UnloadZhenFa reverses
+                // Only ChangeBattleProperty effects are applied on load; UnloadZhenFa reverses
                 // exactly this set.
-                if(item.EffectNameEnum== EffectNameEnum.TrriggerImmediately)
+                if(item.EffectNameEnum== EffectNameEnum.ChangeBattleProperty)
                 {
                     item.GetReflectionClass().TrrigerDaily(OverAllData_Controller.Cha_Dic[1], item);
                 }
@@ -222,7 +222,7 @@ namespace SyviTec.CharacterSystem
             }
             foreach (var item in this.GetZhenFaData.ZhenFa_Skill)
             {
-                if (item.EffectNameEnum == EffectNameEnum.TrriggerImmediately)
+                if (item.EffectNameEnum == EffectNameEnum.ChangeBattleProperty)
                 {
                     item.GetReflectionClass().ReverseTrriger(OverAllData_Controller.Cha_Dic[1], item);
                 }

@@ -783,7 +783,7 @@ namespace SyviTec.KeJinSystem
         public List<PlayerZhengDouRecord> GetEnemyInSeat(ZhenYing ZhenYing, int SeatIndex)
         {
             List<PlayerZhengDouRecord> RiLi = playerZhengDouRecords.FindAll(a
-                 => a.CurZhengYing != ZhenYing && a.PlayerState == PlayerState.Normal
+                 => a.CurZhengYing != ZhenYing && a.PlayerState == PlayerState.Idle
                  && a.Cha_Cur_Seat == SeatIndex && a.Cur_HP > 0);
             return RiLi;
         }
@@ -795,7 +795,7 @@ namespace SyviTec.KeJinSystem
         public List<PlayerZhengDouRecord> GetDef(ZhenYing ZhenYing, int SeatIndex)
         {
             return playerZhengDouRecords.FindAll(a
-                 => a.CurZhengYing == ZhenYing && a.PlayerState == PlayerState.Normal
+                 => a.CurZhengYing == ZhenYing && a.PlayerState == PlayerState.Idle
                  && a.Cha_Cur_Seat == SeatIndex);
         }
 
@@ -808,7 +808,7 @@ namespace SyviTec.KeJinSystem
         public List<PlayerZhengDouRecord> GetAttacker(ZhenYing ZhenYing, int SeatIndex)
         {
             return playerZhengDouRecords.FindAll(a => a.CurZhengYing != ZhenYing
-                && a.PlayerState == PlayerState.Normal && a.Cha_Cur_Seat == SeatIndex);
+                && a.PlayerState == PlayerState.Idle && a.Cha_Cur_Seat == SeatIndex);
         }
 
         internal bool IsBattling(int Index)

@@ -101,7 +101,7 @@ namespace SyviTec.KeJinSystem
         {
             JieSuo = true;
 
-            Int64 Nums = OverAllData_Controller.GameRecorder.GetPropNums(GetData.LevelUpRemandPropid);
+            Int64 Nums = (Int64)OverAllData_Controller.GameRecorder.GetPropNums(GetData.LevelUpRemandPropid);
             if (Nums > 0)
             {
                 OverAllData_Controller.GameRecorder.ChangeProp(GetData.LevelUpRemandPropid, Nums, false);

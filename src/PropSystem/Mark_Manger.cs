@@ -71,7 +71,7 @@ namespace SyviTec.PropSystem
         /// <summary>
         /// 增加标记
         /// </summary>
-        public void AddMake(Mark_Enum mark_Enum, int Value)
+        public void AddMake(Mark_Enum mark_Enum, int Value = 1)
         {
             // The addition runs unchecked, so a large Value can wrap the count to a negative
             // number. The check below catches that and clamps it.

@@ -306,7 +306,7 @@ namespace SyviTec.PropSystem
 
     }
 
-    public static List<PropRecorder> GetPlusList(this List<PropRecorder> Target, int Plus)
+    public static List<PropRecorder> GetPlusList(this List<PropRecorder> Target, int Plus = 2)
     {
       List<PropRecorder> result = new List<PropRecorder>();
       foreach (var item in Target)
@@ -456,16 +456,16 @@ namespace SyviTec.PropSystem
     private static void GenerateEquipMayProperty()
     {
       MayEquipPropertyDic = new Dictionary<EquipType, List<PropertyTypeEnum>>();
-      MayEquipPropertyDic.Add(EquipType.Left_WPN, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.BaoJi, PropertyTypeEnum.BaoJi_Damage, PropertyTypeEnum.DamageAddition, PropertyTypeEnum.Igonore_DEF });
-      MayEquipPropertyDic.Add(EquipType.Right_WPN, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.ShanBi, PropertyTypeEnum.BaoJi_Resist, PropertyTypeEnum.RetrunDamage });
-      MayEquipPropertyDic.Add(EquipType.Armour, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.ShanBi, PropertyTypeEnum.DamageReduce, PropertyTypeEnum.Lucky });
-      MayEquipPropertyDic.Add(EquipType.HandArmour, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.BaoJi_Resist, PropertyTypeEnum.Recovery });
-      MayEquipPropertyDic.Add(EquipType.Riding, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.BaoJi_Damage, PropertyTypeEnum.LianJi, PropertyTypeEnum.DamageAddition });
-      MayEquipPropertyDic.Add(EquipType.Ring, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.FanJi });
-      MayEquipPropertyDic.Add(EquipType.Necklace, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.Lucky });
-      MayEquipPropertyDic.Add(EquipType.Cuff, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.HP, PropertyTypeEnum.XiXie, PropertyTypeEnum.Igonore_DEF, PropertyTypeEnum.Lucky });
+      MayEquipPropertyDic.Add(EquipType.Weapon, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.BaoJi, PropertyTypeEnum.BaoJi_Damage, PropertyTypeEnum.DamageAddition, PropertyTypeEnum.Igonore_DEF });
+      MayEquipPropertyDic.Add(EquipType.Cape, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.ShanBi, PropertyTypeEnum.BaoJi_Resist, PropertyTypeEnum.RetrunDamage });
+      MayEquipPropertyDic.Add(EquipType.Cloth, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.ShanBi, PropertyTypeEnum.DamageReduce, PropertyTypeEnum.Lucky });
+      MayEquipPropertyDic.Add(EquipType.HuWan, new List<PropertyTypeEnum>() { PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.BaoJi_Resist, PropertyTypeEnum.Recovery });
+      MayEquipPropertyDic.Add(EquipType.XieZi, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.BaoJi_Damage, PropertyTypeEnum.LianJi, PropertyTypeEnum.DamageAddition });
+      MayEquipPropertyDic.Add(EquipType.JieZhi, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.FanJi });
+      MayEquipPropertyDic.Add(EquipType.XiangLian, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.MingZhong, PropertyTypeEnum.Lucky });
+      MayEquipPropertyDic.Add(EquipType.GuaZhui, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.HP, PropertyTypeEnum.XiXie, PropertyTypeEnum.Igonore_DEF, PropertyTypeEnum.Lucky });
       MayEquipPropertyDic.Add(EquipType.Belt, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.Speed, PropertyTypeEnum.Igonore_DEF });
-      MayEquipPropertyDic.Add(EquipType.Stone, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.BaoJi, PropertyTypeEnum.DamageReduce });
+      MayEquipPropertyDic.Add(EquipType.HuFu, new List<PropertyTypeEnum>() { PropertyTypeEnum.ATK, PropertyTypeEnum.DEF, PropertyTypeEnum.HP, PropertyTypeEnum.BaoJi, PropertyTypeEnum.DamageReduce });
     }
 
     public static EquipLevel_PercentTable GetEquipLevel_PercentTable(int Index)
@@ -567,13 +567,13 @@ namespace SyviTec.PropSystem
 
         return GetSingleValue(propID);
       long value = (long)OverAllData_Controller.GetProp(propID).ValueCost * Nums;
-      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(FrameWorkHelper.Mark_Enum.Store_Sell_Price);
+      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(Mark_Enum.Store_Sell_Price);
       return ToolClass.Cul_Percent_ToInt(value, Percent, true);
     }
     public static int GetCanBuyCount(int Prop)
     {
       int Value = OverAllData_Controller.GetProp(Prop).ValueCost;
-      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(FrameWorkHelper.Mark_Enum.Store_Sell_Price);
+      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(Mark_Enum.Store_Sell_Price);
       long Gold = (long)OverAllData_Controller.GameRecorder.GetAssetValue(AssetType.Money);
       // Discount factor. A Percent of 20 gives 0.8, so 1000 gold buys floor(1000 / (50 * 0.8)) =
       // 25 of a 50-cost item. A cost or factor of zero divides by zero in floating point.
@@ -589,7 +589,7 @@ namespace SyviTec.PropSystem
     public static int GetSingleValue(int propID)
     {
       int value = OverAllData_Controller.GetProp(propID).ValueCost;
-      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(FrameWorkHelper.Mark_Enum.Store_Sell_Price);
+      int Percent = OverAllData_Controller.GameRecorder.Mark_Manger.GetMakeCount(Mark_Enum.Store_Sell_Price);
       value = ToolClass.Cul_Percent_ToInt(value, Percent, true);
       if (value < 1)
       {
@@ -602,7 +602,7 @@ namespace SyviTec.PropSystem
   [Serializable]
   public struct PropRecorder
   {
-    public PropRecorder(int _PropID, long _Nums)
+    public PropRecorder(int _PropID, long _Nums = 1)
     {
       PropID = _PropID;
       Nums = _Nums;

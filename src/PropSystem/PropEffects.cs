@@ -1,5 +1,5 @@
 using SyviTec.CharacterSystem;
-using SyviTec.FrameWorkHelper;
+using FrameWorkHelper;
 using UI.FrameWork;
 using SyviTec.UI;
 using UnityEngine;

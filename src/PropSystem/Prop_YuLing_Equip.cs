@@ -80,7 +80,7 @@ namespace SyviTec.PropSystem
         }
 
         /// <summary>
-        /// Only effects with no effect name count as plain properties; the entry effect is left
+        /// Only ChangeBattleProperty effects count as plain properties; the entry effect is left
         /// out.
         /// </summary>
         public List<EffectRecoder> GetAllProperty()
@@ -88,7 +88,7 @@ namespace SyviTec.PropSystem
             List<EffectRecoder> re = new List<EffectRecoder>();
             foreach (var item in Property)
             {
-                if (item.EffectNameEnum == EffectNameEnum.None)
+                if (item.EffectNameEnum == EffectNameEnum.ChangeBattleProperty)
                 {
                     re.Add(item);
                 }
@@ -140,7 +140,7 @@ namespace SyviTec.PropSystem
             foreach (var item in LevelUpRemandProp)
             {
                 // Integer division rounds down, and a required count of zero would throw.
-                Int64 num = OverAllData_Controller.GameRecorder.GetPropNums(item.PropID) / item.Nums;
+                Int64 num = (Int64)(OverAllData_Controller.GameRecorder.GetPropNums(item.PropID) / item.Nums);
                 if (num<re)
                 {
                     re = num;

@@ -22,7 +22,7 @@ namespace SyviTec.PropSystem
         }
         public bool Sell;
 
-        public Store_ZheKou_Record(int PropID, int Nums, int _ZheKou, bool Initail)
+        public Store_ZheKou_Record(int PropID, int Nums, int _ZheKou, bool Initail = false)
         {
             PropRecorder = new PropRecorder(PropID, Nums);
             ZheKou = _ZheKou;

@@ -134,7 +134,7 @@ namespace SyviTec.TaskSystem
                 if (_list.Count > 0)
                 {
                     int param = ToolClass.GetRandomObjectInList<int>(_list);
-                    YuLingIndex_Config yuLingIndex_Config = ConfigDataControllerCenter.Instance.YuLingIndex_Dic[param];
+                    SyviTec_SettingData yuLingIndex_Config = ConfigDataControllerCenter.Instance.YuLingIndex_Dic[param];
                     yuLingIndex_Config.GenerateSyviTec_Cha(OverAllData_Controller.Cha_Dic[1]);
                     
                         FrameWorkHelper.MonoSingleton<UIManager>.Instance.GetUIWindows<UIBlock_NewSyviTec>().EnterThisPanel(param, Talk);

@@ -136,7 +136,7 @@ namespace SyviTec.UI
                 return;
             }
             // A battle already in progress blocks the challenge before any ticket is spent.
-            if(FrameWorkHelper.MonoSingleton<BattleManagerCenter>.Instance._battleTargetType != BattleTargetType.None)
+            if(FrameWorkHelper.MonoSingleton<BattleManagerCenter>.Instance._battleTargetType != BattleTargetType.Map)
             {
                 FrameWorkHelper.MonoSingleton<UIManager>.Instance.GetUIWindows<UIOverAllTipsPanel>().EnterThisPanel(null, "Tips_34", null);
                 return;

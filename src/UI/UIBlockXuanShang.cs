@@ -117,9 +117,9 @@ namespace SyviTec.UI
             }
             else
             {
-                // A new battle is only allowed while the battle manager's target type is Arena;
+                // A new battle is only allowed while the battle manager's target type is Map (only the idle map battle runs);
                 // otherwise tip Tips_34 is shown and the ticket is kept.
-                if (FrameWorkHelper.MonoSingleton<SyviTec.BattleSystem.BattleManagerCenter>.Instance._battleTargetType != SyviTec.BattleSystem.BattleTargetType.Arena)
+                if (FrameWorkHelper.MonoSingleton<SyviTec.BattleSystem.BattleManagerCenter>.Instance._battleTargetType != SyviTec.BattleSystem.BattleTargetType.Map)
                 {
                     FrameWorkHelper.MonoSingleton<UIManager>.Instance.GetUIWindows<UIOverAllTipsPanel>().EnterThisPanel(null,"Tips_34");
                 }

@@ -62,7 +62,7 @@ namespace SyviTec.UI
             // The range runs from 1 up to the amount held, and the picker starts at the maximum.
             SetThisFrame(1, (int)PropNmus, true);
         }
-        public void SetThisFrame(int Min, int Max, bool MaxChoose)
+        public void SetThisFrame(int Min, int Max, bool MaxChoose = false)
         {
             MinCount = Min;
             MaxCount = Max;

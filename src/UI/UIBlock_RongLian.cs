@@ -199,7 +199,7 @@ namespace SyviTec.UI
         {
 
             EquiFrameList = new List<Object_Frame_Choose>();
-            AddChildToList<Object_Frame_Choose>(EquiFrameList, CangKuObjectGrid.transform);
+            ToolClass.AddChildToList<Object_Frame_Choose>(EquiFrameList, CangKuObjectGrid.transform);
             foreach (var i in EquiFrameList)
             {
                 UIEventListener.Get(i.gameObject).onClick = ObjectClickEvent;
@@ -212,7 +212,7 @@ namespace SyviTec.UI
         {
             // Frames beyond the current page's items are shown empty; with 25 per page and 7 items
             // on the last page, frames 7 to 24 are emptied.
-            LoadGrid_ToList_Count_GO<Object_Frame_Choose>(EquiFrameList, OnePageCount, "Object_Frame_Choose", CangKuObjectGrid, ObjectClickEvent, 150, 150);
+            ToolClass.LoadGrid_ToList_Count_GO<Object_Frame_Choose>(EquiFrameList, OnePageCount, "Object_Frame_Choose", CangKuObjectGrid, ObjectClickEvent, 150, 150);
 
             for (int i = 0; i < EquiFrameList.Count; i++)
             {

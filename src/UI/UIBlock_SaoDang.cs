@@ -59,8 +59,8 @@ namespace SyviTec.UI
             {
                 // The toggle flips the stored setting first and then mirrors it on the checkbox,
                 // so the stored setting stays the single source of state.
-                GameRecorder.PlayerSetting_OnGame.AutoGetSaoDangProp = !GameRecorder.PlayerSetting_OnGame.AutoGetSaoDangProp;
-                AutoGetSaoDang.SetState(GameRecorder.PlayerSetting_OnGame.AutoGetSaoDangProp);
+                OverAllData_Controller.PlayerSetting_OnGame.AutoGetSaoDangProp = !OverAllData_Controller.PlayerSetting_OnGame.AutoGetSaoDangProp;
+                AutoGetSaoDang.SetState(OverAllData_Controller.PlayerSetting_OnGame.AutoGetSaoDangProp);
             };
         }
 
@@ -83,10 +83,10 @@ namespace SyviTec.UI
             CurMapIndex = MapIndex;
             // The recorder is cached here, and Refresh and Update rely on EnterThisPanel having
             // run first.
-            Cur_MapRecorder = GameRecorder.GetMapRecorder(CurMapIndex);
+            Cur_MapRecorder = OverAllData_Controller.GetMapRecorder(CurMapIndex);
             SetVisible(true);
             Refresh();
-            AutoGetSaoDang.SetState(GameRecorder.PlayerSetting_OnGame.AutoGetSaoDangProp);
+            AutoGetSaoDang.SetState(OverAllData_Controller.PlayerSetting_OnGame.AutoGetSaoDangProp);
         }
 
         public void Refresh()

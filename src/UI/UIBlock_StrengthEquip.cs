@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FrameWorkHelper;
 using UI.FrameWork;
 using UnityEngine;
 using SyviTec.CharacterSystem;

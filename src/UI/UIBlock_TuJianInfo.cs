@@ -83,9 +83,9 @@ namespace SyviTec.UI
             else
             {
                 bool CanLevelUP = false;
-                for (int i = 0; i < GameRecorder.Cha_Dic[1].tuJianData_RecordsList.Count; i++)
+                for (int i = 0; i < OverAllData_Controller.Cha_Dic[1].tuJianData_RecordsList.Count; i++)
                 {
-                    var Cur = GameRecorder.Cha_Dic[1].tuJianData_RecordsList[i];
+                    var Cur = OverAllData_Controller.Cha_Dic[1].tuJianData_RecordsList[i];
                     // The loop keeps leveling while experience covers the cost, so one click can
                     // raise an entry by several levels. It ends only if LevelUp lowers CurEXp or
                     // raises the cost.
@@ -136,7 +136,7 @@ namespace SyviTec.UI
         public void SetThis(int ID)
         {
             EnemyID = ID;
-            Cur_TuJian = GameRecorder.Cha_Dic[1].GetTuJian(EnemyID);
+            Cur_TuJian = OverAllData_Controller.Cha_Dic[1].GetTuJian(EnemyID);
             Enemy_Preset = ConfigDataControllerCenter.Instance.EnemyDic[ID];
             RefreshData();
         }
@@ -166,7 +166,7 @@ namespace SyviTec.UI
         {
             if (RedPoint != null)
             {
-                RedPoint.gameObject.SetActive(OverAllData_Controller.Tips_Check_Function.CheckTuJianCanLevel(Cur_TuJian));
+                RedPoint.gameObject.SetActive(Tips_Check_Function.CheckTuJianCanLevel(Cur_TuJian));
             }
         }
     }

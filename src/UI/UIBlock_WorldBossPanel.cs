@@ -131,7 +131,7 @@ namespace SyviTec.UI
         }
         /// <summary>
         /// Same gate as the bounty challenge: prop 91 is needed, the buy flow opens without it, and
-        /// a battle starts only while the target type is Arena.
+        /// a battle starts only while the target type is Map (only the idle map battle runs).
         /// </summary>
         void TiaoZhanClick()
         {
@@ -141,7 +141,7 @@ namespace SyviTec.UI
             }
             else
             {
-                if (FrameWorkHelper.MonoSingleton<SyviTec.BattleSystem.BattleManagerCenter>.Instance._battleTargetType != SyviTec.BattleSystem.BattleTargetType.Arena)
+                if (FrameWorkHelper.MonoSingleton<SyviTec.BattleSystem.BattleManagerCenter>.Instance._battleTargetType != SyviTec.BattleSystem.BattleTargetType.Map)
                 {
                     FrameWorkHelper.MonoSingleton<UIManager>.Instance.GetUIWindows<UIOverAllTipsPanel>().EnterThisPanel(null, "Tips_34");
                 }

@@ -47,7 +47,7 @@ namespace SyviTec.UI
                 //初级 中级格子
                 QiZi.gameObject.SetActive(true);
                 DaBenYing.gameObject.SetActive(false);
-                if (diKuaiData.ZhenYingBelong == ZhenYing.None)
+                if (diKuaiData.ZhenYingBelong == ZhenYing.Default)
                 {
                     QiZi.spriteName = "中立旗";
                 }

@@ -19,7 +19,7 @@ namespace SyviTec.UI
         private UISprite JianTou;
         public void SetThisFrame(PlayerZhengDouRecord playerZhengDouRecord, UIBlockPlayerMove uIBlockPlayerMove)
         {
-            if (playerZhengDouRecord.PlayerState == PlayerState.Command)
+            if (playerZhengDouRecord.PlayerState == PlayerState.Idle)
             {
                 gameObject.SetActive(false);
                 return;

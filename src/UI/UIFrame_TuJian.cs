@@ -49,8 +49,8 @@ namespace SyviTec.UI
             {
                 // Each cell polls its own entry every frame, which means GetTuJian runs once per
                 // visible cell per frame.
-                RedPoint.gameObject.SetActive(OverAllData_Controller.Tips_Check_Function.CheckTuJianCanLevel(
-                    GameRecorder.Cha_Dic[1].GetTuJian(TuJianIndex)));
+                RedPoint.gameObject.SetActive(Tips_Check_Function.CheckTuJianCanLevel(
+                    OverAllData_Controller.Cha_Dic[1].GetTuJian(TuJianIndex)));
             }
         }
     }

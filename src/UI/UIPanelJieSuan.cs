@@ -56,7 +56,7 @@ namespace SyviTec.UI
             for (int i = 0; i < enumsList.Count; i++)
             {
                 uIFrame_JieSuansList[i].SetThisFrame(enumsList[i]);
-                Point += JieSuanHelper.GetFinalCount(enumsList[i]);
+                Point += (long)JieSuanHelper.GetFinalCount(enumsList[i]);
             }
             HeJi.text = string.Format("{0}:{1}", TextHelper.GetTureText("UI_243"), Point);
         }

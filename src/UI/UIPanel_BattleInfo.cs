@@ -83,7 +83,7 @@ namespace SyviTec.UI
             if (Enemy.Count < 1)
                 return;
 
-            if(MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetType.MainMap)
+            if(MonoSingleton<BattleManagerCenter>.Instance._battleTargetType == BattleTargetType.Map)
             {
                 GuanKa.text = string.Format(TextHelper.GetTureText ("BattleTypeMap_Name"), BattleScenes.ZhenRong.GetMapRecorder.CurRound) ;
             }

@@ -47,10 +47,10 @@ namespace SyviTec.UI
             Money.text = Value.ToString();
             // The bought props are granted before prop 80 is charged; both calls pass true as the
             // last argument.
-            GameRecorder.ChangeProp(CurID, (long)Curvalue, true, true);
-            GameRecorder.ChangeProp(80, Value, false, true);
+            OverAllData_Controller.GameRecorder.ChangeProp(CurID, (long)Curvalue, true, true);
+            OverAllData_Controller.GameRecorder.ChangeProp(80, Value, false, true);
             // The spent amount is also recorded as a task mark, widened to BigInteger for ToMAX.
-            GameRecorder.Mark_Manger.AddMake(Mark_Enum.Task_Cost_MoneyCount, ((BigInteger)Value).ToMAX());
+            OverAllData_Controller.GameRecorder.Mark_Manger.AddMake(Mark_Enum.Task_Cost_MoneyCount, ((BigInteger)Value).ToMAX());
             MonoSingleton<UIManager>.Instance.GetUIWindows<UIPanel_ShowGetProp>().
                 EnterThisPanel(new PropRecorder(CurID, Curvalue), 0);
             SetVisible(false);

@@ -74,8 +74,8 @@ namespace SyviTec.UI
         void Refresh()
         {
             var CharList = MonoSingleton<BattleManagerCenter>.Instance.battle_Characters_CurBattle;
-            // Only Boss-type combatants that are not unloaded count toward the total and the rows.
-            var BoosList = CharList.FindAll(a => a.Cur_BattleType == FangAnType.Boss && a.Cur_State != StateType.UnLoad);
+            // Only enemy (boss) combatants that are not unloaded count toward the total and the rows.
+            var BoosList = CharList.FindAll(a => a.Cur_BattleType == Character_BattleType.Enemy && a.Cur_State != StateType.UnLoad);
             if (BoosList.Count < 1)
             {
                 return;

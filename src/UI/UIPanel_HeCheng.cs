@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FrameWorkHelper;
 using UI.FrameWork;
 using UnityEngine;
 using SyviTec.PropSystem;
@@ -58,7 +59,7 @@ namespace SyviTec.UI
         [SerializeField]
         private List<UIFrame_PropTypeChoose> TypeButtonList;
         /// <summary>
-        /// Types listed when the chosen type is Prop_Type.Null: LingPai, BaoShi and LingQi.
+        /// Types listed when the chosen type is Prop_Type.All: LingPai, BaoShi and LingQi.
         /// </summary>
         private List<Prop_Type> tempType;
 
@@ -250,7 +251,7 @@ namespace SyviTec.UI
         }
         private void LoadMaxPage()
         {
-            if (CurrentChoosePropType == Prop_Type.Null)
+            if (CurrentChoosePropType == Prop_Type.All)
             {
                 this.TotalyShowProp = OverAllData_Controller.GameRecorder.propRecordersList.FindAll(a => this.tempType.Contains(OverAllData_Controller.GetProp(a.PropID).Prop_Type));
             }

@@ -157,12 +157,12 @@ namespace SyviTec.UI
 		}
 
 		/// <summary>
-		/// Prop_Type.None shows every owned item as a copy of the list. Other types filter through
+		/// Prop_Type.All shows every owned item as a copy of the list. Other types filter through
 		/// Prop_Dic, which must hold every owned PropID.
 		/// </summary>
 		private void LoadMaxPage()
 		{
-			if (this.CurrentChoosePropType == Prop_Type.None)
+			if (this.CurrentChoosePropType == Prop_Type.All)
 			{
 				this.TotalyShowProp = new List<PropRecorder>(OverAllData_Controller.GameRecorder.propRecordersList.ToArray());
 			}

@@ -253,15 +253,15 @@ namespace SyviTec.UI
                 }
             }
             
-            // The item change is applied before fatigue rises, with AddNums times 10 items.
-            OverAllData_Controller.GameRecorder.ChangeProp(95, AddNums * 10,addresource:true);
+            // AddNums times 10 of item 95 are spent before fatigue rises.
+            OverAllData_Controller.GameRecorder.ChangeProp(95, AddNums * 10, false);
             Cur_ShiLian.Cur_PiLao += AddNums;
         }
 
         void EnterBattleEV()
         {
             // A trial cannot start while another battle target is active.
-            if (MonoSingleton<BattleSystem.BattleManagerCenter>.Instance._battleTargetType != BattleSystem.BattleManager.BattleTargetType.None)
+            if (MonoSingleton<BattleSystem.BattleManagerCenter>.Instance._battleTargetType != BattleSystem.BattleTargetType.Map)
             {
                 MonoSingleton<global::UI.FrameWork.UIManager>.Instance.GetUIWindows<global::UI.FrameWork.UIOverAllTipsPanel>().EnterThisPanel(null, "Tips_34");
                 return; 

@@ -74,7 +74,7 @@ namespace SyviTec.UI
             // converted to seconds before the elapsed timer is subtracted. For example, 30 minutes
             // with 600 seconds elapsed shows 1200 seconds as H:M:S.
             DaoJiShi.text = ToolClass.ConvertSecondsToHMS(GameRecorder.Remand_Refre_Store * 60 -
-                (int)GameRecorder.TimerCul_Store);
+                (int)OverAllData_Controller.GameRecorder.TimerCul_Store);
             foreach (var item in uIFrame_PropTypeChooses)
             {
                 item.SetState(item.Cur_Type == Cur_Type);
@@ -84,7 +84,7 @@ namespace SyviTec.UI
             for (int i = 0; i < uIFrame_BuyProp_ZheKousList.Count; i++)
             {
                 uIFrame_BuyProp_ZheKousList[i].SetZheKou(
-                    GameRecorder.store_ZheKou_RecordsList[i]);
+                    OverAllData_Controller.GameRecorder.store_ZheKou_RecordsList[i]);
             }
             Refresh_Prop();
         }
@@ -108,11 +108,11 @@ namespace SyviTec.UI
         public void Refresh()
         {
             DaoJiShi.text = ToolClass.ConvertSecondsToHMS(GameRecorder.Remand_Refre_Store * 60 -
-                 (int)GameRecorder.TimerCul_Store);
+                 (int)OverAllData_Controller.GameRecorder.TimerCul_Store);
             for (int i = 0; i < uIFrame_BuyProp_ZheKousList.Count; i++)
             {
                 uIFrame_BuyProp_ZheKousList[i].SetZheKou(
-                    GameRecorder.store_ZheKou_RecordsList[i]);
+                    OverAllData_Controller.GameRecorder.store_ZheKou_RecordsList[i]);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace SyviTec.UI
         public void EnterThisPanel(Character_SyviTec YlngLing)
         {
             Index_YL = YlngLing.GetSetttingData.Index;
-            Cur_SyviTec = OverAllData_Controller.Cha_Dic[OverCharacterFileID.YiTo]
+            Cur_SyviTec = OverAllData_Controller.Cha_Dic[1]
                 .GetSyviTecByIndex(Index_YL);
             SetVisible(true);
             RefreshThisPanel();
@@ -33,7 +33,7 @@ namespace SyviTec.UI
 
             // Only one of the two blocks is left active. Both blocks are given the index, not the
             // character.
-            if (Cur_SyviTec.GetZhuanZhi().CurZhiYe == ZhiYe.NULL)
+            if (Cur_SyviTec.GetZhuanZhi().CurZhiYe == ZhiYe.None)
             {
                 UIBlock_AfterZhuanZhiInfo.gameObject.SetActive(false);
                 UIBlock_ZhuanZhi.EnterThisPanel(Index_YL);

@@ -93,8 +93,8 @@ namespace SyviTec.UI
         {
             var TaskRecordList = OverAllData_Controller.GameRecorder.GetTask();//获取玩家身上记录的任务列表
 
-            // TaskType.None means no filter, so every recorded quest is listed.
-            if (CurTaskType != TaskType.None)
+            // TaskType.All means no filter, so every recorded quest is listed.
+            if (CurTaskType != TaskType.All)
             {
                 TaskRecordList = TaskRecordList.FindAll(a => a.GetData.taskType == CurTaskType);
             }

@@ -64,7 +64,7 @@ namespace SyviTec.UI
             Lv_ReduceYuLi.text = string.Format("-{0}%", Cur_ZhuanSheng.ReduceLv_YuLi);
             Pro_1.text = Pro_2.text = Pro_3.text = Pro_4.text = Pro_5.text = string.Format("+{0}%", Cur_ZhuanSheng.PropertyAddition);
 
-            MengPoTang.text = string.Format("{0}/{1}", OverAllData_Controller.GameRecorder.GetPropNums(OverPlayerPropID.MengPoTang),
+            MengPoTang.text = string.Format("{0}/{1}", OverAllData_Controller.GameRecorder.GetPropNums(163),
                 Cur_ZhuanSheng.RemandMengPoTangCount);
             YuLingShi_LV.text = string.Format("{0}/{1}", OverAllData_Controller.GameRecorder.CurYuLingShiLv, Cur_ZhuanSheng.ZhuanShengRemandYuLingShi_LV);
             YL_LV.text = string.Format("{0}/{1}", Cur_SyviTec.Cur_Level, Cur_ZhuanSheng.ZhuanShengRemandSyviTec_LV);

@@ -165,7 +165,7 @@ public class UIShowInfoPanel : UIWindows
     }
     #endregion
     #region 进入
-    public void EnterThisPanel(int PropID,bool FixPosition)
+    public void EnterThisPanel(int PropID,bool FixPosition = false)
     {
         // Picks the tooltip layout by prop type; a type not listed here leaves the current display
         // unchanged.

@@ -62,7 +62,7 @@ namespace SyviTec.UI
                 GetDrop(Index);
             // The map's drop bonus for this enemy is applied to each base rate to give the
             // displayed actual rate.
-            int Drop_Addition = OverAllData_Controller.GameRecorder.GetMapRecorder(Cur_MapIndex).GetDrop_Addition(Index, true);
+            int Drop_Addition = OverAllData_Controller.GetMapRecorder(Cur_MapIndex).GetDrop_Addition(Index, true);
             uIFrame_DropPercentslist.LoadGrid_ToList_Count(drops.Count, "UIFrame_DropPercent", Drop_Grid, null, 0, -150, null, false);
             for (int i = 0; i < uIFrame_DropPercentslist.Count; i++)
             {

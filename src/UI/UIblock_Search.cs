@@ -41,7 +41,7 @@ namespace SyviTec.UI
         {
             // This moves character 1's team to this map, and the refresh afterwards swaps the
             // button for the searching marker.
-            GameRecorder.Cha_Dic[1].ZhenRongManager.ZhenRong.SetMap(Cur_MapIndex);
+            OverAllData_Controller.Cha_Dic[1].ZhenRongManager.ZhenRong.SetMap(Cur_MapIndex);
             ReFresh();
         }
 
@@ -56,13 +56,13 @@ namespace SyviTec.UI
         {
             Map_Name.text = ConfigDataControllerCenter.Instance.MapDic[Cur_MapIndex].Map_Name.GetTureText();
             // The displayed clear count is CurRound minus one, so a map on round 1 shows 0 clears.
-            TongGuanCount.text = string.Format("{0}", (GameRecorder.GetMapRecorder(Cur_MapIndex).CurRound - 1));
+            TongGuanCount.text = string.Format("{0}", (OverAllData_Controller.GetMapRecorder(Cur_MapIndex).CurRound - 1));
             // The search button appears only for an open map that the team is not already
             // exploring.
-            Search_Button.gameObject.SetActive(GameRecorder.GetMapRecorder(Cur_MapIndex).Open &&
-                !(Cur_MapIndex == GameRecorder.Cha_Dic[1].ZhenRongManager.ZhenRong.MapIndex));
-            lOCK.gameObject.SetActive(!GameRecorder.GetMapRecorder(Cur_MapIndex).Open);
-            Searching.gameObject.SetActive(Cur_MapIndex == GameRecorder.Cha_Dic[1].ZhenRongManager.ZhenRong.MapIndex);
+            Search_Button.gameObject.SetActive(OverAllData_Controller.GetMapRecorder(Cur_MapIndex).Open &&
+                !(Cur_MapIndex == OverAllData_Controller.Cha_Dic[1].ZhenRongManager.ZhenRong.MapIndex));
+            lOCK.gameObject.SetActive(!OverAllData_Controller.GetMapRecorder(Cur_MapIndex).Open);
+            Searching.gameObject.SetActive(Cur_MapIndex == OverAllData_Controller.Cha_Dic[1].ZhenRongManager.ZhenRong.MapIndex);
             List<MapEffectRecorder> EffectRecorders =
                 ConfigDataControllerCenter.Instance.MapDic[Cur_MapIndex].mapEffectRecorders;
             // Surplus effect cells are hidden instead of being destroyed.
