@@ -8,12 +8,12 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         static readonly System.Reflection.Assembly game = typeof(SyviTec.GameInitailController).Assembly;
 
         /// <summary>The start menu.</summary>
-        static readonly string[] ZhuJieMian =
+        static readonly List<string> ZhuJieMian = new List<string>
         {
             "SyviTec.ConfigDataControllerCenter", "UI.FrameWork.UIManager", "FrameWorkHelper.ScenesController",
             "FrameWorkHelper.UILoadingPanel", "FrameWorkHelper.ResolutionManager", "FrameWorkHelper.SoundPlayerManager",
@@ -24,13 +24,21 @@ namespace Host
         };
 
         /// <summary>The game screen: its managers, then every panel of the game (UIWindows).</summary>
-        static readonly string[] MainScene =
+        static readonly List<string> MainScene = new List<string>
         {
             "SyviTec.ConfigDataControllerCenter", "UI.FrameWork.UIManager", "FrameWorkHelper.ScenesController",
             "FrameWorkHelper.UILoadingPanel", "FrameWorkHelper.ResolutionManager", "FrameWorkHelper.SoundPlayerManager",
             "FrameWorkHelper.Text_Manager", "FrameWorkHelper.QuickExitUIFrameWork", "FrameWorkHelper.ACUnLockSteam",
             "SyviTec.BattleSystem.BattleScenes", "SyviTec.CharacterSystem.Timer_Controller", "SyviTec.UI.UIZhenRong_Runing",
             "UI.FrameWork.UIContoller_OnlyOnePanel", "SyviTec.Test", "SyviTec.GameInitailController",
+        };
+
+        /// <summary>The panels of the game screen that are always there (the bars and the battle's
+        /// overlays); the code shows the others when they are asked for.</summary>
+        static readonly HashSet<string> ShownAtStart = new HashSet<string>
+        {
+            "UIPanel_BattleInfo", "UIPanel_TopAssetPanel", "UIPanel_MainFunction", "UIPanel_DropProp",
+            "UIPanel_ZhanLi", "UIPanel_DamageTongJi", "UIPanel_Drop_XunBao",
         };
 
         /// <summary>Panels of the start menu only.</summary>
@@ -40,6 +48,7 @@ namespace Host
         static readonly Dictionary<string, int> ListCounts = new Dictionary<string, int>
         {
             ["ConfigDataControllerCenter.PinZhiColor"] = 10,
+            ["UILoadingPanel.RandomBack"] = 3,
         };
 
         /// <summary>Children placed under a field's object ("Owner.field"), with the component each carries
@@ -50,14 +59,43 @@ namespace Host
             ["UIPanelSaveLoad.BeYongGrid"] = (10, null),
         };
 
-        /// <summary>Children placed under a scene root, each carrying a component.</summary>
-        static readonly Dictionary<string, (int count, string component)> RootChildren = new Dictionary<string, (int, string)>
+        /// <summary>What a scene root holds beyond its component's fields, as the scene was laid out.</summary>
+        static readonly Dictionary<string, Action<GameObject>> RootSetup = new Dictionary<string, Action<GameObject>>
         {
-            ["BattleScenes"] = (10, "SyviTec.BattleSystem.Battle_Position"),
+            // Five slots a side, each marked with its index and side.
+            ["BattleScenes"] = go =>
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    var slot = Child(go.transform, i.ToString()).AddComponent<SyviTec.BattleSystem.Battle_Position>();
+                    slot.Index = i % 5;
+                    slot.Character_BattleType = i < 5 ? SyviTec.BattleSystem.Character_BattleType.Player : SyviTec.BattleSystem.Character_BattleType.Enemy;
+                }
+            },
         };
+
+        // What each part of the game adds to the scenes (Scenes.<part>.cs).
+        static partial void StartMenu();
+        static partial void GameScreen();
+        static partial void Home();
+        static partial void Spirits();
+        static partial void Economy();
+        static partial void Battles();
+
+        static bool installed;
 
         public static void Install()
         {
+            if (!installed)
+            {
+                installed = true;
+                StartMenu();
+                GameScreen();
+                Home();
+                Spirits();
+                Economy();
+                Battles();
+            }
             SerializedFields.ListCount = (type, field) =>
             {
                 for (var t = type; t != null; t = t.BaseType)
@@ -90,13 +128,9 @@ namespace Host
                 var go = new GameObject(t.Name) { isPlaceholder = true };
                 go.SetActive(false);
                 go.AddComponent(t);
-                if (RootChildren.TryGetValue(t.Name, out var spec))
-                    for (int i = 0; i < spec.count; i++)
-                    {
-                        var child = new GameObject(i.ToString()) { isPlaceholder = true };
-                        child.transform.SetParent(go.transform, false);
-                        child.AddComponent(Find(spec.component));
-                    }
+                // Panels that refresh themselves on a timer carry the timer beside them.
+                if (typeof(FrameWorkHelper.IRefreInterface).IsAssignableFrom(t)) go.AddComponent<FrameWorkHelper.UIWindosRefreByTime>();
+                if (RootSetup.TryGetValue(t.Name, out var setup)) setup(go);
                 roots.Add(go);
             }
             SerializedFields.Deferred = false;
@@ -112,7 +146,7 @@ namespace Host
 
         /// <summary>Panels start hidden until the code shows them, as they are saved in the scenes.</summary>
         static bool StartsHidden(GameObject go) =>
-            Has(go, typeof(UI.FrameWork.UIWindows)) || Has(go, typeof(FrameWorkHelper.UILoadingPanel));
+            Has(go, typeof(UI.FrameWork.UIWindows)) && !ShownAtStart.Contains(go.name) || Has(go, typeof(FrameWorkHelper.UILoadingPanel));
 
         /// <summary>Whether the object carries such a component (GetComponent would add one to a placeholder).</summary>
         static bool Has(GameObject go, Type type) => go.GetComponents<Component>().Any(type.IsInstanceOfType);
@@ -127,11 +161,17 @@ namespace Host
                 if (parent == null) continue;
                 for (int i = 0; i < spec.count; i++)
                 {
-                    var child = new GameObject(i.ToString()) { isPlaceholder = true };
-                    child.transform.SetParent(parent, false);
+                    var child = Child(parent, i.ToString());
                     if (spec.component != null) child.AddComponent(Find(spec.component));
                 }
             }
+        }
+
+        static GameObject Child(Transform parent, string name)
+        {
+            var child = new GameObject(name) { isPlaceholder = true };
+            child.transform.SetParent(parent, false);
+            return child;
         }
     }
 }
