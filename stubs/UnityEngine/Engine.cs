@@ -35,10 +35,15 @@ namespace UnityEngine
 
         internal static void AddRoot(GameObject go)
         {
+            version++;
             if (!roots.Contains(go)) roots.Add(go);
         }
 
-        internal static void RemoveRoot(GameObject go) => roots.Remove(go);
+        internal static void RemoveRoot(GameObject go)
+        {
+            version++;
+            roots.Remove(go);
+        }
 
         public static IReadOnlyList<GameObject> Roots => roots.Where(r => !r.destroyed).ToList();
 
@@ -129,6 +134,7 @@ namespace UnityEngine
         {
             var before = go.transform.SelfAndDescendants().ToDictionary(g => g, g => g.activeInHierarchy);
             change();
+            version++;
             foreach (var g in before.Keys)
             {
                 bool now = g.activeInHierarchy;
@@ -156,6 +162,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (obj == null) return;
+            version++;
             if (obj is GameObject go)
             {
                 if (go.activeInHierarchy)
@@ -223,6 +230,8 @@ namespace UnityEngine
             invokes.Clear();
             enabledOnes.Clear();
             pendingLoad = null;
+            running.Clear();
+            version++;
             ActiveScene = "";
             Input.ClearFrame();
             Time.ResetClock();
@@ -230,22 +239,75 @@ namespace UnityEngine
 
         // ---- the frame ----
 
+        /// <summary>Bumped by every change of the hierarchy, its components or their activity.</summary>
+        internal static int version;
+        static int cachedVersion = -1;
+        static List<MonoBehaviour> cachedActive = new List<MonoBehaviour>();
+        /// <summary>The behaviours that have a routine running.</summary>
+        internal static readonly HashSet<MonoBehaviour> running = new HashSet<MonoBehaviour>();
+
+        /// <summary>The behaviours of the active objects that have a frame message (Start, Update,
+        /// LateUpdate), parents before children; inactive subtrees get no messages.</summary>
+        static List<MonoBehaviour> ActiveBehaviours()
+        {
+            if (cachedVersion == version) return cachedActive;
+            var list = new List<MonoBehaviour>();
+            var stack = new Stack<Transform>();
+            for (int i = roots.Count - 1; i >= 0; i--) stack.Push(roots[i].transform);
+            while (stack.Count > 0)
+            {
+                var t = stack.Pop();
+                var go = t.gameObject;
+                if (go.destroyed || !go.activeSelfFlag || go.isAsset) continue;
+                foreach (var c in go.components)
+                    if (c is MonoBehaviour mb && Of(mb.GetType()).Any) list.Add(mb);
+                for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
+            }
+            cachedVersion = version;
+            return cachedActive = list;
+        }
+
+        sealed class Messages
+        {
+            public MethodInfo Start, Update, LateUpdate;
+            public bool Any => Start != null || Update != null || LateUpdate != null;
+        }
+
+        static readonly Dictionary<Type, Messages> frameMessages = new Dictionary<Type, Messages>();
+
+        static Messages Of(Type t)
+        {
+            if (!frameMessages.TryGetValue(t, out var m))
+                frameMessages[t] = m = new Messages { Start = FindMessage(t, "Start", 0), Update = FindMessage(t, "Update", 0), LateUpdate = FindMessage(t, "LateUpdate", 0) };
+            return m;
+        }
+
+        static void StepRoutines(bool endOfFrame)
+        {
+            foreach (var mb in running.ToArray())
+                foreach (var co in mb.coroutines.ToArray())
+                    if (endOfFrame ? co.waitsEndOfFrame : co.Ready()) co.Step();
+        }
+
         /// <summary>Runs one frame of dt unscaled seconds.</summary>
         public static void Tick(float dt)
         {
             Time.Advance(dt);
-            var objects = SceneObjects().ToList();
-            var behaviours = objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var behaviours = ActiveBehaviours();
 
             foreach (var mb in behaviours)
             {
                 if (mb.started || mb.destroyed || !mb.isActiveAndEnabled) continue;
                 mb.started = true;
-                var r = Send(mb, "Start");
+                var start = Of(mb.GetType()).Start;
+                var r = start == null ? null : Call(mb, start, null);
                 if (r is System.Collections.IEnumerator e && mb.isActiveAndEnabled) mb.StartCoroutine(e);
             }
             foreach (var mb in behaviours)
-                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "Update");
+            {
+                var update = Of(mb.GetType()).Update;
+                if (update != null && mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, update, null);
+            }
 
             foreach (var inv in invokes.Where(i => Time.time >= i.at).ToList())
             {
@@ -255,16 +317,16 @@ namespace UnityEngine
                 if (m != null) Call(inv.target, m, null);
             }
 
-            foreach (var mb in SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-                foreach (var co in mb.coroutines.ToArray())
-                    if (co.Ready()) co.Step();
+            StepRoutines(false);
+            behaviours = ActiveBehaviours();
 
             foreach (var mb in behaviours)
-                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
+            {
+                var late = Of(mb.GetType()).LateUpdate;
+                if (late != null && mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, late, null);
+            }
 
-            foreach (var mb in SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-                foreach (var co in mb.coroutines.ToArray())
-                    if (co.waitsEndOfFrame) co.Step();
+            StepRoutines(true);
 
             foreach (var d in destroyQueue.Where(d => Time.time >= d.at).ToList())
             {

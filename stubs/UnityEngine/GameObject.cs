@@ -73,6 +73,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
+            Engine.version++;
             if (isPlaceholder && !SerializedFields.Deferred) SerializedFields.Fill(c);
             if (activeInHierarchy) Engine.Activate(c);
             return c;

@@ -13,6 +13,12 @@ namespace UnityEngine
         internal bool awoken, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
+        internal void Forget(Coroutine co)
+        {
+            coroutines.Remove(co);
+            if (coroutines.Count == 0) Engine.running.Remove(this);
+        }
+
         public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -25,6 +31,7 @@ namespace UnityEngine
             }
             var co = new Coroutine(this, routine);
             coroutines.Add(co);
+            Engine.running.Add(this);
             co.Step();
             return co;
         }
@@ -39,7 +46,7 @@ namespace UnityEngine
         {
             if (routine == null) return;
             routine.Stop();
-            coroutines.Remove(routine);
+            Forget(routine);
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -58,6 +65,7 @@ namespace UnityEngine
         {
             foreach (var co in coroutines.ToArray()) co.Stop();
             coroutines.Clear();
+            Engine.running.Remove(this);
         }
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
@@ -209,7 +217,7 @@ namespace UnityEngine
         {
             done = true;
             stack.Clear();
-            owner.coroutines.Remove(this);
+            owner.Forget(this);
         }
     }
 }

@@ -196,6 +196,7 @@ namespace UnityEngine
                     foreach (var f in SerializedFields.Fields(oc.GetType()))
                         f.SetValue(pair.Value, Copy(f.GetValue(oc), map));
             lastMatch = wanted == null ? null : (Component)map[wanted];
+            Engine.version++;
             if (original.activeSelf) clone.SetActive(true);
             return clone;
         }
