@@ -27,6 +27,9 @@ namespace Host
             Application.ClearQuitting();
             Application.persistentDataPath = Path.GetFullPath(saveDir);
             Directory.CreateDirectory(Application.persistentDataPath);
+            // A new start reads the settings file and its language's texts again (the game keeps them in statics).
+            FrameWorkHelper.PlayerSetting.PlayerSettingDataObject = null;
+            FrameWorkHelper.TextHelper.SetLanguage();
             if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
             Engine.QuitRequested = () => Quit = true;
             Scenes.Install();
@@ -69,6 +72,15 @@ namespace Host
                 case "select":
                     if (Target(parts, out go))
                     {
+                        // A slider takes the value as its position (0 to 1), as a drag would leave it.
+                        var slider = go.GetComponents<Component>().OfType<UISlider>().FirstOrDefault();
+                        if (slider != null)
+                        {
+                            slider.value = float.Parse(parts.Length > 2 ? parts[2] : "0", CultureInfo.InvariantCulture);
+                            print("slid to " + slider.value.ToString("F2", CultureInfo.InvariantCulture));
+                            Frames(1);
+                            break;
+                        }
                         var list = go.GetComponent<UIPopupList>();
                         var value = parts.Length > 2 ? parts[2] : "";
                         if (!list.items.Contains(value)) print("no such item; items: " + string.Join(", ", list.items));

@@ -11,11 +11,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; private set; }
+        // The clocks add up in double, as Unity reads them off a double clock: float sums of 0.05 drift
+        // (an hour of realtime waits of 0.5 s would take 75 s more).
+        static double clock, unscaledClock, realClock;
+        public static float time => (float)clock;
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
+        public static float unscaledTime => (float)unscaledClock;
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        public static float realtimeSinceStartup => (float)realClock;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float timeScale { get; set; } = 1f;
@@ -26,14 +29,15 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
-            time += deltaTime;
+            unscaledClock += dt;
+            realClock += dt;
+            clock += deltaTime;
         }
 
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            clock = unscaledClock = realClock = 0;
+            deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
