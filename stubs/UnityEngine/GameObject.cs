@@ -68,11 +68,13 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
+            // The required components are added once this one is on the object, so their Awake and
+            // fields find it beside them, as on a prefab that carries them all.
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Engine.version++;
             if (isPlaceholder && !SerializedFields.Deferred) SerializedFields.Fill(c);
             if (activeInHierarchy) Engine.Activate(c);
