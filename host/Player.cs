@@ -18,6 +18,7 @@ namespace Host
         public bool Quit { get; private set; }
 
         readonly Action<string> print;
+        GameObject hovered;
 
         public Player(string saveDir, int? seed, Action<string> print)
         {
@@ -55,6 +56,17 @@ namespace Host
                         UICamera.currentTouchID = -1;
                         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                         print("clicked " + parts[1]);
+                        Frames(1);
+                    }
+                    break;
+                case "hover":
+                    if (Target(parts, out go))
+                    {
+                        // The pointer leaves what it was over and enters this object, as NGUI tells them.
+                        if (hovered != null && hovered != go) hovered.SendMessage("OnHover", false, SendMessageOptions.DontRequireReceiver);
+                        hovered = go;
+                        go.SendMessage("OnHover", true, SendMessageOptions.DontRequireReceiver);
+                        print("hovering " + parts[1]);
                         Frames(1);
                     }
                     break;
@@ -109,7 +121,7 @@ namespace Host
                     Quit = true;
                     break;
                 default:
-                    print("commands: click PATH | type PATH TEXT | select PATH VALUE | key KEY | hold KEY | release KEY | wait SECONDS | show [PATH] | quit");
+                    print("commands: click PATH | hover PATH | type PATH TEXT | select PATH VALUE | key KEY | hold KEY | release KEY | wait SECONDS | show [PATH] | quit");
                     break;
             }
             if (Engine.ActiveScene != scene) print("scene: " + Engine.ActiveScene);

@@ -74,8 +74,8 @@ namespace SyviTec.UI
         void Refresh()
         {
             var CharList = MonoSingleton<BattleManagerCenter>.Instance.battle_Characters_CurBattle;
-            // Only enemy (boss) combatants that are not unloaded count toward the total and the rows.
-            var BoosList = CharList.FindAll(a => a.Cur_BattleType == Character_BattleType.Enemy && a.Cur_State != StateType.UnLoad);
+            // Only the player's combatants that are not unloaded count toward the total and the rows.
+            var BoosList = CharList.FindAll(a => a.Cur_BattleType == Character_BattleType.Player && a.Cur_State != StateType.UnLoad);
             if (BoosList.Count < 1)
             {
                 return;
@@ -86,7 +86,7 @@ namespace SyviTec.UI
             {
                 TotalyDamage += BoosList[i].TotalyDamge;
             }
-            // Rows beyond the number of bosses are hidden, and bosses beyond the number of rows
+            // Rows beyond the number of combatants are hidden, and combatants beyond the number of rows
             // are summed but not shown.
             for (int i = 0; i < uIFrame_DamageShows.Count; i++)
             {

@@ -79,8 +79,10 @@ public class UIPanel : UIRect { }
 
 public class UICamera : MonoBehaviour
 {
-    /// <summary>The camera of the current event; the host's clicks come from the UI camera.</summary>
-    public static Camera currentCamera;
+    /// <summary>The camera of the current event; the host's clicks and hovers come from the one camera
+    /// there is (the main camera) unless one was set.</summary>
+    public static Camera currentCamera { get => camera != null ? camera : Camera.main; set => camera = value; }
+    static Camera camera;
 
     /// <summary>-1 for a left click, -2 for a right click (set by whoever sends the click).</summary>
     public static int currentTouchID = -1;
