@@ -1,6 +1,6 @@
 // The game screen's own contents (issue 8): the map panel's map tiles and tabs, the drop block's
 // enemy heads, the sweep rows and the damage list, as the scene laid them out; the tooltip panel
-// always shown; the panels that Esc closes.
+// always shown; the boss-key cover; the panels that Esc closes.
 using System.Collections.Generic;
 using System.Reflection;
 using SyviTec.UI;
@@ -19,6 +19,14 @@ namespace Host
             Children["UIPanel_DamageTongJi.MTF"] = (5, null);
             // The tooltip panel stays shown; its frames come and go.
             ShownAtStart.Add("UIShowInfoPanel");
+            // The boss-key cover holds its return button.
+            RootSetup["GameInitailController"] = go =>
+            {
+                var cover = Child(go.transform, "GuaJi");
+                var controller = go.GetComponent<SyviTec.GameInitailController>();
+                SetField(controller, "GuaJi", cover);
+                SetField(controller, "GuaJi_ReturnButton", Child(cover.transform, "GuaJi_ReturnButton"));
+            };
             // Esc closes these two (the newest first).
             RootSetup["UIPanelSaoDangSetting"] = go => go.AddComponent<FrameWorkHelper.QuicklyExitUI>();
             // The four tabs: explore, drops, sweep, guardian beast.

@@ -131,7 +131,7 @@ namespace Game.Tests
             Run("click UIPanel_TopAssetPanel/XitongBUtton", "click UIPanel_Setting/UI_CheckBox_ESC", "key Tab", "wait 0.1");
             Assert.True(Shown("GameInitailController/GuaJi"));
             Assert.Equal(192, Screen.width);
-            Run("click GameInitailController/GuaJi_ReturnButton", "wait 0.1");
+            Run("click GameInitailController/GuaJi/GuaJi_ReturnButton", "wait 0.1");
             Assert.False(Shown("GameInitailController/GuaJi"));
             Assert.Equal(1920, Screen.width);
 
@@ -162,6 +162,9 @@ namespace Game.Tests
             Run("wait 3");
             Assert.EndsWith("%)", Text("UIPanel_DamageTongJi/MTF/0/DamageValue"));
             Assert.False(Shown("UIPanel_DamageTongJi/MTF/1"));
+            GR.ChangeProp(87, 100);
+            Run("click UIPanel_TopAssetPanel/ShengJi", "wait 0.5");
+            Assert.StartsWith("+", Text("UIPanel_ZhanLi/UILabel_AddZhanLi"));
 
             // A tooltip for a sweep loot item, gone with a click.
             Map(1).SaoDangOpen = true;
