@@ -115,6 +115,12 @@ namespace Game.Tests
             // Reroll charms wait for the breakthrough, sweep hours need a sweep, the fire item an upgrade.
             foreach (var id in new[] { 81, 83, 85 }) Run("click " + Cell(id));
             Assert.All(new[] { 81, 83, 85 }, id => Assert.Equal(1, Has(id)));
+            var map = OverAllData_Controller.GetMapRecorder(1);
+            map.SaoDangOpen = true;
+            map.SaoDangZhenRong.Add(P1.SyviTecID[0].GetIndex);
+            Run("click " + Cell(83));
+            Assert.Equal(0, Has(83));
+            Assert.NotEmpty(map.SaoDangGetProp); // two hours of sweep loot
 
             Give(90, 5); // bounty tokens trade for 20 money each
             var money = Has(80);
@@ -157,10 +163,15 @@ namespace Game.Tests
             Give(81, 40);
             Run("click UIPanel_LevelUp_TuPo/RefreShButton");
             Assert.Equal(39, Has(81));
+            GR.Mark_Manger.AddMake(Mark_Enum.GetRefreTuPoCount, 1); // one free reroll from the next visit on
+            Run("click UIPanel_LevelUp_TuPo/RefreShButton");
+            Assert.Equal(38, Has(81));
+            Run("click UIPanel_TopAssetPanel/TuPo", "wait 0.5", "click UIPanel_LevelUp_TuPo/RefreShButton");
+            Assert.Equal(38, Has(81));
 
             Run("click UIPanel_LevelUp_TuPo/DingXiangButton", "select UIPanel_LevelUp_TuPo/ChoosePinZhi 紫色",
                 "click UIPanel_LevelUp_TuPo/AutoRefreButton", "wait 15");
-            Assert.True(Has(81) < 39);
+            Assert.True(Has(81) < 38);
             var grades = Enumerable.Range(0, 3).Select(i => Find($"UIPanel_LevelUp_TuPo/frame_Grid_MTF/{i}/Frame").GetComponent<UISprite>().spriteName);
             Assert.True(Has(81) == 0 || grades.Any(g => g != "选项框_1"), string.Join(",", grades));
         }
@@ -196,6 +207,11 @@ namespace Game.Tests
             Assert.Equal(13, beast.CurStrength);
 
             Give(5, 1000000);
+            Run("click UIBlock_ShengShou/LevelBT_Auto", "click UIBlock_ShengShou/StopBT");
+            var stopped = beast.CurStrength;
+            Run("wait 1");
+            Assert.InRange(stopped, 14, 100);
+            Assert.Equal(stopped, beast.CurStrength);
             beast.CurStrength = 10000;
             Run("click UIBlock_ShengShou/LevelBT");
             Assert.Equal(10000, beast.CurStrength);
