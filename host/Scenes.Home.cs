@@ -6,6 +6,7 @@ using UnityEngine;
 using SyviTec.UI;
 using SyviTec.PropSystem;
 using UI.FrameWork;
+using static Host.Scenes.HomeParts;
 
 namespace Host
 {
@@ -67,61 +68,72 @@ namespace Host
             ListCounts["UIBlock_ShenBingPoXian.TuPoEffect"] = 2;
             Children["UIPanel_Wing.WingChoose_MTF"] = (4, "SyviTec.UI.UIFrame_WingChoose");
 
-            // The guardian beast is the map panel's fourth tab (the panel is shared with the map jobs).
-            Children["UIPanel_MapSetting.MapGrid"] = (2, "SyviTec.UI.UIFrame_MapFrame");
-            RootSetup["UIPanel_MapSetting"] = go => Slots<UITypeChoose_MapSetting_PanelType>(go, "Map_Type_MTF", 4,
-                (f, i) => f.mapSetting_PanelType = (MapSetting_PanelType)i);
-        }
-
-        /// <summary>Sets a field of the root's component to a new child (of the root or of parent) named after
-        /// it: the child itself, its transform, or the component it is given. Returns the child.</summary>
-        static GameObject Field(GameObject root, string field, Type component = null, Transform parent = null)
-        {
-            var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
-            var child = Child(parent ?? root.transform, field);
-            var f = owner.GetType().GetField(field, Flags);
-            f.SetValue(owner, component != null ? child.AddComponent(component) : f.FieldType == typeof(GameObject) ? (object)child : child.transform);
-            return child;
-        }
-
-        /// <summary>Moves the scene root that a component field of the root names into the root (or into
-        /// parent), shown with it, as the scene held that block inside its panel. Returns the block.</summary>
-        static GameObject Inside(GameObject root, string field, Transform parent = null)
-        {
-            var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
-            var f = owner.GetType().GetField(field, Flags);
-            var block = Engine.Roots.SelectMany(r => r.GetComponents<Component>()).First(c => c.GetType() == f.FieldType);
-            block.transform.SetParent(parent ?? root.transform, false);
-            block.gameObject.SetActive(true);
-            f.SetValue(owner, block);
-            return block.gameObject;
-        }
-
-        /// <summary>A field's object with count children carrying T, each set up by init.</summary>
-        static void Slots<T>(GameObject root, string field, int count, Action<T, int> init) where T : Component
-        {
-            var parent = Field(root, field);
-            for (int i = 0; i < count; i++)
+            // The guardian beast is the map panel's fourth tab; the map jobs share the panel, so what
+            // they set up there stays.
+            Children.TryAdd("UIPanel_MapSetting.MapGrid", (2, "SyviTec.UI.UIFrame_MapFrame"));
+            RootSetup.TryGetValue("UIPanel_MapSetting", out var map);
+            RootSetup["UIPanel_MapSetting"] = go =>
             {
-                var slot = Child(parent.transform, i.ToString()).AddComponent<T>();
-                init?.Invoke(slot, i);
-            }
+                map?.Invoke(go);
+                if (go.transform.Find("Map_Type_MTF") == null)
+                    Slots<UITypeChoose_MapSetting_PanelType>(go, "Map_Type_MTF", 4, (f, i) => f.mapSetting_PanelType = (MapSetting_PanelType)i);
+            };
         }
 
-        /// <summary>Fills a list field of the root's component with one child per value, each set up by init.</summary>
-        static void Elements<T, V>(GameObject root, string field, V[] values, Action<T, V> init) where T : Component
+        /// <summary>How the home part lays out the fields it places itself.</summary>
+        internal static class HomeParts
         {
-            var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
-            var list = new List<T>();
-            foreach (var v in values)
+            /// <summary>Sets a field of the root's component to a new child (of the root or of parent) named after
+            /// it: the child itself, its transform, or the component it is given. Returns the child.</summary>
+            internal static GameObject Field(GameObject root, string field, Type component = null, Transform parent = null)
             {
-                var e = Child(root.transform, field + list.Count).AddComponent<T>();
-                init(e, v);
-                list.Add(e);
+                var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
+                var child = Child(parent ?? root.transform, field);
+                var f = owner.GetType().GetField(field, Flags);
+                f.SetValue(owner, component != null ? child.AddComponent(component) : f.FieldType == typeof(GameObject) ? (object)child : child.transform);
+                return child;
             }
-            owner.GetType().GetField(field, Flags).SetValue(owner, list);
-        }
 
-        const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            /// <summary>Moves the scene root that a component field of the root names into the root (or into
+            /// parent), shown with it, as the scene held that block inside its panel. Returns the block. (Roots are
+            /// made in name order, and each block's name sorts before its panel's.)</summary>
+            internal static GameObject Inside(GameObject root, string field, Transform parent = null)
+            {
+                var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
+                var f = owner.GetType().GetField(field, Flags);
+                var block = Engine.Roots.SelectMany(r => r.GetComponents<Component>()).First(c => c.GetType() == f.FieldType);
+                block.transform.SetParent(parent ?? root.transform, false);
+                block.gameObject.SetActive(true);
+                f.SetValue(owner, block);
+                return block.gameObject;
+            }
+
+            /// <summary>A field's object with count children carrying T, each set up by init.</summary>
+            internal static void Slots<T>(GameObject root, string field, int count, Action<T, int> init) where T : Component
+            {
+                var parent = Field(root, field);
+                for (int i = 0; i < count; i++)
+                {
+                    var slot = Child(parent.transform, i.ToString()).AddComponent<T>();
+                    init?.Invoke(slot, i);
+                }
+            }
+
+            /// <summary>Fills a list field of the root's component with one child per value, each set up by init.</summary>
+            internal static void Elements<T, V>(GameObject root, string field, V[] values, Action<T, V> init) where T : Component
+            {
+                var owner = root.GetComponents<Component>().First(c => c.GetType().GetField(field, Flags) != null);
+                var list = new List<T>();
+                foreach (var v in values)
+                {
+                    var e = Child(root.transform, field + list.Count).AddComponent<T>();
+                    init(e, v);
+                    list.Add(e);
+                }
+                owner.GetType().GetField(field, Flags).SetValue(owner, list);
+            }
+
+            const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+        }
     }
 }
