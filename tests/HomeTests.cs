@@ -32,7 +32,7 @@ namespace Game.Tests
         static double Stat(PropertyTypeEnum p) => P1.BattleData_Manager.GetData(p).Base_Value;
         static long Percent(PropertyTypeEnum p) => P1.BattleData_Manager.GetData(p).PercentAddition;
 
-        /// <summary>The home panel's bag cell that shows the item.</summary>
+        /// <summary>The cell of the grid (the home panel's bag unless named) that shows the item.</summary>
         static string Cell(int id, string grid = Bag)
         {
             var t = Find(grid).transform;
@@ -248,6 +248,11 @@ namespace Game.Tests
             Assert.Equal(0, Has(85));
             Run($"click {Make}/DuanZaoPanel/UIBlock_LevelUp_QiLu/LevelUp");
             Assert.False(Forge.LevelUp); // level 2 needs 10 stones
+            Give(2, 5);
+            Give(85, 3); // with the fire toggle on, the upgrade burns what it needs by itself
+            Run($"click {Make}/DuanZaoPanel/UIBlock_LevelUp_QiLu/AutoSanWei", $"click {Make}/DuanZaoPanel/UIBlock_LevelUp_QiLu/LevelUp", "wait 1");
+            Assert.Equal(3, Forge.QiLu_Level);
+            Assert.Equal(2, Has(85));
         }
 
         [Fact]
