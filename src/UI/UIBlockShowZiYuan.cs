@@ -7,7 +7,7 @@ namespace SyviTec.UI
 {
     /// <summary>
     /// 阵营战中一块资源地：名字、归属、耐久、每次结算的积分，以及停在此地的守军和攻方；
-    /// 目标按钮把此地设为我方阵营的进攻目标（ZhenYingZhenDou_Manager.SetTarget）。
+    /// 前往按钮让玩家手动移动到此地（SetMove 的 Auto=false），只对己方地块和相邻地块（GetAllCanMove）显示。
     /// </summary>
     public class UIBlockShowZiYuan : MonoBehaviour
     {
@@ -26,15 +26,15 @@ namespace SyviTec.UI
         private Transform Cha_MTF;
         private List<UIFrame_Cha_Info> uIFrame_Cha_InfosList;
         [SerializeField]
-        private GameObject TargetButton;
+        private GameObject MoveButton;
 
         private void Awake()
         {
             uIFrame_Cha_InfosList = new List<UIFrame_Cha_Info>();
             FrameWorkHelper.ToolClass.AddChildToList(uIFrame_Cha_InfosList, Cha_MTF);
-            UIEventListener.Get(TargetButton).onClick = (a) =>
+            UIEventListener.Get(MoveButton).onClick = (a) =>
             {
-                OverAllData_Controller.GameRecorder.GetZhengDouData().SetTarget(DiKuaiIndex);
+                OverAllData_Controller.GameRecorder.GetZhengDouData().GetCha(1).SetMove(DiKuaiIndex, false);
                 SetThisBlock(DiKuaiIndex);
             };
         }
@@ -58,7 +58,8 @@ namespace SyviTec.UI
             HP.text = $"{diKuaiData.RemandHP}/{diKuaiData.MaxHP}";
             HP_Fill.SetFillAmount(diKuaiData.RemandHP * 1.0f / diKuaiData.MaxHP);
             FenShu.text = diKuaiData.GetSettingData.GetFenShu().ToString();
-            TargetButton.SetActive(zhengDouData.GetPlayer_ZhenYing_Target() != Index);
+            MoveButton.SetActive(zhengDouData.HasOpen && zhengDouData.GetCha(1).TargetSeat != Index
+                && zhengDouData.GetAllCanMove(zhengDouData.PlayZhenYing).Contains(Index));
 
             // 先守军后攻方
             List<PlayerZhengDouRecord> records = zhengDouData.GetDef(diKuaiData.ZhenYingBelong, Index);

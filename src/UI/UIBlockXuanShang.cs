@@ -127,7 +127,7 @@ namespace SyviTec.UI
                 {
                     // The ticket is spent before the battle is entered, then the whole competition
                     // window is hidden.
-                    OverAllData_Controller.GameRecorder.ChangeProp(90, 1);
+                    OverAllData_Controller.GameRecorder.ChangeProp(90, 1, false);
                     SyviTec.JingJiSystem.JingJiHelper.EnterBattle_XuanShang();
                     UIManager.Instance.GetUIWindows<UIPanel_JingJi_Totally>().SetVisible(false);
                 }

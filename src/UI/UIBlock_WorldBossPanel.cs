@@ -149,7 +149,7 @@ namespace SyviTec.UI
                 {
                     // The ticket is spent before the battle is entered, then the whole competition
                     // window is hidden.
-                    OverAllData_Controller.GameRecorder.ChangeProp(91, 1);
+                    OverAllData_Controller.GameRecorder.ChangeProp(91, 1, false);
                     SyviTec.JingJiSystem.JingJiHelper.EnterBattleWorldBoss();
                     UIManager.Instance.GetUIWindows<UIPanel_JingJi_Totally>().SetVisible(false);
                 }

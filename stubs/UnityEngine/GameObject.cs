@@ -68,11 +68,12 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
+            // The required ones come after it is held, so that their Awake finds it (and a placeholder does not gain a second).
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Engine.version++;
             if (isPlaceholder && !SerializedFields.Deferred) SerializedFields.Fill(c);
             if (activeInHierarchy) Engine.Activate(c);

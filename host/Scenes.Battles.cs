@@ -1,0 +1,55 @@
+// What the arena, bounty, world boss, faction war, trial tower and endgame panels hold in the game
+// screen (issue 12).
+using System;
+using System.Linq;
+using SyviTec.UI;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        static partial void Battles()
+        {
+            // The competition window's tabs (arena, bounty, world boss) and each block's own tabs (ranking, rewards, record/boss).
+            RootSetup["UIPanel_JingJi_Totally"] = go => Lay(go, "TypeChooseMTF", 3, (c, i) => c.AddComponent<UIFrame_TypeChoose_UIPanel_JingJi_Totally_Type>().CurType = (UIPanel_JingJi_Totally_Type)i);
+            foreach (var block in new[] { "UIBlockJingJi", "UIBlockXuanShang", "UIBlock_WorldBossPanel" })
+                RootSetup[block] = go => Lay(go, "TypeChooseMTF", 3, (c, i) => c.AddComponent<UIFrame_TypeChoose_UIBlock_JingJi>().Cur_Type = (UIBlockJingJi_BlockType)i);
+            // Ten rows in each ranking, reward and record list; the world boss's four rewards for everyone.
+            foreach (var list in new[] { "UIBlock_JingJi_PaiHangBang", "UIBlock_JingJi_Reward", "UIBlock_JingJi_BattleRecord", "UIBlock_XuanShang_PaiHang",
+                "UIBlock_JingJi_XuanShang_Reward", "UIBlockWorldBoss_PaiHang", "UIBlock_JingJi_WorldBoss_Reward" })
+                Children[list + ".MTF"] = (10, null);
+            Children["UIBlock_WorldBossPanel.AllHumandReward_GO"] = (4, null);
+
+            // Faction war: the 13 tiles of the map (indexes 1–13), a marker for each of the 30 fighters, ten ranking rows,
+            // and the tile panel with room for the fighters on a tile.
+            RootSetup["UIBlockPlayerMove"] = go =>
+            {
+                Lay(go, "MTF", 13, (c, i) => c.AddComponent<UIFrame_Location>().Location_Index = i + 1).isPlaceholder = false;
+                for (int i = 0; i < 30; i++) Child(go.transform, "Fighter" + i).AddComponent<UIFrame_PlayerMoving>();
+            };
+            Children["UIPanel_ZhenYing_Main.PaiHang_MTF"] = (10, null);
+            RootSetup["UIPanel_ZiYuan"] = go => Lay(Lay(go, "UIBlockShowZiYuan", 0), "Cha_MTF", 30);
+
+            // Trial tower: the five spirits of a floor; endgame: the one boss of a stage.
+            Children["UIPanel_ShiLian.ShiLian_MTF"] = (5, null);
+            Children["UIPanel_ZhongJu.BoosLiHui_MTF"] = (1, null);
+        }
+
+        /// <summary>Gives a serialized field of the root an object named after it, with Count children named 0, 1, …
+        /// (Each sets on each child what the scene held); returns that object.</summary>
+        static GameObject Lay(GameObject owner, string field, int count, Action<GameObject, int> each = null)
+        {
+            var f = owner.GetComponents<MonoBehaviour>().SelectMany(c => SerializedFields.Fields(c.GetType()).Select(x => (c, x))).First(p => p.x.Name == field);
+            var holder = Child(owner.transform, field);
+            for (int i = 0; i < count; i++)
+            {
+                var child = Child(holder.transform, i.ToString());
+                each?.Invoke(child, i);
+            }
+            var t = f.x.FieldType;
+            f.x.SetValue(f.c, t == typeof(GameObject) ? holder : t == typeof(Transform) ? holder.transform : (object)holder.AddComponent(t));
+            return holder;
+        }
+    }
+}
