@@ -21,14 +21,14 @@ namespace Host
                 Children[list + ".MTF"] = (10, null);
             Children["UIBlock_WorldBossPanel.AllHumandReward_GO"] = (4, null);
 
-            // Faction war: the 13 tiles of the map (indexes 1–13), a marker for each of the 30 fighters, ten ranking rows,
+            // Faction war: the 13 tiles of the map (indexes 1–13), a marker for each of the 30 fighters,
             // and the tile panel with room for the fighters on a tile.
             RootSetup["UIBlockPlayerMove"] = go =>
             {
+                // The block takes its own children as the fighter markers, so the tile holder must not gain one.
                 Lay(go, "MTF", 13, (c, i) => c.AddComponent<UIFrame_Location>().Location_Index = i + 1).isPlaceholder = false;
                 for (int i = 0; i < 30; i++) Child(go.transform, "Fighter" + i).AddComponent<UIFrame_PlayerMoving>();
             };
-            Children["UIPanel_ZhenYing_Main.PaiHang_MTF"] = (10, null);
             RootSetup["UIPanel_ZiYuan"] = go => Lay(Lay(go, "UIBlockShowZiYuan", 0), "Cha_MTF", 30);
 
             // Trial tower: the five spirits of a floor; endgame: the one boss of a stage.

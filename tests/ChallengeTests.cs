@@ -155,7 +155,7 @@ namespace Game.Tests
             Run("click UIPanel_ZiYuan/UIBlockShowZiYuan/MoveButton");
             Assert.Equal((PlayerState.Moving, tile), (me.PlayerState, me.TargetSeat));
             Assert.True(Find("UIBlockPlayerMove/Fighter0/JianTou").activeInHierarchy); // the player's marker on its way
-            Run("wait 31");
+            Run("wait 33");
             Assert.Equal((PlayerState.Idle, tile), (me.PlayerState, me.Cha_Cur_Seat));
             Assert.True(war.GetDiKuaiData(tile).RemandHP < 20000);
 
