@@ -24,7 +24,7 @@ namespace Game.Tests
                 "type UIPanel_NewGame_LoadPlayerName/UIInput Hero", "click UIPanel_NewGame_LoadPlayerName/SureButton", "wait 3");
         }
 
-        /// <summary>The tip shown last, as the key of its text.</summary>
+        /// <summary>Whether the tips panel is shown with the text of this key.</summary>
         static bool Tipped(string key) => Shown("UIOverAllTipsPanel")
             && Find("UIOverAllTipsPanel/Content").GetComponent<UILabel>().text == FrameWorkHelper.TextHelper.GetTureText(key);
 
@@ -99,6 +99,7 @@ namespace Game.Tests
             Assert.True(Tipped("Tips_34"));
             Assert.Equal(1, GR.GetPropNums(89));
         }
+
         [Fact]
         public void BountySpendsATicketAndTheBestDamageWinsTheRoundReward()
         {
@@ -137,6 +138,7 @@ namespace Game.Tests
             Assert.Equal((1, 588L), Reward(GR.YouJianManager.YouJianList.Single(m => m.Name == 5))); // the kill: 388 + 200 × round 1
             Assert.Equal((95, 258L), Reward(GR.YouJianManager.YouJianList.Single(m => m.Name == 3))); // first in damage
         }
+
         [Fact]
         public void FactionWarPlayerJoinsASideMovesToATileAndBreaksIt()
         {
@@ -165,6 +167,7 @@ namespace Game.Tests
             Assert.True(Shown("UIAnima_JiPoAnim"));
             Assert.Equal(100, me.GongXun);
         }
+
         [Fact]
         public void TrialTowerFightsAFloorForFatigueAndAWinClimbsWithItsReward()
         {
@@ -209,6 +212,7 @@ namespace Game.Tests
             Assert.Equal((2, 0), (tower.ZhanBaiCount, tower.Cur_PiLao));
             Assert.Equal(1, GR.GetPropNums(95));
         }
+
         [Fact]
         public void EndgameBossOpensWithTheTowerAndAWinMovesOn()
         {
