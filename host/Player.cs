@@ -52,9 +52,31 @@ namespace Host
                 case "click":
                     if (Target(parts, out var go))
                     {
+                        // NGUI turns a disabled button's collider off: no component of it hears the click.
+                        if (go.GetComponents<Component>().OfType<UIButton>().Any(b => !b.isEnabled))
+                        {
+                            print("disabled: " + parts[1]);
+                            break;
+                        }
                         UICamera.currentTouchID = -1;
                         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                         print("clicked " + parts[1]);
+                        Frames(1);
+                    }
+                    break;
+                case "drag":
+                    // As NGUI drags: pressed on PATH, held over TARGET a frame (the pointer's ray hits it), released there.
+                    var onto = parts.Length > 2 ? Engine.FindPath(parts[2]) : null;
+                    if (Target(parts, out go))
+                    {
+                        if (onto == null) { print("no such object: " + (parts.Length > 2 ? parts[2] : "")); break; }
+                        UICamera.currentCamera = Camera.main;
+                        go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+                        Physics.underPointer = onto;
+                        Frames(1);
+                        go.SendMessage("OnDragDropRelease", onto, SendMessageOptions.DontRequireReceiver);
+                        Physics.underPointer = null;
+                        print("dragged " + parts[1] + " onto " + parts[2]);
                         Frames(1);
                     }
                     break;
@@ -109,7 +131,7 @@ namespace Host
                     Quit = true;
                     break;
                 default:
-                    print("commands: click PATH | type PATH TEXT | select PATH VALUE | key KEY | hold KEY | release KEY | wait SECONDS | show [PATH] | quit");
+                    print("commands: click PATH | drag PATH TARGET | type PATH TEXT | select PATH VALUE | key KEY | hold KEY | release KEY | wait SECONDS | show [PATH] | quit");
                     break;
             }
             if (Engine.ActiveScene != scene) print("scene: " + Engine.ActiveScene);

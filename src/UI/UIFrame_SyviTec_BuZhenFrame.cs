@@ -40,7 +40,6 @@ namespace SyviTec.UI
 
         private void Awake()
         {
-            LiHui_Link.UIFrame_SyviTec_BuZhenFrame = this;
             LiHui_Position = LiHui_Link.transform.localPosition;
         }
 

@@ -7,15 +7,15 @@ using SyviTec.CharacterSystem;
 namespace SyviTec.UI
 {
     /// <summary>
-    /// Spirit hub: a head list of every spirit and one tab per spirit panel. The chosen spirit is
-    /// handed to the open tab's panel; heads of spirits not owned open the contract panel.
+    /// 英灵总面板：左侧全部英灵头像，右侧按分类按钮切换升级、神通、转职、转生、布阵子面板。
+    /// 选中的英灵交给打开的子面板；未拥有的头像打开合成面板。
     /// </summary>
     public class UIpanel_SyviTec_TotalyPanel : UIWindows
     {
         public enum SyviTec_PanelType
         {
             /// <summary>
-            /// 升级 (UIPanel_SyviTec)
+            /// 升级
             /// </summary>
             ShengJi,
             /// <summary>
@@ -39,16 +39,11 @@ namespace SyviTec.UI
         public SyviTec_PanelType CurPanel_Type;
 
         /// <summary>
-        /// SyviTec_Dic key of the chosen spirit; 0 while character 1 owns none.
+        /// 当前英灵在 SyviTec_Dic 中的ID，没有时为0
         /// </summary>
         public int Cur_YingLind_ID;
 
-        /// <summary>
-        /// Setting index of the chosen spirit.
-        /// </summary>
         private int CurChooseIndex;
-
-        private Character_SyviTec Cur_SyviTec => OverAllData_Controller.Cha_Dic[1].GetSyviTecByIndex(CurChooseIndex);
 
         private List<UIFrame_SyviTecHead> uIFrame_SyviTecHeadsList;
         [SerializeField]
@@ -68,7 +63,7 @@ namespace SyviTec.UI
         [SerializeField]
         private NGUIStateButton_NormolSprite BuZhen_Button;
         /// <summary>
-        /// Opens the star-up popup for the chosen spirit; it is not a tab.
+        /// 升阶（弹出，不是分类）
         /// </summary>
         [SerializeField]
         private GameObject ShengJie_Button;
@@ -90,6 +85,8 @@ namespace SyviTec.UI
         private Dictionary<SyviTec_PanelType, NGUIStateButton_NormolSprite> TypeButtonDic;
         private Dictionary<SyviTec_PanelType, UIWindows> TypePanelDic;
 
+        private Character_SyviTec Cur_SyviTec => OverAllData_Controller.Cha_Dic[1].GetSyviTecByIndex(CurChooseIndex);
+
         public override void Initial()
         {
             base.Initial();
@@ -99,7 +96,6 @@ namespace SyviTec.UI
             {
                 UIEventListener.Get(item.gameObject).onClick = SetChoose;
             }
-
             TypeButtonDic = new Dictionary<SyviTec_PanelType, NGUIStateButton_NormolSprite>()
             {
                 { SyviTec_PanelType.ShengJi, ShengJi_Button },
@@ -121,7 +117,7 @@ namespace SyviTec.UI
                 SyviTec_PanelType type = item.Key;
                 UIEventListener.Get(item.Value.gameObject).onClick = (GameObject a) => { SetCurPanelType(type); };
             }
-            UIEventListener.Get(ShengJie_Button.gameObject).onClick = (GameObject a) =>
+            UIEventListener.Get(ShengJie_Button).onClick = (GameObject a) =>
             {
                 if (Cur_SyviTec != null)
                 {
@@ -130,9 +126,6 @@ namespace SyviTec.UI
             };
         }
 
-        /// <summary>
-        /// Entering keeps the chosen spirit and always opens the level-up tab.
-        /// </summary>
         public void EnterThisPanel()
         {
             SetVisible(true);
@@ -148,7 +141,7 @@ namespace SyviTec.UI
         }
 
         /// <summary>
-        /// Closing the hub closes its tabs and the star-up popup with it.
+        /// 关闭时子面板和升阶一起关闭
         /// </summary>
         public override void SetVisible(bool state)
         {
@@ -164,8 +157,7 @@ namespace SyviTec.UI
         }
 
         /// <summary>
-        /// Called after a spirit is gained, starred up or reborn: redraws the heads, and the head
-        /// lists of the level-up and lineup tabs, which do not redraw themselves then.
+        /// 获得、升阶、转生之后刷新头像，以及升级、布阵子面板的头像和阵容
         /// </summary>
         public void UIPanelRefreshHead()
         {
@@ -181,18 +173,18 @@ namespace SyviTec.UI
             else if (CurPanel_Type == SyviTec_PanelType.BuZhen)
             {
                 UIPanel_BuZhen.RerefreshSyviTecHead(false);
+                UIPanel_BuZhen.RefreshZhenRong();
             }
         }
 
         /// <summary>
-        /// Owned spirits come first. The chosen spirit stays chosen; if it is not owned, the first
-        /// head is taken when that one is owned.
+        /// 排序同升级面板；当前英灵未拥有时选第一个拥有的
         /// </summary>
         private void RefreshHead(bool BarToZero)
         {
             Character_NPC player = OverAllData_Controller.Cha_Dic[1];
             List<int> List = player.GetAllSyviTec(true);
-            ArrayHelper.OrderByMax(List, a => player.ContainSyviTec(a) ? 1 : 0);
+            ArrayHelper.OrderByMin(List, a => player.ContainSyviTec(a) ? 1 : 0);
             ToolClass.LoadGrid_ToList_Count_GO(uIFrame_SyviTecHeadsList, List.Count, "UIFrame_SyviTecHead", SyviTec_Gird, SetChoose, 150, 150, bar_SyviTec, BarToZero);
             for (int i = 0; i < uIFrame_SyviTecHeadsList.Count; i++)
             {
@@ -205,11 +197,7 @@ namespace SyviTec.UI
                     uIFrame_SyviTecHeadsList[i].gameObject.SetActive(false);
                 }
             }
-            if (!player.ContainSyviTec(CurChooseIndex))
-            {
-                CurChooseIndex = (List.Count > 0 && player.ContainSyviTec(List[0])) ? List[0] : 0;
-            }
-            SetCurSyviTec(CurChooseIndex);
+            SetCurSyviTec(player.ContainSyviTec(CurChooseIndex) ? CurChooseIndex : List.Find(player.ContainSyviTec));
         }
 
         private void SetChoose(GameObject gameObject)
@@ -252,8 +240,7 @@ namespace SyviTec.UI
         }
 
         /// <summary>
-        /// The level-up tab keeps its own head list and is told which spirit to show; the lineup
-        /// tab takes no spirit. The other tabs need an owned spirit and stay closed without one.
+        /// 升级面板有自己的头像，告诉它当前英灵；布阵不需要英灵；其余没有英灵时不打开
         /// </summary>
         private void ShowCurPanel()
         {
@@ -270,21 +257,20 @@ namespace SyviTec.UI
                     UIPanel_BuZhen.EnterThisPanel();
                     return;
             }
-            Character_SyviTec character_SyviTec = Cur_SyviTec;
-            if (character_SyviTec == null)
+            if (Cur_SyviTec == null)
             {
                 return;
             }
             switch (CurPanel_Type)
             {
                 case SyviTec_PanelType.ShenTong:
-                    UIBlock_ShenTong.EnterThisPanel(character_SyviTec);
+                    UIBlock_ShenTong.EnterThisPanel(Cur_SyviTec);
                     break;
                 case SyviTec_PanelType.ZhuanZhi:
-                    UIPanel_SyviTecZhuanZhi.EnterThisPanel(character_SyviTec);
+                    UIPanel_SyviTecZhuanZhi.EnterThisPanel(Cur_SyviTec);
                     break;
                 case SyviTec_PanelType.ZhuanSheng:
-                    UIPanel_ZhuanSheng.EnterThisPanel(character_SyviTec);
+                    UIPanel_ZhuanSheng.EnterThisPanel(Cur_SyviTec);
                     break;
             }
         }

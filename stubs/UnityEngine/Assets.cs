@@ -121,10 +121,16 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>The object under the pointer, set by whoever moves it (the host while it drags); null: nothing.</summary>
+        public static GameObject underPointer;
+
+        /// <summary>A ray from the pointer hits the collider of the object under it.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
-            return false;
+            if (underPointer == null) return false;
+            hitInfo.collider = underPointer.GetComponent<Collider>() ?? underPointer.AddComponent<BoxCollider>();
+            return true;
         }
     }
 
