@@ -55,6 +55,13 @@ namespace Host
             // One row per stat, ATK to armour piercing.
             RootSetup["UIBlock_SyviTec_Property"] = go => Frames<UIFrame_PropertyShow_Humand>(go.GetComponent<UIBlock_SyviTec_Property>(), "PropertGrid", 16,
                 (f, i) => Own(f, "CurrentProperty").SetValue(f, (PropertyTypeEnum)i));
+            // Below the cap the level-up block shows its level buttons, at the cap its cap raise.
+            RootSetup["UIBlock_SyviTec_LevelUp"] = go =>
+            {
+                var block = go.GetComponent<UIBlock_SyviTec_LevelUp>();
+                Inside(block, "Common_GO", "PropertyGrid", "Level_1", "Level_1_EXP", "Level_10", "Level_10_EXP", "Level_100", "Level_100_EXP");
+                Inside(block, "Max_Level_GO", "UIFrame_Object_MatCost", "PropertyGrid_MaxLevel", "LevelMaxLevel", "MaxOK", "MaxFalse");
+            };
             // One frame per divine skill of the data (six).
             Children["UIBlock_ShenTong.Grid_MTF"] = (6, "SyviTec.UI.UIFrame_ShenTong");
             // The lineup's five positions: a back plate a dragged portrait is dropped on, and the draggable portrait
@@ -69,7 +76,10 @@ namespace Host
             {
                 var panel = go.GetComponent<UIPanel_ZhenFa>();
                 Frames<UIFrame_ZhenFaFrame>(panel, "Frame_MTF", 9);
+                // The info block (a UIRefreshMono) carries its timed refresher.
                 var info = Child(go.transform, "UIBlock_ZhenFaInfo").AddComponent<UIBlock_ZhenFaInfo>();
+                info.gameObject.isPlaceholder = false;
+                info.gameObject.AddComponent<FrameWorkHelper.UIWindosRefreByTime>();
                 Own(panel, "UIBlock_ZhenFaInfo").SetValue(panel, info);
                 Inside(info, "UnLock", "JieSuoButton", "JieSuoRemand", "JieSuo_RedPoint");
                 Inside(info, "HadLock", "LevelUpRemand", "LevelUpButton", "ShangZhenButton", "HaveUpButton", "LevelUp_RedPoint", "ShangZhen_RedPoint");

@@ -122,8 +122,6 @@ namespace SyviTec.UI
             }
             else if (propID != 0)
             {
-                // One unit is taken from storage before it is equipped on the hero.
-                OverAllData_Controller.GameRecorder.ChangeProp(propID, 1, false, true);
                 OverAllData_Controller.SyviTec_Dic[this.SyviTecCha_ID].yuLingEquipManager.LoadEqui(propID, OverAllData_Controller.SyviTec_Dic[this.SyviTecCha_ID]);
                 MonoSingleton<UIManager>.Instance.GetUIWindows<UIPanel_SyviTec>().RefreshThisPanel();
             }
