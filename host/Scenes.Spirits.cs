@@ -17,8 +17,10 @@ namespace Host
             // A head for each of the 22 spirits in the hub, the spirit panel and the lineup.
             foreach (var grid in new[] { "UIpanel_SyviTec_TotalyPanel.SyviTec_Gird", "UIPanel_SyviTec.SyviTec_Gird", "UIPanel_BuZhen.SyviTec_Gird" })
                 Children[grid] = (22, "SyviTec.UI.UIFrame_SyviTecHead");
-            // The bond frames (of the battle bar and the lineup) open the lineup when clicked.
-            Resources.Prefab("UIFrame_JiBanShow").GetComponent<UIFrame_JiBanShow>().ClickToBuZhen = true;
+            // The bond frames (of the battle bar and the lineup) carry their trigger and open the lineup when clicked.
+            var bond = Resources.Prefab("UIFrame_JiBanShow");
+            bond.GetComponent<UIEventTrigger>();
+            bond.GetComponent<UIFrame_JiBanShow>().ClickToBuZhen = true;
             // The hub's close button.
             RootSetup["UIpanel_SyviTec_TotalyPanel"] = go => Child(go.transform, "ExitButton").AddComponent<UI.FrameWork.ExitButton>().ToParentUIWindowsExit = true;
             RootSetup["UIPanel_SyviTec"] = go =>
