@@ -16,7 +16,7 @@ namespace SyviTec.BattleSystem
             base.WhenCulTarget(entryRecord, actionData);
             if (EntryTrriger.CheckCurActionType(ActionType.Skill, actionData))
             {
-                // The list is sorted by current HP from the top, and the first two become targets.
+                // The list is sorted by current HP from the lowest, and the first two become targets.
                 var _list = actionData.Action_Cha.GetCha_Dead_Alive(false,true,false);
 
 

@@ -16,7 +16,7 @@ namespace SyviTec.BattleSystem
 			base.WhenCulTarget(entryRecord, actionData);
 			if (EntryTrriger.CheckCurActionType(ActionType.Skill,actionData))
 			{
-				// Sorted by Cur_HP so the first item is the healthiest enemy, the one the skill
+				// Sorted by Cur_HP so the first item is the weakest enemy, the one the skill
 				// targets.
 				List<Battle_Character> cha_Dead_Alive = actionData.Action_Cha.GetCha_Dead_Alive(enemy: true);
 				ArrayHelper.OrderByMax(cha_Dead_Alive, (Battle_Character a) => a.battle_Character_Info.Cur_HP);
@@ -36,7 +36,7 @@ namespace SyviTec.BattleSystem
 		public override void WhenKilled(EntryRecord entryRecord, Battle_Character Attaker, Battle_Character Behiter)
 		{
 			base.WhenKilled(entryRecord, Attaker, Behiter);
-			// A kill by the skill queues one FanJi action against the enemy with the most
+			// A kill by the skill queues one FanJi action against the enemy with the least
 			// remaining HP.
 			if(EntryTrriger.CheckCurActionType(ActionType.Skill))
 			{

@@ -13,7 +13,7 @@ namespace SyviTec.BattleSystem
 			if (EntryTrriger.CheckCurActionType(ActionType.Skill,actionData))
 			{
 				List<Battle_Character> list = actionData.Action_Cha.GetCha_Dead_Alive(enemy: true);
-				// Skill targets the enemy with the highest current HP.
+				// Skill targets the enemy with the lowest current HP.
 				ArrayHelper.OrderByMax(list, (Battle_Character a) => a.battle_Character_Info.Cur_HP);
 				actionData.TargetList = ToolClass.GetCountByOrder(list, 1);
 			}

@@ -16,7 +16,7 @@ namespace SyviTec.BattleSystem
 			if (EntryTrriger.CheckCurActionType(ActionType.CommonAttack, actionData))
 			{
 				List<Battle_Character> cha_Dead_Alive = actionData.Action_Cha.GetCha_Dead_Alive(enemy: true);
-				// Common attacks target the enemy with the highest current HP.
+				// Common attacks target the enemy with the lowest current HP.
 				ArrayHelper.OrderByMax(cha_Dead_Alive, (Battle_Character a) => a.battle_Character_Info.Cur_HP);
 				actionData.TargetList = ToolClass.GetCountByOrder(cha_Dead_Alive, 1);
 			}

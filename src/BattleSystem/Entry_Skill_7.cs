@@ -8,8 +8,8 @@ namespace SyviTec.BattleSystem
         public override EntryNameEnum EntryName { get { return EntryNameEnum.Skill_7; } }
 
         /// <summary>
-        /// The skill targets the two enemies with the highest current HP. The list is sorted in
-        /// place, largest first, before the first two are taken.
+        /// The skill targets the two enemies with the lowest current HP. The list is sorted in
+        /// place, smallest first, before the first two are taken.
         /// </summary>
         public override void WhenCulTarget(EntryRecord entryRecord, ActionData actionData)
         {

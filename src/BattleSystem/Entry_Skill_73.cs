@@ -11,7 +11,7 @@ namespace SyviTec.BattleSystem
         public override EntryNameEnum EntryName { get { return EntryNameEnum.Skill_73; } }
 
         /// <summary>
-        /// Without Skill_1048 the targets are the caster plus the highest-HP other living ally.
+        /// Without Skill_1048 the targets are the caster plus the lowest-HP other living ally.
         /// With it, every living ally is a target.
         /// </summary>
         public override void WhenCulTarget(EntryRecord entryRecord, ActionData actionData)

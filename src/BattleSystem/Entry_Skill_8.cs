@@ -8,7 +8,7 @@ namespace SyviTec.BattleSystem
         public override EntryNameEnum EntryName { get { return EntryNameEnum.Skill_8; } }
 
         /// <summary>
-        /// The common attack targets only the enemy with the highest current HP.
+        /// The common attack targets only the enemy with the lowest current HP.
         /// </summary>
         public override void WhenCulTarget(EntryRecord entryRecord, ActionData actionData)
         {

@@ -8,7 +8,7 @@ namespace SyviTec.BattleSystem
         public override EntryNameEnum EntryName { get { return EntryNameEnum.Skill_80; } }
 
         /// <summary>
-        /// The common attack becomes a heal on the three living allies with the highest current HP.
+        /// The common attack becomes a heal on the three living allies with the lowest current HP.
         /// </summary>
         public override void WhenCulTarget(EntryRecord entryRecord, ActionData actionData)
         {

@@ -341,7 +341,7 @@ namespace SyviTec.CharacterSystem
             if (Temp.Count > 0)
             {
                 Temp.OrderByMax(a => a.Cur_Level);
-                // Levels the highest-level hero first, each level costing its current level in
+                // Levels the lowest-level hero first, each level costing its current level in
                 // points, then re-sorts. Leftover points carry to the next step.
                 while (Remand_ChengZhang > Temp[0].Cur_Level)
                 {

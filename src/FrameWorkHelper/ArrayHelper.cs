@@ -10,21 +10,21 @@ namespace FrameWorkHelper
     public static class ArrayHelper
     {
         /// <summary>
-        /// 按键从大到小原地排序;排序是稳定的,键相同时保持原来的先后.
+        /// 按键从小到大原地排序(最大的排在最后);排序是稳定的,键相同时保持原来的先后.
         /// </summary>
         public static void OrderByMax<T, TKey>(this List<T> List, Func<T, TKey> Key)
         {
-            List<T> sorted = List.OrderByDescending(Key).ToList();
+            List<T> sorted = List.OrderBy(Key).ToList();
             List.Clear();
             List.AddRange(sorted);
         }
 
         /// <summary>
-        /// 按键从小到大原地排序;排序是稳定的,键相同时保持原来的先后.
+        /// 按键从大到小原地排序(最小的排在最后);排序是稳定的,键相同时保持原来的先后.
         /// </summary>
         public static void OrderByMin<T, TKey>(this List<T> List, Func<T, TKey> Key)
         {
-            List<T> sorted = List.OrderBy(Key).ToList();
+            List<T> sorted = List.OrderByDescending(Key).ToList();
             List.Clear();
             List.AddRange(sorted);
         }

@@ -619,7 +619,7 @@ namespace SyviTec.PropSystem
         var prop = OverAllData_Controller.GetProp(PropID);
         if (prop.Prop_Type == Prop_Type.Equi)
         {
-          // Equipment sorts by descending quality ahead of other props, which sort by ID. This
+          // Equipment sorts by descending quality after other props, which sort by ID. This
           // holds only while the other props' IDs stay below 1000000 minus the quality.
           return 1000000 - prop.PinZhi_Level;
         }

@@ -112,7 +112,7 @@ namespace SyviTec.UI
                     return false;
                 }
 
-                OverAllData_Controller.GameRecorder.ChangeProp(95, 1000);
+                OverAllData_Controller.GameRecorder.ChangeProp(95, 1000, false);
                 MingShang_Manager.RefreSell();
                 return true;
             }

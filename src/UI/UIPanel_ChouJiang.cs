@@ -131,7 +131,7 @@ namespace SyviTec.UI
             // Spends one of item 157 to zero the pool refresh timer and force a refresh now.
             UIEventListener.Get(this.YunCaiButton).onClick = delegate (GameObject a)
             {
-                OverAllData_Controller.GameRecorder.ChangeProp(157, 1);
+                OverAllData_Controller.GameRecorder.ChangeProp(157, 1, false);
 
                 OverAllData_Controller.GameRecorder.TimerCul_RefreshChouJiang = 0;
 
@@ -331,7 +331,7 @@ namespace SyviTec.UI
             Show.Clear();
             ChouJiangData chouJiang = CharacterHelper.ChouJiangDIc[CurJiangChi];
             // Tickets are charged for the base count only. Bonus draws added below are free.
-            OverAllData_Controller.GameRecorder.ChangeProp(10, Count);
+            OverAllData_Controller.GameRecorder.ChangeProp(10, Count, false);
             OverAllData_Controller.GameRecorder.ChouJiangCount += Count;
             if(Count >= 10)
             {

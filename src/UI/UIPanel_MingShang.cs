@@ -311,7 +311,7 @@ namespace SyviTec.UI
 
         void SureRefreCostYuanBao()
         {
-            OverAllData_Controller.GameRecorder.ChangeProp(95, 1000);
+            OverAllData_Controller.GameRecorder.ChangeProp(95, 1000, false);
             MingShang_Manager.RefreSell();
             RefreshThisPanel();
         }
@@ -327,7 +327,7 @@ namespace SyviTec.UI
                 MonoSingleton<UIManager>.Instance.GetUIWindows<UIOverAllTipsPanel>().EnterThisPanel(null, "UI_450");
                 return;
             }
-            OverAllData_Controller.GameRecorder.ChangeProp(161, 1);
+            OverAllData_Controller.GameRecorder.ChangeProp(161, 1, false);
             MingShang_Manager.RefreShouGou();
             RefreshThisPanel();
         }

@@ -100,7 +100,7 @@ namespace SyviTec.UI
             }
 
             // Sorted by type first, then by whether the quest can be finished, so quests that
-            // can't be finished come before those that can.
+            // can be finished come before those that can't.
             TaskRecordList.OrderByMax(a => (int)a.GetData.taskType);
 
             TaskRecordList.OrderByMin((a) => { return !a.CheckCanFinish() ? 0 : 1; });

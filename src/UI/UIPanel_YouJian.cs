@@ -8,7 +8,7 @@ using SyviTec.YouJianSystem;
 namespace SyviTec.UI
 {
     /// <summary>
-    /// Mail list panel: rows are sorted with unclaimed mail first, and a click shows the chosen
+    /// Mail list panel: rows are sorted with claimed mail first, and a click shows the chosen
     /// mail in UIBlock_YouJianShow.
     /// </summary>
     public class UIPanel_YouJian : UIWindows
@@ -80,8 +80,8 @@ namespace SyviTec.UI
             }
             ArrayHelper.OrderByMax(youJianData_Records, (YouJianData_Record A) =>
             {
-                // Unclaimed mail gets key 1 and claimed mail 0, so ordering by the larger key puts
-                // unclaimed mail first.
+                // Unclaimed mail gets key 1 and claimed mail 0; OrderByMax puts the larger key last,
+                // so claimed mail comes first.
                 return A.HadGet ? 0 : 1;
             });
             // Grows the row list to fit the mail count, with rows 150 units apart downward;

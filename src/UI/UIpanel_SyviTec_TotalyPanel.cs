@@ -192,7 +192,7 @@ namespace SyviTec.UI
         {
             Character_NPC player = OverAllData_Controller.Cha_Dic[1];
             List<int> List = player.GetAllSyviTec(true);
-            ArrayHelper.OrderByMax(List, a => player.ContainSyviTec(a) ? 1 : 0);
+            ArrayHelper.OrderByMin(List, a => player.ContainSyviTec(a) ? 1 : 0);
             ToolClass.LoadGrid_ToList_Count_GO(uIFrame_SyviTecHeadsList, List.Count, "UIFrame_SyviTecHead", SyviTec_Gird, SetChoose, 150, 150, bar_SyviTec, BarToZero);
             for (int i = 0; i < uIFrame_SyviTecHeadsList.Count; i++)
             {
