@@ -224,8 +224,13 @@ namespace UnityEngine
         /// <summary>Forgets every object and timer: a fresh player (tests start from here).</summary>
         public static void Reset()
         {
-            foreach (var r in roots.ToArray()) DestroyNow(r);
-            roots.Clear();
+            // Objects made while others are torn down (a singleton asked for in OnDisable) go too.
+            while (roots.Count > 0)
+                foreach (var r in roots.ToArray())
+                {
+                    DestroyNow(r);
+                    roots.Remove(r);
+                }
             destroyQueue.Clear();
             invokes.Clear();
             enabledOnes.Clear();
