@@ -214,23 +214,25 @@ namespace UnityEngine
         /// and has the host build the named one.</summary>
         public static void LoadScene(string name)
         {
-            foreach (var r in roots.ToArray())
-                if (!r.keepOnLoad) DestroyNow(r);
+            Unload(roots.Where(r => !r.keepOnLoad).ToList());
             destroyQueue.RemoveAll(d => d.obj == null);
             ActiveScene = name;
             SceneBuilder?.Invoke(name);
         }
 
+        /// <summary>As Unity unloads a scene: every object is disabled (OnDisable) before any is destroyed,
+        /// so OnDisable still finds the others.</summary>
+        static void Unload(List<GameObject> gone)
+        {
+            foreach (var r in gone) if (r) r.SetActive(false);
+            foreach (var r in gone) DestroyNow(r);
+        }
+
         /// <summary>Forgets every object and timer: a fresh player (tests start from here).</summary>
         public static void Reset()
         {
-            // Objects made while others are torn down (a singleton asked for in OnDisable) go too.
-            while (roots.Count > 0)
-                foreach (var r in roots.ToArray())
-                {
-                    DestroyNow(r);
-                    roots.Remove(r);
-                }
+            Unload(roots.ToList());
+            roots.Clear();
             destroyQueue.Clear();
             invokes.Clear();
             enabledOnes.Clear();
