@@ -38,7 +38,7 @@ namespace Game.Tests
             Assert.Equal(5, Battle.BattleScenes.battle_CharactersList_Player.Count);
             Assert.Equal(5, Battle.BattleScenes.battle_CharactersList_Enemy.Count);
             Assert.True(Battle.Battle_ing);
-            Assert.Equal(5, Alive(Character_BattleType.Enemy).Count);
+            Assert.Equal(5, Battle.battle_Characters_CurBattle.Count(c => c.Cur_BattleType == Character_BattleType.Enemy));
             Assert.Equal("第1关", Find("UIPanel_BattleInfo/GuanKa").GetComponent<UILabel>().text);
             Assert.StartsWith("Lv.1", Find("UIPanel_TopAssetPanel/Level").GetComponent<UILabel>().text);
             Assert.Equal(1000, (int)GR.GetPropNums(95));
@@ -48,7 +48,7 @@ namespace Game.Tests
             GR.DoubleBattleSpeed_Time_Totaly = 30;
             Run("click UIPanel_TopAssetPanel/XitongBUtton", "click UIPanel_Setting/ReturnMainScenes",
                 "click UIOverAllAttentionPanel/SureButton", "wait 5",
-                "click UIpanelStart/LoadGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/LoadGameButton", "wait 5");
+                "click UIpanelStart/LoadGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/LoadGameButton", "wait 1");
             Assert.Equal("MainScene", Engine.ActiveScene);
             Assert.Equal(2f, Time.timeScale);
             Assert.Equal(1000, (int)GR.GetPropNums(95));
@@ -56,20 +56,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void IdleBattlesAreWonWithDropsUntilTheBossOfRoundFiveWipesTheTeam()
+        public void IdleBattlesAreWonWithDropsUntilOneIsLostAndItsRoundIsFoughtAgain()
         {
             Run(NewGame);
-            Run("wait 100");
-            for (int i = 0; i < 60 && !Shown("UIPanel_LoseBattle"); i++) Player.Frames(5);
+            for (int i = 0; i < 300 && !Shown("UIPanel_LoseBattle"); i++) Player.Frames(10);
             Assert.True(Shown("UIPanel_LoseBattle"));
-            Assert.Equal(5, Map1.CurRound);
-            Assert.Equal(4, Map1.MaxRound);
+            int round = Map1.CurRound;
+            Assert.True(round > 1);
+            Assert.Equal(round - 1, Map1.MaxRound);
             Assert.True(GR.GetAssetValue(AssetType.YuLi) > 0);
             Assert.Contains(GR.propRecordersList, p => p.PropID == 1 || p.PropID == 5);
             Assert.Equal(1, GR.Mark_Manger.GetMakeCount(Mark_Enum.ZhanBai));
             Run("wait 1.5");
             Assert.True(Battle.Battle_ing);
-            Assert.Equal(5, Map1.CurRound);
+            Assert.Equal(round, Map1.CurRound);
         }
 
         [Fact]

@@ -18,8 +18,6 @@ namespace Game.Tests
 
         public ChallengeTests()
         {
-            // The settings are global: read them from this test's own folder, not the last test's.
-            FrameWorkHelper.PlayerSetting.PlayerSettingDataObject = null;
             Run("click UIpanelStart/NewGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/NewGameButton",
                 "type UIPanel_NewGame_LoadPlayerName/UIInput Hero", "click UIPanel_NewGame_LoadPlayerName/SureButton", "wait 3");
         }
@@ -154,7 +152,7 @@ namespace Game.Tests
             int tile = war.GetNeighbor(war.PlayZhenYing)[0];
             Run($"click UIBlockPlayerMove/MTF/{tile - 1}/QiZi");
             Assert.Equal("20000/20000", Find("UIPanel_ZiYuan/UIBlockShowZiYuan/HP").GetComponent<UILabel>().text);
-            Run("click UIPanel_ZiYuan/UIBlockShowZiYuan/MoveButton");
+            Run("click UIPanel_ZiYuan/UIBlockShowZiYuan/MoveButton", "wait 0.2"); // the map refreshes every 0.1 s
             Assert.Equal((PlayerState.Moving, tile), (me.PlayerState, me.TargetSeat));
             Assert.True(Find("UIBlockPlayerMove/Fighter0/JianTou").activeInHierarchy); // the player's marker on its way
             Run("wait 33");

@@ -17,9 +17,6 @@ namespace Game.Tests
         static long Money => (long)GR.GetAssetValue(AssetType.Money);
         static string Tip => Find("UIOverAllTipsPanel/Content").GetComponent<UILabel>().text;
 
-        // The settings are one global file; each test starts from fresh ones in its own save folder.
-        public EconomyTests() => PlayerSetting.PlayerSettingDataObject = null;
-
         void NewGame(params string[] then)
         {
             Run("click UIpanelStart/NewGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/NewGameButton",

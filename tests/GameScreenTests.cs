@@ -72,7 +72,10 @@ namespace Game.Tests
             Assert.True(Shown("UIPanel_MainFunction/Map_RedPoint"));
             Run("click UIBlock_SaoDang/SaoDangFrame_MTF/0/Add_Icon", "click UIPanelSaoDangSetting/SyviTec_Gird/UIFrame_SyviTecHead(Clone)");
             Assert.Single(Map(1).SaoDangZhenRong);
-            Run("key Escape", "wait 100", "click UIPanel_MapSetting/Map_Type_MTF/2");
+            // Each 48 s of sweeping brings YuLi and, by chance, items.
+            Run("key Escape");
+            for (int i = 0; i < 20 && Map(1).SaoDangGetProp.Count < 2; i++) Run("wait 50");
+            Run("click UIPanel_MapSetting/Map_Type_MTF/2");
             Assert.True(Map(1).SaoDangGetProp.Count >= 2);
             Assert.Equal(4, Map(1).SaoDangGetProp[0].PropID);
 

@@ -17,7 +17,6 @@ namespace Game.Tests
 
         public HomeTests()
         {
-            FrameWorkHelper.PlayerSetting.PlayerSettingDataObject = null; // this test's own settings file
             Run("click UIpanelStart/NewGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/NewGameButton",
                 "type UIPanel_NewGame_LoadPlayerName/UIInput Hero", "click UIPanel_NewGame_LoadPlayerName/SureButton", "wait 3");
             // The idle map battle stops, so that its drops (iron, stones, chests) leave the counts alone.

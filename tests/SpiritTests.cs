@@ -22,11 +22,14 @@ namespace Game.Tests
         static int[] Lineup => P1.ZhenRongManager.ZhenRong.ZhenRong;
         static Character_SyviTec Spirit(int index) => P1.GetSyviTecByIndex(index);
 
-        /// <summary>A new game; returns the index of the spirit it starts with.</summary>
-        int NewGame()
+        /// <summary>A new game; without idleBattle its map battle is switched off as the game screen loads, so
+        /// that no kill drops YuLi or bestiary exp into the counts. Returns the index of the starting spirit.</summary>
+        int NewGame(bool idleBattle = true)
         {
             Run("click UIpanelStart/NewGame", "click UIPanelSaveLoad/SaveLoad_MTF/0/NewGameButton",
-                "type UIPanel_NewGame_LoadPlayerName/UIInput Hero", "click UIPanel_NewGame_LoadPlayerName/SureButton", "wait 3");
+                "type UIPanel_NewGame_LoadPlayerName/UIInput Hero", "click UIPanel_NewGame_LoadPlayerName/SureButton", "wait 0.05");
+            FrameWorkHelper.MonoSingleton<SyviTec.BattleSystem.BattleManagerCenter>.Instance.gameObject.SetActive(idleBattle);
+            Run("wait 3");
             return P1.SyviTecID[0].GetIndex;
         }
 
@@ -62,7 +65,7 @@ namespace Game.Tests
         [Fact]
         public void LevelUpPaysYuLiAndStopsAtTheLevelCap()
         {
-            var spirit = Spirit(NewGame());
+            var spirit = Spirit(NewGame(false));
             Run("click UIPanel_MainFunction/SyviTec", "click UIPanel_SyviTec/LevelUP_BT", "click UIBlock_SyviTec_LevelUp/Common_GO/Level_1");
             Assert.Equal(1, spirit.Cur_Level);
 
@@ -298,7 +301,7 @@ namespace Game.Tests
         [Fact]
         public void BestiaryLevelsTheShownEntryOrEveryEntryWithCtrl()
         {
-            NewGame();
+            NewGame(false);
             Run("click UIPanel_MainFunction/TuJian", "click UIPanel_TuJian/UIBlock_TuJianInfo/LevelUpButton");
             Assert.Equal(0, P1.GetTuJian(1).Level);
 
