@@ -1,9 +1,6 @@
 // What the arena, bounty, world boss, faction war, trial tower and endgame panels hold in the game
 // screen (issue 12).
-using System;
-using System.Linq;
 using SyviTec.UI;
-using UnityEngine;
 
 namespace Host
 {
@@ -34,22 +31,6 @@ namespace Host
             // Trial tower: the five spirits of a floor; endgame: the one boss of a stage.
             Children["UIPanel_ShiLian.ShiLian_MTF"] = (5, null);
             Children["UIPanel_ZhongJu.BoosLiHui_MTF"] = (1, null);
-        }
-
-        /// <summary>Gives a serialized field of the root an object named after it, with Count children named 0, 1, …
-        /// (Each sets on each child what the scene held); returns that object.</summary>
-        static GameObject Lay(GameObject owner, string field, int count, Action<GameObject, int> each = null)
-        {
-            var f = owner.GetComponents<MonoBehaviour>().SelectMany(c => SerializedFields.Fields(c.GetType()).Select(x => (c, x))).First(p => p.x.Name == field);
-            var holder = Child(owner.transform, field);
-            for (int i = 0; i < count; i++)
-            {
-                var child = Child(holder.transform, i.ToString());
-                each?.Invoke(child, i);
-            }
-            var t = f.x.FieldType;
-            f.x.SetValue(f.c, t == typeof(GameObject) ? holder : t == typeof(Transform) ? holder.transform : (object)holder.AddComponent(t));
-            return holder;
         }
     }
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -172,6 +173,76 @@ namespace Host
             var child = new GameObject(name) { isPlaceholder = true };
             child.transform.SetParent(parent, false);
             return child;
+        }
+
+        // The layout helpers of the parts.
+
+        /// <summary>A field of the type (or a serialized one of a type it derives from).</summary>
+        static FieldInfo FieldOf(Type type, string field) =>
+            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? SerializedFields.Fields(type).FirstOrDefault(f => f.Name == field);
+
+        /// <summary>The component of the object that has the field, and the field.</summary>
+        static (MonoBehaviour owner, FieldInfo f) FieldOf(GameObject go, string field) =>
+            go.GetComponents<MonoBehaviour>().Select(c => (c, FieldOf(c.GetType(), field))).First(p => p.Item2 != null);
+
+        /// <summary>Sets a field as the scene held it.</summary>
+        static void Set(object owner, string field, object value) => FieldOf(owner.GetType(), field).SetValue(owner, value);
+
+        /// <summary>Gives a field of the root's component the object: itself, its transform or its component of the field's type.</summary>
+        static void Give(GameObject root, string field, GameObject go)
+        {
+            var (owner, f) = FieldOf(root, field);
+            f.SetValue(owner, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : (object)go.AddComponent(f.FieldType));
+        }
+
+        /// <summary>Gives a field of the root's component a new child of the root named after it, and likewise the
+        /// fields named inside it children of that object (as the scene nests them). Returns the object.</summary>
+        static GameObject Place(GameObject root, string field, params string[] inside)
+        {
+            var holder = Child(root.transform, field);
+            Give(root, field, holder);
+            foreach (var name in inside) Give(root, name, Child(holder.transform, name));
+            return holder;
+        }
+
+        /// <summary>Lays out a field of the root's component as an object named after it with count children named
+        /// 0, 1, … (flat: children field0, field1, … of the root itself), each set up by each. A list field gets
+        /// the children's components, another field the object as Place gives it. Returns the object.</summary>
+        static GameObject Lay(GameObject root, string field, int count, Action<GameObject, int> each = null, bool flat = false)
+        {
+            var holder = flat ? root : Child(root.transform, field);
+            var children = new List<GameObject>();
+            for (int i = 0; i < count; i++)
+            {
+                children.Add(Child(holder.transform, flat ? field + i : i.ToString()));
+                each?.Invoke(children[i], i);
+            }
+            var (owner, f) = FieldOf(root, field);
+            if (!f.FieldType.IsGenericType) Give(root, field, holder);
+            else
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+                foreach (var c in children) list.Add(c.GetComponent(f.FieldType.GetGenericArguments()[0]));
+                f.SetValue(owner, list);
+            }
+            return holder;
+        }
+
+        /// <summary>Lay with children carrying T, each set up by init.</summary>
+        static GameObject Lay<T>(GameObject root, string field, int count, Action<T, int> init = null, bool flat = false) where T : Component =>
+            Lay(root, field, count, (c, i) => { var t = c.AddComponent<T>(); init?.Invoke(t, i); }, flat);
+
+        /// <summary>Moves the scene root carrying the block a panel's field names inside the panel (or parent), shown
+        /// with it, as the scene held the block, and gives the field the block. Returns the block. (Roots are made in
+        /// name order, and each block's name sorts before its panel's.)</summary>
+        static GameObject Nest(GameObject panel, string field, Transform parent = null)
+        {
+            var (owner, f) = FieldOf(panel, field);
+            var block = Engine.Roots.SelectMany(r => r.GetComponents<Component>()).First(f.FieldType.IsInstanceOfType);
+            block.transform.SetParent(parent ?? panel.transform, false);
+            block.gameObject.SetActive(true);
+            f.SetValue(owner, block);
+            return block.gameObject;
         }
     }
 }
