@@ -54,7 +54,6 @@ public class UIWidget : UIRect
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public override float alpha { get => color.a; set => color.a = value; }
 }

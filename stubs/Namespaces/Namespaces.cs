@@ -4,5 +4,6 @@ namespace DigitalRubyShared { internal static class Namespace { } }
 namespace Fables.CodeTable { internal static class Namespace { } }
 namespace GameDefineType { internal static class Namespace { } }
 namespace UnityEngine.UI { internal static class Namespace { } }
+namespace UnityEngine.Events { internal static class Namespace { } }
 namespace UnityEngine.Networking { internal static class Namespace { } }
 namespace UnityEngine.U2D { internal static class Namespace { } }

@@ -12,11 +12,7 @@ namespace UnityEngine
         public virtual int height { get; set; } = 1;
     }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class Sprite : Object
     {
@@ -42,27 +38,24 @@ namespace UnityEngine
         Material mat;
         public bool enabled = true;
         public int sortingOrder;
-        public Material material { get => mat ??= new Material(); set => mat = value; }
+        public Material material => mat ??= new Material();
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipX;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool mute, loop, playOnAwake;
+        public bool mute;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
 
     public class Animator : Behaviour
@@ -70,8 +63,6 @@ namespace UnityEngine
         readonly HashSet<string> triggers = new HashSet<string>();
         public void SetTrigger(string name) => triggers.Add(name);
         public void ResetTrigger(string name) => triggers.Remove(name);
-        public void Play(string stateName) { }
-        public float speed { get; set; } = 1f;
     }
 
     public struct Ray
@@ -84,7 +75,6 @@ namespace UnityEngine
     {
         public Collider collider { get; set; }
         public Transform transform => collider?.transform;
-        public Vector3 point { get; set; }
     }
 
     public class Camera : Behaviour
@@ -100,12 +90,9 @@ namespace UnityEngine
             }
         }
 
-        public float orthographicSize = 1f;
-        public Ray ScreenPointToRay(Vector3 position) => new Ray(position, Vector3.forward);
+        public Ray ScreenPointToRay(Vector3 position) => new Ray(position, new Vector3(0, 0, 1));
         public Vector3 WorldToScreenPoint(Vector3 position) => position;
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToViewportPoint(Vector3 position) => position;
-        public Vector3 ViewportToWorldPoint(Vector3 position) => position;
     }
 
     public class Collider : Component
@@ -140,27 +127,17 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public float progress { get; private set; }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
             isDone = true;
             progress = 1f;
-            completed?.Invoke(this);
         }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-        public bool IsValid() => !string.IsNullOrEmpty(name);
-    }
-
-    public enum LoadSceneMode { Single, Additive }
-
     public static class SceneManager
     {
         /// <summary>The scene is replaced at the end of the frame, as Unity does when loading completes.</summary>
@@ -171,14 +148,6 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
-
-        public static Scene GetActiveScene() => new Scene { name = Engine.ActiveScene };
     }
 }
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-}

@@ -19,25 +19,15 @@ namespace UnityEngine
 
         public override string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
 
-        public string tag { get => owner.tag; set => owner.tag = value; }
-
         public T GetComponent<T>() => owner.GetComponent<T>();
 
         public Component GetComponent(Type type) => owner.GetComponent(type);
 
-        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
-
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-
-        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
-
-        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
 
@@ -107,22 +97,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-
-        public void SetAsFirstSibling() => MoveSibling(0);
-
-        public void SetAsLastSibling() => MoveSibling(int.MaxValue);
-
-        public void SetSiblingIndex(int index) => MoveSibling(index);
-
-        void MoveSibling(int index)
-        {
-            if (parentTransform == null) return;
-            var list = parentTransform.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
         /// <summary>Finds a descendant by a path of names joined with '/'.</summary>
         public Transform Find(string path)
         {
@@ -133,12 +107,6 @@ namespace UnityEngine
                 if (current == null) return null;
             }
             return current;
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (var t = this; t != null; t = t.parentTransform) if (t == other) return true;
-            return false;
         }
 
         public Vector3 position
@@ -171,13 +139,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-
-        public void Translate(Vector3 translation) => position = position + translation;
-
-        public void DetachChildren()
-        {
-            foreach (var c in children.ToArray()) c.SetParent(null);
-        }
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

@@ -30,7 +30,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float at;
-            public float repeat;
         }
 
         internal static void AddRoot(GameObject go)
@@ -199,14 +198,11 @@ namespace UnityEngine
 
         // ---- invoke ----
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat) =>
-            invokes.Add(new InvokeEntry { target = target, method = method, at = Time.time + delay, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay) =>
+            invokes.Add(new InvokeEntry { target = target, method = method, at = Time.time + delay });
 
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
             invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            invokes.Any(i => i.target == (object)target && i.method == method);
 
         // ---- scenes ----
 
@@ -318,8 +314,8 @@ namespace UnityEngine
 
             foreach (var inv in invokes.Where(i => Time.time >= i.at).ToList())
             {
-                if (inv.repeat > 0) inv.at += inv.repeat; else invokes.Remove(inv);
-                if (inv.target == null) { invokes.Remove(inv); continue; }
+                invokes.Remove(inv);
+                if (inv.target == null) continue;
                 var m = FindMessage(inv.target.GetType(), inv.method, 0);
                 if (m != null) Call(inv.target, m, null);
             }

@@ -18,8 +18,6 @@ namespace UnityEngine
         internal bool isAsset;
         /// <summary>Stands for content the project lacks: GetComponent adds what it is asked for.</summary>
         public bool isPlaceholder;
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -91,25 +89,7 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            foreach (var go in transform.SelfAndDescendants())
-            {
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                foreach (var c in go.components) if (c is T t) return t;
-            }
-            return default;
-        }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
@@ -122,13 +102,6 @@ namespace UnityEngine
                 list.AddRange(go.components.OfType<T>());
             }
             return list.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var c in t.gameObject.components) if (c is T found) return found;
-            return default;
         }
 
         /// <summary>Calls the method of that name on every component of this object that has one.</summary>

@@ -19,8 +19,6 @@ namespace UnityEngine
             if (coroutines.Count == 0) Engine.running.Remove(this);
         }
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -36,12 +34,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = Engine.FindMessage(GetType(), methodName, 0);
-            return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine == null) return;
@@ -55,12 +47,6 @@ namespace UnityEngine
                 if (co.Root == routine) StopCoroutine(co);
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in coroutines.ToArray())
-                if (co.Root.GetType().Name.Contains("<" + methodName + ">")) StopCoroutine(co);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToArray()) co.Stop();
@@ -68,15 +54,7 @@ namespace UnityEngine
             Engine.running.Remove(this);
         }
 
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -106,22 +84,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
     public sealed class Coroutine : YieldInstruction
     {

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName ?? GetType().Name; set => objectName = value; }
 
-        public int GetInstanceID() => instanceId;
-
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
         public override string ToString() => name + " (" + GetType().Name + ")";
@@ -62,8 +60,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Engine.ScheduleDestroy(obj, t);
         }
-
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

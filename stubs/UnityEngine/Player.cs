@@ -13,14 +13,12 @@ namespace UnityEngine
     {
         // The clocks add up in double, as Unity reads them off a double clock: float sums of 0.05 drift
         // (an hour of realtime waits of 0.5 s would take 75 s more).
-        static double clock, unscaledClock, realClock;
+        static double clock, realClock;
         public static float time => (float)clock;
         public static float deltaTime { get; private set; }
-        public static float unscaledTime => (float)unscaledClock;
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => (float)realClock;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+        public static float fixedUnscaledDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
@@ -29,14 +27,13 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
-            unscaledClock += dt;
             realClock += dt;
             clock += deltaTime;
         }
 
         internal static void ResetClock()
         {
-            clock = unscaledClock = realClock = 0;
+            clock = realClock = 0;
             deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
@@ -70,12 +67,9 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => held.Contains(key) || pressedThisFrame.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
         // The mouse buttons are the keys Mouse0..Mouse2 (the host's "key Mouse0" clicks on empty screen).
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool anyKeyDown => down.Count > 0;
     }
 
     public enum KeyCode
@@ -109,14 +103,11 @@ namespace UnityEngine
 
         public static void Log(object message) => Write("[Log] ", message);
         public static void Log(object message, Object context) => Write("[Log] ", message);
-        public static void LogFormat(string format, params object[] args) => Write("[Log] ", string.Format(format, args));
         public static void LogWarning(object message) => Write("[Warning] ", message);
         public static void LogWarning(object message, Object context) => Write("[Warning] ", message);
         public static void LogError(object message) => Write("[Error] ", message);
         public static void LogError(object message, Object context) => Write("[Error] ", message);
-        public static void LogErrorFormat(string format, params object[] args) => Write("[Error] ", string.Format(format, args));
         public static void LogException(Exception exception) => Write("[Exception] ", exception);
-        public static void Assert(bool condition) { if (!condition) Write("[Assert] ", "Assertion failed"); }
     }
 
     public static class Application
@@ -141,9 +132,6 @@ namespace UnityEngine
         public static string dataPath => streamingAssetsPath;
 
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static event Action quitting;
 
         public static void Quit()
@@ -164,8 +152,6 @@ namespace UnityEngine
         /// <summary>Drops the quit handlers (a fresh player for each test).</summary>
         public static void ClearQuitting() => quitting = null;
     }
-
-    public enum RuntimePlatform { WindowsPlayer = 2, LinuxPlayer = 13 }
 
     public static class PlayerPrefs
     {
@@ -205,31 +191,16 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static float GetFloat(string key, float defaultValue = 0f) =>
             Values.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
-        public static void SetInt(string key, int value) => Set(key, value.ToString());
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
-        public static void SetString(string key, string value) => Set(key, value);
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
     }
-
-    public struct Resolution
-    {
-        public int width, height, refreshRate;
-    }
-
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
         public static bool fullScreen { get; set; } = true;
-        public static FullScreenMode fullScreenMode { get => fullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; set => fullScreen = value != FullScreenMode.Windowed; }
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
 
         public static void SetResolution(int w, int h, bool full)
         {
@@ -237,8 +208,6 @@ namespace UnityEngine
             height = h;
             fullScreen = full;
         }
-
-        public static void SetResolution(int w, int h, FullScreenMode mode) => SetResolution(w, h, mode != FullScreenMode.Windowed);
     }
 
     public enum CursorMode { Auto, ForceSoftware }
@@ -246,7 +215,6 @@ namespace UnityEngine
     public static class Cursor
     {
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
-        public static bool visible { get; set; } = true;
     }
 
     public static class QualitySettings
@@ -286,6 +254,5 @@ namespace UnityEngine
             return art;
         }
 
-        public static void UnloadUnusedAssets() { }
     }
 }

@@ -203,7 +203,7 @@ namespace UnityEngine
 
         static GameObject CopyNode(GameObject original, Dictionary<object, object> map)
         {
-            var go = new GameObject(original.name) { isPlaceholder = original.isPlaceholder, tag = original.tag, layer = original.layer };
+            var go = new GameObject(original.name) { isPlaceholder = original.isPlaceholder };
             go.activeSelfFlag = false;
             map[original] = go;
             map[original.transform] = go.transform;
