@@ -1,6 +1,6 @@
 // Stand-ins for Unity's asset and rendering types: blank sprites, textures, sounds and materials
 // (the project has no art), the renderers, animator, camera, colliders and the physics ray cast
-// (which hits nothing: there is no 3D world), and scene loading through Engine.
+// (it hits what the host holds under the pointer during a drag), and scene loading through Engine.
 using System;
 using System.Collections.Generic;
 
@@ -147,7 +147,6 @@ namespace UnityEngine.SceneManagement
             Engine.pendingLoad = op;
             return op;
         }
-
     }
 }
 
