@@ -146,7 +146,8 @@ namespace Game.Tests
             var war = GR.GetZhengDouData();
             var me = war.GetCha(1);
             Assert.True(war.HasOpen);
-            Assert.Equal(war.PlayZhenYing, me.CurZhengYing);
+            Assert.Equal((ZhenYing.West, ZhenYing.West), (war.PlayZhenYing, me.CurZhengYing)); // the side picked
+            Assert.Contains(1, war.WestPlayer);
             Assert.False(Shown("UIBlockChooseZhenYing"));
 
             int tile = war.GetNeighbor(war.PlayZhenYing)[0];

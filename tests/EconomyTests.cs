@@ -45,6 +45,15 @@ namespace Game.Tests
             Assert.Equal(money - offer.Value, Money);
             Assert.True(Has(offer.PropRecorder.PropID) >= had + offer.PropRecorder.Nums);
             Assert.False(Shown("UIPanel_Store/ZheKou_MTF/0/SureButton"));
+
+            // A shorter tab hides the rows the longer one left; the longer one shows them again.
+            int Rows() => Find("UIPanel_Store/BuyProp_MTF").transform.Cast<UnityEngine.Transform>().Count(t => t.gameObject.activeSelf);
+            Run("click UIPanel_Store/PropTypeChooses_MTF/0");
+            Assert.Equal(PropHelper.StoreProp[Prop_Type.All].PropId.Count, Rows());
+            Run("click UIPanel_Store/PropTypeChooses_MTF/1");
+            Assert.Equal(PropHelper.StoreProp[Prop_Type.Mat].PropId.Count, Rows());
+            Run("click UIPanel_Store/PropTypeChooses_MTF/0");
+            Assert.Equal(PropHelper.StoreProp[Prop_Type.All].PropId.Count, Rows());
         }
 
         [Fact]

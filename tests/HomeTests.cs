@@ -70,6 +70,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStorageOfANewGameOpensWithItsDetailEmpty()
+        {
+            Run("click UIPanel_EquipAndObject/CangKuButton");
+            Assert.True(Shown("UIPanel_ObjectPanel"));
+            Assert.DoesNotContain(Output, l => l.Contains("Exception"));
+            Assert.Equal("", Find("UIPanel_ObjectPanel/UIBlock_ObjectPanel_ShowLingPai_BaoShi/Equip_Name").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TheGearPopupSmeltsThePieceItOffers()
+        {
+            int piece = PropHelper.GenerateEquip(EquipType.Cape, 10, 2);
+            Give(piece, 1);
+            Run("click " + Cell(piece), "click UIPanel_ChangeEqui/RongLianButton");
+            Assert.Equal(0, Has(piece));
+            Assert.Equal(4, Has(5)); // level 10 / 5 + grade 2
+            Assert.True(Shown("UIPanel_ShowGetProp"));
+            Assert.Equal(0, Forge.GetEquip(EquipType.Cape));
+        }
+
+        [Fact]
         public void ChestsOfEachKindOpenFromTheBag()
         {
             Give(19, 2);

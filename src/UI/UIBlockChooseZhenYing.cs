@@ -82,18 +82,14 @@ namespace SyviTec.UI
             }
         }
 
-        /// <summary>
-        /// Picking East starts the game with ZhenYing.West passed to StartGame, and picking West
-        /// passes East.
-        /// </summary>
         public void SureZhenYing_East()
         {
-            OverAllData_Controller.GameRecorder.GetZhengDouData().StartGame(ZhenYing.West);
+            OverAllData_Controller.GameRecorder.GetZhengDouData().StartGame(ZhenYing.East);
             FinishChoose();
         }
         public void SureZhenYing_West()
         {
-            OverAllData_Controller.GameRecorder.GetZhengDouData().StartGame(ZhenYing.East);
+            OverAllData_Controller.GameRecorder.GetZhengDouData().StartGame(ZhenYing.West);
             FinishChoose();
         }
 

@@ -41,9 +41,18 @@ namespace SyviTec.UI
 
         private void SetData()
         {
-            // CurPropID is assumed to name an item of type Prop_YuLing_Equip.
-            Prop_YuLing_Equip Temp = OverAllData_Controller.GetProp<Prop_YuLing_Equip>(CurPropID);
             this.UIFrame_Object.SetThisFrame(CurPropID);
+            // PropID 0 (an empty page) leaves the block empty; any other ID names a Prop_YuLing_Equip.
+            if (CurPropID == 0)
+            {
+                Equip_Name.text = Equip_PinZhi.text = Equip_LV.text = string.Empty;
+                foreach (var label in this.uILabel_PropEffectShowsList)
+                {
+                    label.gameObject.SetActive(false);
+                }
+                return;
+            }
+            Prop_YuLing_Equip Temp = OverAllData_Controller.GetProp<Prop_YuLing_Equip>(CurPropID);
             Equip_Name.text = Temp.PropName;
             Equip_PinZhi.text = ToolClass.GetPinZhiFromLevel(Temp.PinZhi_Level, true);
             Equip_LV.text = string.Format("Lv{0}", Temp.PropLevel);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UI.FrameWork;
 using UnityEngine;
 using SyviTec.PropSystem;
@@ -61,8 +62,9 @@ public class UIPanel_ChangeEqui : UIWindows
 
     void EquipRongLian()
     {
+        PropRecorder prop = PropHelper.RongLianEuip(new List<int>() { TargetEqui });
+        FrameWorkHelper.MonoSingleton<UIManager>.Instance.GetUIWindows<UIPanel_ShowGetProp>().EnterThisPanel(new List<PropRecorder>() { prop }, 0);
         SetVisible(false);
-
     }
 
     void HuLue()

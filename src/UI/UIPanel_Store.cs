@@ -95,9 +95,16 @@ namespace SyviTec.UI
             // dictionary lookup throws.
             var Prop = PropHelper.StoreProp[Cur_Type].PropId;
             uIFrame_Object_BuyPropsList.LoadGrid_ToList_Count(Prop.Count, "UIFrame_BuyProp", BuyProp_MTF, null, 150, -150, Bar, true);
-            for (int i = 0; i < Prop.Count; i++)
+            for (int i = 0; i < uIFrame_Object_BuyPropsList.Count; i++)
             {
-                uIFrame_Object_BuyPropsList[i].SetThisFrame(Prop[i]);
+                if (i < Prop.Count)
+                {
+                    uIFrame_Object_BuyPropsList[i].SetThisFrame(Prop[i]);
+                }
+                else
+                {
+                    uIFrame_Object_BuyPropsList[i].gameObject.SetActive(false);
+                }
             }
         }
 
