@@ -9,7 +9,15 @@ namespace Host
         static partial void Battles()
         {
             // The competition window's tabs (arena, bounty, world boss) and each block's own tabs (ranking, rewards, record/boss).
-            RootSetup["UIPanel_JingJi_Totally"] = go => Lay(go, "TypeChooseMTF", 3, (c, i) => c.AddComponent<UIFrame_TypeChoose_UIPanel_JingJi_Totally_Type>().CurType = (UIPanel_JingJi_Totally_Type)i);
+            // The window holds its three blocks, and each block its own (ranking, rewards, record or boss).
+            RootSetup["UIPanel_JingJi_Totally"] = go =>
+            {
+                Lay(go, "TypeChooseMTF", 3, (c, i) => c.AddComponent<UIFrame_TypeChoose_UIPanel_JingJi_Totally_Type>().CurType = (UIPanel_JingJi_Totally_Type)i);
+                var arena = Nest(go, "UIBlockJingJi");
+                foreach (var f in new[] { "UIBlock_JingJi_PaiHangBang", "UIBlock_JingJi_Reward", "UIBlock_JingJi_BattleRecord" }) Nest(arena, f);
+                foreach (var block in new[] { Nest(go, "UIBlockXuanShang"), Nest(go, "UIBlock_WorldBossPanel") })
+                    foreach (var f in new[] { "UIBlock_XuanShang_PaiHangBang", "UIBlock_XuanShang_Reward", "UIBlock_BossQingBao" }) Nest(block, f);
+            };
             foreach (var block in new[] { "UIBlockJingJi", "UIBlockXuanShang", "UIBlock_WorldBossPanel" })
                 RootSetup[block] = go => Lay(go, "TypeChooseMTF", 3, (c, i) => c.AddComponent<UIFrame_TypeChoose_UIBlock_JingJi>().Cur_Type = (UIBlockJingJi_BlockType)i);
             // Ten rows in each ranking, reward and record list; the world boss's four rewards for everyone.
@@ -26,6 +34,7 @@ namespace Host
                 Lay(go, "MTF", 13, (c, i) => c.AddComponent<UIFrame_Location>().Location_Index = i + 1).isPlaceholder = false;
                 for (int i = 0; i < 30; i++) Child(go.transform, "Fighter" + i).AddComponent<UIFrame_PlayerMoving>();
             };
+            RootSetup["UIPanel_ZhenYing_Main"] = go => { Nest(go, "UIBlockChooseZhenYing"); Nest(go, "UIBlockPlayerMove"); };
             RootSetup["UIPanel_ZiYuan"] = go => Lay(Lay(go, "UIBlockShowZiYuan", 0), "Cha_MTF", 30);
 
             // Trial tower: the five spirits of a floor; endgame: the one boss of a stage.

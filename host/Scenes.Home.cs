@@ -22,6 +22,12 @@ namespace Host
                 Lay<UILabel_PropEffectShow>(Nest(go, "UIBlock_ObjectPanel_ShowProp"), "YuLing_PropertyGrid", 6);
             };
             Children["UIPanel_ObjectPanel.CangKuObjectGrid"] = (25, "SyviTec.UI.UIFrame_Object_PropPanel");
+            // The guardian beast: what shows it locked, and what shows and levels it unlocked.
+            foreach (var f in new[] { "ShengShouPic_Unload", "ShengShou_Name_Unload", "TipsLabel_Unload" }) Inside["UIBlock_ShengShou." + f] = "Unload";
+            foreach (var f in new[] { "ShengShouPic", "ShengShouName", "Cur_LV", "Next_LV", "Pro_1_Name", "Pro_1_Cur", "Pro_1_Next", "Pro_2_Name", "Pro_2_Cur",
+                "Pro_2_Next", "Pro_3_Name", "Pro_3_Cur", "Pro_3_Next", "RemandProp", "LevelBT", "LevelBT_Auto", "StopBT" }) Inside["UIBlock_ShengShou." + f] = "Load";
+            // The player level-up popup: a row for each of the four bonuses a level gives.
+            Children["UIPanel_LevelUp_Player.PropertyGrid_MaxLevel"] = (4, "SyviTec.UI.UILabel_PropEffectShow");
             Children["UIBlock_UseBaoXiang.Grid"] = (25, "SyviTec.UI.Object_Frame_Choose");
 
             // The breakthrough: three choices, a colour per grade, and the two filters of the

@@ -52,6 +52,15 @@ namespace Host
             ["UILoadingPanel.RandomBack"] = 3,
         };
 
+        /// <summary>Fields whose objects the scene or prefab holds under another field's object of the same
+        /// component ("Owner.field" → that field): the part under what the game hides to hide it.</summary>
+        static readonly Dictionary<string, string> Inside = new Dictionary<string, string>
+        {
+            // An item cell: its icon and count go with the frame that SetAsEmpty hides.
+            ["UIFrame_Object.Icon"] = "IconFrame",
+            ["UIFrame_Object.Nums"] = "IconFrame",
+        };
+
         /// <summary>Children placed under a field's object ("Owner.field"), with the component each carries
         /// (null: a placeholder that gains what it is asked for).</summary>
         static readonly Dictionary<string, (int count, string component)> Children = new Dictionary<string, (int, string)>
@@ -97,13 +106,17 @@ namespace Host
                 Economy();
                 Battles();
             }
-            SerializedFields.ListCount = (type, field) =>
-            {
-                for (var t = type; t != null; t = t.BaseType)
-                    if (ListCounts.TryGetValue(t.Name + "." + field, out var n)) return n;
-                return 0;
-            };
+            SerializedFields.ListCount = (type, field) => ByType(ListCounts, type, field);
+            SerializedFields.Under = (type, field) => ByType(Inside, type, field);
             Engine.SceneBuilder = Build;
+        }
+
+        /// <summary>The entry of "Owner.field" for the type or the nearest type it derives from.</summary>
+        static T ByType<T>(Dictionary<string, T> map, Type type, string field)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+                if (map.TryGetValue(t.Name + "." + field, out var v)) return v;
+            return default;
         }
 
         static Type Find(string name) => game.GetType(name) ?? throw new InvalidOperationException("no class " + name);

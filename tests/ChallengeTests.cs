@@ -46,7 +46,7 @@ namespace Game.Tests
         public void ArenaChallengeSpendsATicketAndALossCostsScore()
         {
             GR.ChangeProp(89, 2);
-            Run("click UIPanel_MainFunction/JingJi", "click UIBlockJingJi/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/UIBlockJingJi/TiaoZhan");
             Assert.Equal(1, GR.GetPropNums(89));
             Assert.Equal(BattleTargetType.JingJi, Battle._battleTargetType);
             var rival = Battle.NPC_Target;
@@ -57,8 +57,8 @@ namespace Game.Tests
             Assert.Equal(950 - record.JiFenChange, Hero.JingJiJiFen);
             Assert.Equal(rivalScore + record.JiFenChange, rival.JingJiJiFen);
             Assert.True(Shown("UIPanel_LoseBattle"));
-            Run("click UIPanel_MainFunction/JingJi", "click UIBlockJingJi/TypeChooseMTF/2");
-            Assert.Equal("Hero", Find("UIBlock_JingJi_BattleRecord/MTF/0/Player_2_Name").GetComponent<UILabel>().text);
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/UIBlockJingJi/TypeChooseMTF/2");
+            Assert.Equal("Hero", Find("UIPanel_JingJi_Totally/UIBlockJingJi/UIBlock_JingJi_BattleRecord/MTF/0/Player_2_Name").GetComponent<UILabel>().text);
             // The ranking pays out by mail on its timer: last of 30 gets the fallback reward.
             Assert.Equal(30, JingJiHelper.JingJi_GetRangeForCha(Hero));
             GR.JingJiChang_TimeCul = GameRecorder.JingJiChang_Refre * 60;
@@ -71,7 +71,7 @@ namespace Game.Tests
         {
             Strong();
             GR.ChangeProp(89, 2);
-            Run("click UIPanel_MainFunction/JingJi", "click UIBlockJingJi/AutoTiaoZhan", "click UIBlockJingJi/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/UIBlockJingJi/AutoTiaoZhan", "click UIPanel_JingJi_Totally/UIBlockJingJi/TiaoZhan");
             Assert.True(OverAllData_Controller.PlayerSetting_OnGame.AutoTiaoZhan);
             WaitForMap();
             var records = GR.jingJiManager.jingJIBattleRecordsList;
@@ -85,14 +85,14 @@ namespace Game.Tests
         [Fact]
         public void ArenaNeedsATicketAndNoOtherChallengeRunning()
         {
-            Run("click UIPanel_MainFunction/JingJi", "click UIBlockJingJi/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/UIBlockJingJi/TiaoZhan");
             Assert.Contains("竞技令", Find("UIOverAllTipsPanel/Content").GetComponent<UILabel>().text); // the buy flow: no money for one
             Assert.Equal(BattleTargetType.Map, Battle._battleTargetType);
 
             GR.ChangeProp(89, 1);
             GR.ChangeProp(90, 1);
-            Run("click UIPanel_JingJi_Totally/TypeChooseMTF/1", "click UIBlockXuanShang/TiaoZhan",
-                "click UIPanel_MainFunction/JingJi", "click UIBlockJingJi/TiaoZhan");
+            Run("click UIPanel_JingJi_Totally/TypeChooseMTF/1", "click UIPanel_JingJi_Totally/UIBlockXuanShang/TiaoZhan",
+                "click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/UIBlockJingJi/TiaoZhan");
             Assert.Equal(BattleTargetType.XuanShang, Battle._battleTargetType);
             Assert.True(Tipped("Tips_34"));
             Assert.Equal(1, GR.GetPropNums(89));
@@ -103,7 +103,7 @@ namespace Game.Tests
         {
             Strong();
             GR.ChangeProp(90, 1);
-            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/1", "click UIBlockXuanShang/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/1", "click UIPanel_JingJi_Totally/UIBlockXuanShang/TiaoZhan");
             Assert.Equal(0, GR.GetPropNums(90));
             Assert.Equal(BattleTargetType.XuanShang, Battle._battleTargetType);
             WaitForMap();
@@ -123,14 +123,14 @@ namespace Game.Tests
         {
             GR.ChangeProp(91, 2);
             var boss = GR.worldBossManage;
-            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/2", "click UIBlock_WorldBossPanel/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/2", "click UIPanel_JingJi_Totally/UIBlock_WorldBossPanel/TiaoZhan");
             Assert.Equal(1, GR.GetPropNums(91));
             WaitForMap();
             Assert.True(Hero.World_Boss_Damage > 0);
             Assert.Equal((double)boss.HP - Hero.World_Boss_Damage, boss.RemandHP);
 
             Strong();
-            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/2", "click UIBlock_WorldBossPanel/TiaoZhan");
+            Run("click UIPanel_MainFunction/JingJi", "click UIPanel_JingJi_Totally/TypeChooseMTF/2", "click UIPanel_JingJi_Totally/UIBlock_WorldBossPanel/TiaoZhan");
             WaitForMap();
             Assert.Equal((2, 6), (boss.Index, boss.BossIndex));
             Assert.Equal((1, 588L), Reward(GR.YouJianManager.YouJianList.Single(m => m.Name == 5))); // the kill: 388 + 200 × round 1
@@ -142,20 +142,20 @@ namespace Game.Tests
         {
             Run("click UIPanel_MainFunction/ZhenYing");
             Assert.False(Shown("UIPanel_ZhenYing_Main")); // level 100 first
-            Run("key G", "click UIPanel_MainFunction/ZhenYing", "click UIBlockChooseZhenYing/Choose_West", "click UIOverAllAttentionPanel/SureButton", "wait 1");
+            Run("key G", "click UIPanel_MainFunction/ZhenYing", "click UIPanel_ZhenYing_Main/UIBlockChooseZhenYing/Choose_West", "click UIOverAllAttentionPanel/SureButton", "wait 1");
             var war = GR.GetZhengDouData();
             var me = war.GetCha(1);
             Assert.True(war.HasOpen);
             Assert.Equal((ZhenYing.West, ZhenYing.West), (war.PlayZhenYing, me.CurZhengYing)); // the side picked
             Assert.Contains(1, war.WestPlayer);
-            Assert.False(Shown("UIBlockChooseZhenYing"));
+            Assert.False(Shown("UIPanel_ZhenYing_Main/UIBlockChooseZhenYing"));
 
             int tile = war.GetNeighbor(war.PlayZhenYing)[0];
-            Run($"click UIBlockPlayerMove/MTF/{tile - 1}/QiZi");
+            Run($"click UIPanel_ZhenYing_Main/UIBlockPlayerMove/MTF/{tile - 1}/QiZi");
             Assert.Equal("20000/20000", Find("UIPanel_ZiYuan/UIBlockShowZiYuan/HP").GetComponent<UILabel>().text);
             Run("click UIPanel_ZiYuan/UIBlockShowZiYuan/MoveButton", "wait 0.2"); // the map refreshes every 0.1 s
             Assert.Equal((PlayerState.Moving, tile), (me.PlayerState, me.TargetSeat));
-            Assert.True(Find("UIBlockPlayerMove/Fighter0/JianTou").activeInHierarchy); // the player's marker on its way
+            Assert.True(Find("UIPanel_ZhenYing_Main/UIBlockPlayerMove/Fighter0/JianTou").activeInHierarchy); // the player's marker on its way
             Run("wait 33");
             Assert.Equal((PlayerState.Idle, tile), (me.PlayerState, me.Cha_Cur_Seat));
             Assert.True(war.GetDiKuaiData(tile).RemandHP < 20000);

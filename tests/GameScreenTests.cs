@@ -115,15 +115,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AchievementsWithoutSteamAreLoggedAndPlayGoesOn()
+        public void TheGamesAchievementChecksUnlockThroughSteam()
         {
-            Assert.False(SteamManager.Initialized);
-            int logged = Output.Count(l => l.Contains("无法连接到Steam数据库"));
-            Assert.True(logged >= 2);
+            Assert.Single(Output, l => l == "Steam: achievement AC1"); // the start, once though both scenes check it
             GR.VIPLv = 10;
             Run("wait 70");
-            Assert.True(Output.Count(l => l.Contains("无法连接到Steam数据库")) > logged);
-            Assert.True(MonoSingleton<BattleManagerCenter>.Instance.Battle_ing);
+            Assert.Single(Output, l => l == "Steam: achievement AC30");
         }
 
         [Fact]

@@ -215,25 +215,25 @@ namespace Game.Tests
             map.MaxRound = 10000;
             Give(5, 1000);
             var atk = Stat(PropertyTypeEnum.ATK);
-            Run("click UIPanel_MainFunction/Map", "click UIPanel_MapSetting/Map_Type_MTF/3", "click UIBlock_ShengShou/LevelBT");
+            Run("click UIPanel_MainFunction/Map", "click UIPanel_MapSetting/Map_Type_MTF/3", "click UIBlock_ShengShou/Load/LevelBT");
             var beast = map.GetShengshouRecorder();
             Assert.Equal(1, beast.CurStrength);
             Assert.Equal(990, Has(5));
             Assert.Equal(atk + 20, Stat(PropertyTypeEnum.ATK));
-            Run("click UIBlock_ShengShou/LevelBT_Auto", "wait 2");
+            Run("click UIBlock_ShengShou/Load/LevelBT_Auto", "wait 2");
             Assert.Equal(13, beast.CurStrength); // 20 + 30 + … + 130 spent, 90 left: too few for 140
             Assert.Equal(90, Has(5));
-            Run("click UIBlock_ShengShou/LevelBT");
+            Run("click UIBlock_ShengShou/Load/LevelBT");
             Assert.Equal(13, beast.CurStrength);
 
             Give(5, 1000000);
-            Run("click UIBlock_ShengShou/LevelBT_Auto", "click UIBlock_ShengShou/StopBT");
+            Run("click UIBlock_ShengShou/Load/LevelBT_Auto", "click UIBlock_ShengShou/Load/StopBT");
             var stopped = beast.CurStrength;
             Run("wait 1");
             Assert.InRange(stopped, 14, 100);
             Assert.Equal(stopped, beast.CurStrength);
             beast.CurStrength = 10000;
-            Run("click UIBlock_ShengShou/LevelBT");
+            Run("click UIBlock_ShengShou/Load/LevelBT");
             Assert.Equal(10000, beast.CurStrength);
         }
 

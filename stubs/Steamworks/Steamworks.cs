@@ -1,16 +1,43 @@
-// Stand-in for the Steamworks.NET binding and its SteamManager: there is no Steam client here, so
-// SteamManager.Initialized is false and the stats calls report failure.
+// Stand-in for the Steamworks.NET binding and its SteamManager: a running Steam client for the
+// achievements. SetAchievement marks an achievement and prints it the first time
+// ("Steam: achievement AC1"); StoreStats stores what was set in SteamAchievements.txt beside the saves.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
 namespace Steamworks
 {
     public static class SteamUserStats
     {
-        public static bool SetAchievement(string pchName) => false;
+        static readonly HashSet<string> set = new HashSet<string>();
 
-        public static bool StoreStats() => false;
+        static string StoreFile => Path.Combine(UnityEngine.Application.persistentDataPath, "SteamAchievements.txt");
+
+        static bool Stored(string name) => File.Exists(StoreFile) && File.ReadAllLines(StoreFile).Contains(name);
+
+        public static bool SetAchievement(string pchName)
+        {
+            if (!Stored(pchName) && set.Add(pchName))
+            {
+                UnityEngine.Debug.output?.Invoke("Steam: achievement " + pchName);
+            }
+            return true;
+        }
+
+        public static bool StoreStats()
+        {
+            Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            foreach (var name in set)
+            {
+                if (!Stored(name)) File.AppendAllLines(StoreFile, new[] { name });
+            }
+            set.Clear();
+            return true;
+        }
     }
 }
 
 public class SteamManager : UnityEngine.MonoBehaviour
 {
-    public static bool Initialized => false;
+    public static bool Initialized => true;
 }

@@ -64,7 +64,14 @@ namespace UnityEngine
             {
                 if (r.destroyed || r.name != parts[0]) continue;
                 if (parts.Length == 1) return r;
-                var t = r.transform.Find(parts[1]);
+                var t = r.transform;
+                foreach (var part in parts[1].Split('/'))
+                {
+                    // NAME#N is the N-th child (from 0) of that name, NAME the first.
+                    int hash = part.LastIndexOf('#'), n = 0;
+                    var name = hash > 0 && int.TryParse(part.Substring(hash + 1), out n) ? part.Substring(0, hash) : part;
+                    t = t?.children.Where(c => c.gameObject.name == name).Skip(n).FirstOrDefault();
+                }
                 if (t != null) return t.gameObject;
             }
             return null;

@@ -19,6 +19,10 @@ namespace UnityEngine
         /// holds in the scene or prefab; set by the host, 0 when it is not named.</summary>
         public static Func<Type, string, int> ListCount = (t, f) => 0;
 
+        /// <summary>The field of the same component whose object holds the field's object in the scene
+        /// or prefab (component type, field name); set by the host, null: the component's own object.</summary>
+        public static Func<Type, string, string> Under = (t, f) => null;
+
         static readonly Dictionary<Type, ScriptableObject> assets = new Dictionary<Type, ScriptableObject>();
 
         /// <summary>The one asset of a ScriptableObject type, as every field that names it shares it.</summary>
@@ -50,7 +54,7 @@ namespace UnityEngine
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if (value is Object o && o) continue;
-                    var made = Make(ft, f.Name, c);
+                    var made = Make(ft, f.Name, c, Holder(c, f.Name));
                     if (made != null) f.SetValue(c, made);
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
@@ -117,10 +121,20 @@ namespace UnityEngine
             return et.IsValueType || et.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(et) : null;
         }
 
-        static Object Make(Type type, string name, Component owner)
+        /// <summary>Where the field's object goes: under the object of the field Under names (made first), else the component's.</summary>
+        static Transform Holder(Component c, string field)
         {
-            if (type == typeof(GameObject)) return Child(name, owner);
-            if (type == typeof(Transform)) return Child(name, owner).transform;
+            var under = Under(c.GetType(), field);
+            var f = under == null ? null : Fields(c.GetType()).First(x => x.Name == under);
+            if (f == null) return c.transform;
+            if (!(f.GetValue(c) is Object o && o)) f.SetValue(c, o = Make(f.FieldType, under, c, Holder(c, under)));
+            return o is GameObject g ? g.transform : ((Component)o).transform;
+        }
+
+        static Object Make(Type type, string name, Component owner, Transform holder = null)
+        {
+            if (type == typeof(GameObject)) return Child(name, owner, holder);
+            if (type == typeof(Transform)) return Child(name, owner, holder).transform;
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : Asset(type);
             if (typeof(Component).IsAssignableFrom(type))
             {
@@ -133,7 +147,7 @@ namespace UnityEngine
                     if (held != null) return held;
                 }
                 if (Depth(owner.transform) > 8) return null;
-                return Child(name, owner).AddComponent(type);
+                return Child(name, owner, holder).AddComponent(type);
             }
             if (type.IsAbstract) type = type == typeof(Texture) ? typeof(Texture2D) : null;
             if (type == null || type == typeof(Object)) return null;
@@ -149,10 +163,10 @@ namespace UnityEngine
             return d;
         }
 
-        static GameObject Child(string name, Component owner)
+        static GameObject Child(string name, Component owner, Transform holder = null)
         {
             var go = new GameObject(name, true) { isPlaceholder = true };
-            go.transform.SetParent(owner.transform, false);
+            go.transform.SetParent(holder ?? owner.transform, false);
             go.isAsset = false;
             return go;
         }
