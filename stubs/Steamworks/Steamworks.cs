@@ -26,11 +26,9 @@ namespace Steamworks
 
         public static bool StoreStats()
         {
+            // SetAchievement keeps only names not stored yet.
             Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
-            foreach (var name in set)
-            {
-                if (!Stored(name)) File.AppendAllLines(StoreFile, new[] { name });
-            }
+            File.AppendAllLines(StoreFile, set);
             set.Clear();
             return true;
         }
