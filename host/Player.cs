@@ -205,6 +205,7 @@ namespace Host
                     case UIPopupList p: sb.Append(" {").Append(p.value).Append('}'); break;
                     case UISlider s: sb.Append(" =").Append(s.value.ToString("F2", CultureInfo.InvariantCulture)); break;
                     case UIButton b when !b.isEnabled: sb.Append(" (disabled)"); break;
+                    case HUDText h when h.shown.Count > 0: sb.Append(" ~").Append(string.Join(" ", h.shown)).Append('~'); break;
                 }
             }
             sb.Append('\n');

@@ -40,11 +40,13 @@ namespace Host
                 c.AddComponent<UIFrame_XunBaoLocation>().Location_Index = i / 5 * 10 + i % 5;
             });
             Children["UIPanel_XunBao.ObjectFrame_MTF"] = (10, "SyviTec.UI.Object_Frame_Choose");
-            // The merchant's six goods and ten requests; the buy dialog and the auto-buy choice hold their own buttons.
+            // The merchant's six goods and ten requests; the buy dialog and the auto-buy choice hold their own buttons;
+            // beside the one-click buy, the button of the repeating auto-buy.
             RootSetup["UIPanel_MingShang"] = go =>
             {
                 Place(go, "Buy_Panel_GO", "UIFrame_Object", "UIFrame_Object_MatCost", "SureButton", "LockButton", "ReleaseLockButton");
                 Place(go, "Setting_Buy_Panel", "BuyGrid", "AllChoose", "AllDontChoose");
+                Opener(go, "AutoBuy", "UIPanel_AutoBuy");
             };
             Children["UIPanel_MingShang.MTF_Sell"] = (6, "SyviTec.UI.UIFrame_MingShangSell");
             Children["UIPanel_MingShang.MTF_ShouGou"] = (10, "SyviTec.UI.UIFrame_MingShang_ShouGou");

@@ -26,6 +26,8 @@ namespace Host
                 go.AddComponent<FrameWorkHelper.QuicklyExitUI>();
                 Lay<UITypeChoose_MapSetting_PanelType>(go, "Map_Type_MTF", 4, (f, i) => f.mapSetting_PanelType = (MapSetting_PanelType)i);
             };
+            // The main function bar's button of the player tools.
+            RootSetup["UIPanel_MainFunction"] = go => Opener(go, "WanJiaGongJu", "UIPanelWanJiaGongJu");
             // One head for each enemy kind: common, elite, boss.
             RootSetup["UIblockDrop"] = go => Lay<UIFrame_EnemyHead>(go, "UIFrame_EnemyHead", 3, (head, i) => head.OrderIndex = i + 1, flat: true);
         }

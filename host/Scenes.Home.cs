@@ -50,6 +50,8 @@ namespace Host
                 foreach (var page in new[] { "UIBlock_RongLian", "UIPanel_HeCheng", "UIBlock_StrengthEquip", "UIPanelShenBing" })
                     Nest(go, page);
             };
+            // The furnace's button of the prop-85 window, beside its AutoSanWei toggle.
+            RootSetup["UIBlock_LevelUp_QiLu"] = go => Opener(go, "SanWeiZhenHuo", "UIBlockUseSanWeiZhenHuo");
             Children["UIBlock_RongLian.CangKuObjectGrid"] = (25, "SyviTec.UI.Object_Frame_Choose");
             RootSetup["UIBlock_AutoRongLian"] = go => Place(go, "ChoosePinZhi").GetComponent<UIPopupList>()
                 .onChange.Add(new EventDelegate(go.GetComponent<UIBlock_AutoRongLian>(), "OnPopListChange"));

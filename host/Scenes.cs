@@ -245,6 +245,16 @@ namespace Host
         static GameObject Lay<T>(GameObject root, string field, int count, Action<T, int> init = null, bool flat = false) where T : Component =>
             Lay(root, field, count, (c, i) => { var t = c.AddComponent<T>(); init?.Invoke(t, i); }, flat);
 
+        /// <summary>Lays out a button under parent that opens a window (its UIButton.onClick calls the window's
+        /// EnterThisPanel, as the scene wired it), and gives the window the game's exit button. (The window's name
+        /// sorts before the parent's root, so it is made first.)</summary>
+        static void Opener(GameObject parent, string name, string window)
+        {
+            var target = Engine.Roots.SelectMany(r => r.GetComponents<MonoBehaviour>()).First(c => c.GetType().Name == window);
+            Child(parent.transform, name).AddComponent<UIButton>().onClick.Add(new EventDelegate(target, "EnterThisPanel"));
+            Child(target.transform, "ExitButton").AddComponent<UI.FrameWork.ExitButton>().ToParentUIWindowsExit = true;
+        }
+
         /// <summary>Moves the scene root carrying the block a panel's field names inside the panel (or parent), shown
         /// with it, as the scene held the block, and gives the field the block. Returns the block. (Roots are made in
         /// name order, and each block's name sorts before its panel's.)</summary>

@@ -100,6 +100,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlayerToolsLockKeepsTheMapOnItsRoundAfterAWin()
+        {
+            Run(NewGame);
+            Run("click UIPanel_MainFunction/WanJiaGongJu", "click UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa");
+            Assert.True(Shown("UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa/TrueShow_GO"));
+            foreach (var enemy in Alive(Character_BattleType.Enemy))
+                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+            Assert.True(Battle.Win);
+            Assert.Equal(1, Map1.CurRound);
+
+            Run("wait 2", "click UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa");
+            Assert.False(Shown("UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa/TrueShow_GO"));
+            foreach (var enemy in Alive(Character_BattleType.Enemy))
+                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+            Assert.Equal(2, Map1.CurRound);
+        }
+
+        [Fact]
         public void RoundThirtyEndsAMapBattleAsALossAndTheItemStepsTheMapBack()
         {
             Run(NewGame);

@@ -342,14 +342,35 @@ namespace Game.Tests
             Run("click UIPanel_MingShang/RefreShouGOu_bt");
             Assert.Equal(TextHelper.GetTureText("UI_450"), Tip);
 
-            // The auto-buyer (no button opens it) buys the chosen goods and pays 1000 a refresh while over 100000.
+            // The auto-buyer buys the chosen goods and pays 1000 a refresh while over 100000.
             shop.GetAutoBuy().Add(84);
             GR.ChangeProp(95, 104000);
-            UI.FrameWork.UIManager.Instance.GetUIWindows<SyviTec.UI.UIPanel_AutoBuy>().EnterThisPanel();
-            Run("click UIPanel_AutoBuy/Start", "wait 2");
+            Run("click UIPanel_MingShang/AutoBuy", "click UIPanel_AutoBuy/Start", "wait 2");
             Assert.InRange(Has(95), 99000, 99999);
             Assert.True(Has(84) >= 5);
             Assert.False(Shown("UIPanel_AutoBuy/STop"));
+        }
+
+        [Fact]
+        public void TheAutoBuyButtonBuysTheChosenGoodsUntilStopped()
+        {
+            NewGame("key P", "key C", "click UIPanel_MainFunction/MingShang", "click UIPanel_MingShang/AutoBuy");
+            long yuanBao = Has(95);
+            Run("click UIPanel_AutoBuy/Start", "wait 0.1");
+            Assert.Equal(yuanBao, Has(95));
+            Assert.False(Shown("UIPanel_AutoBuy/STop"));
+
+            Run("click UIPanel_MingShang/YiJianGouMai_Seeting", "click UIPanel_MingShang/Setting_Buy_Panel/BuyGrid/Object_Frame_Choose(Clone)#0",
+                "click UIPanel_MingShang/Setting_Buy_Panel/BuyGrid/Object_Frame_Choose(Clone)#1");
+            var chosen = GR.GetMingShangManger().GetAutoBuy().ToList();
+            long goods = chosen.Sum(Has);
+            Run("click UIPanel_AutoBuy/Start", "wait 1");
+            Assert.Equal(2, chosen.Count);
+            Assert.True(Has(95) < yuanBao && chosen.Sum(Has) > goods);
+            Run("click UIPanel_AutoBuy/STop");
+            yuanBao = Has(95);
+            Run("wait 2");
+            Assert.Equal(yuanBao, Has(95));
         }
     }
 }

@@ -276,6 +276,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFurnaceFireButtonShowsTheFireHeld()
+        {
+            Give(85, 7);
+            Run("click UIPanel_MainFunction/DaZao", $"click {Make}/DuanZaoPanel/UIBlock_LevelUp_QiLu/SanWeiZhenHuo");
+            Assert.Equal(OverAllData_Controller.GetProp(85).PropName, Find("UIBlockUseSanWeiZhenHuo/Name").GetComponent<UILabel>().text);
+            Assert.Equal("7", Find("UIBlockUseSanWeiZhenHuo/Count").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
         public void TheFurnaceLevelSetsTheGradeOdds()
         {
             Assert.Equal(new[] { 1000, 0, 0, 0, 0, 0 }, PropHelper.GetEquipPinZhiTable(1).Percent);

@@ -35,6 +35,7 @@ namespace SyviTec.UI
         public void EnterThisPanel()
         {
             SetVisible(true);
+            InitialData();
         }
 
         private void InitialData()

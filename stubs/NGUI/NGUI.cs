@@ -242,12 +242,20 @@ public static class NGUITools
     public static AudioSource PlaySound(AudioClip clip, float volume) => null;
 }
 
-/// <summary>Stand-in for the HUDText add-on: the floating texts shown over a character.</summary>
+/// <summary>Stand-in for the HUDText add-on: the floating texts shown over a character, each on screen for
+/// its stay and a second of rising and fading.</summary>
 public class HUDText : MonoBehaviour
 {
     public Color gradientTop = Color.white;
     public Color gradienBottom = Color.white;
-    public readonly List<string> shown = new List<string>();
+    readonly List<(string text, float until)> entries = new List<(string, float)>();
 
-    public void Add(object obj, Color c, float stayDuration) => shown.Add(obj?.ToString());
+    /// <summary>The texts on screen now.</summary>
+    public List<string> shown => entries.FindAll(e => e.until > Time.time).ConvertAll(e => e.text);
+
+    public void Add(object obj, Color c, float stayDuration)
+    {
+        entries.RemoveAll(e => e.until <= Time.time);
+        entries.Add((obj?.ToString(), Time.time + stayDuration + 1f));
+    }
 }
