@@ -804,16 +804,19 @@ namespace SyviTec
             {
                 List = new List<SyviTec.TaskSystem.TaskRecord>();
             }
-            if (OverAllData_Controller.PlayerSetting_OnGame.DontGetHuiShouTask)
-            {
-                // Recycle tasks are left out only in the first pass. Later passes re-query without
-                // this filter.
-                List.RemoveAll( a=>a.GetData.Task_Detail == SyviTec.TaskSystem.Task_Detail.HuiShou);
-            }
 
             List<PropRecorder> propRecordersList = new List<PropRecorder>();
-            while (List.Count > 0)
+            while (true)
             {
+                if (OverAllData_Controller.PlayerSetting_OnGame.DontGetHuiShouTask)
+                {
+                    // Recycle tasks are left out of every pass.
+                    List.RemoveAll( a=>a.GetData.Task_Detail == SyviTec.TaskSystem.Task_Detail.HuiShou);
+                }
+                if (List.Count < 1)
+                {
+                    break;
+                }
                 foreach (var item in List)
                 {
                    var p = item.FinishAuto();

@@ -150,6 +150,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClaimAllLeavesTheRecycleTasksWhileTheirSettingIsOn()
+        {
+            NewGame("key C", "key G", "click UIPanel_MainFunction/Task", "click UIPanel_Task/DonGetHuiShouTask");
+            long iron = Has(1), yuanBao = Has(95);
+            Run("click UIPanel_Task/AllFinishButton");
+            Assert.Equal(iron, Has(1));
+            Assert.True(Has(95) > yuanBao);
+            Assert.Equal(4, GR.GetTask().Count(t => t.GetData.Task_Detail == SyviTec.TaskSystem.Task_Detail.HuiShou && !t.Finish));
+
+            Run("click UIPanel_Task/DonGetHuiShouTask", "click UIPanel_Task/AllFinishButton");
+            Assert.True(Has(1) < iron);
+        }
+
+        [Fact]
         public void MailTakeDeleteTakeAllAndDeleteTaken()
         {
             NewGame("click UIPanel_MainFunction/YouJian");
