@@ -16,6 +16,9 @@ namespace Host
             Children["UIPanel_DamageTongJi.MTF"] = (5, null);
             // The tooltip panel stays shown; its frames come and go.
             ShownAtStart.Add("UIShowInfoPanel");
+            // The bond tooltip: a row for each of the two tiers every bond has.
+            ListCounts["UIShowInfoPanel.uIFrame_JiBanInfoFramesList"] = 2;
+            Inside["UIShowInfoPanel.uIFrame_JiBanInfoFramesList"] = "JiBan_Frame";
             // The boss-key cover holds its return button.
             RootSetup["GameInitailController"] = go => Place(go, "GuaJi", "GuaJi_ReturnButton");
             // Esc closes these two (the newest first).

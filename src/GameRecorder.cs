@@ -316,8 +316,7 @@ namespace SyviTec
         {
             List<int> PropList = new List<int>();
 
-            // The lower-level rule wins when both rules are on. The quality rule is only checked
-            // when the level rule is off.
+            // A piece goes when it meets either rule that is on.
             if (OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerLevel || OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerPinZhi)
             {
                 foreach (var item in propRecordersList)
@@ -325,12 +324,9 @@ namespace SyviTec
                     var cur = OverAllData_Controller.GetProp(item.PropID);
                     if (cur.Prop_Type == Prop_Type.Equi)
                     {
-                        if (OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerLevel)
+                        if (OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerLevel && cur.PropLevel < OverAllData_Controller.PlayerSetting_OnGame.LowerLevel)
                         {
-                            if (cur.PropLevel < OverAllData_Controller.PlayerSetting_OnGame.LowerLevel)
-                            {
-                                PropList.Add(item.PropID);
-                            }
+                            PropList.Add(item.PropID);
                         }
                         else if(OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerPinZhi && cur.PinZhi_Level <= OverAllData_Controller.PlayerSetting_OnGame.Auto_RongLian_Lower_PinZhi)
                         {

@@ -383,8 +383,7 @@ namespace SyviTec
             {
                 return false;
             }
-            // The comparison is > 1, so a map holding exactly one loot entry shows no dot.
-            if(recorder.SaoDangGetProp.Count >1)
+            if(recorder.SaoDangGetProp.Count >0)
             {
                 return true;
             }

@@ -208,6 +208,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SkillEntriesHealHarderPayTheirSpOnceAndTheBossRaisesItsReflect()
+        {
+            Run(NewGame);
+            Battle.Battle_ing = false;
+            var healer = Alive(Character_BattleType.Player)[0];
+            var boss = Alive(Character_BattleType.Enemy)[0];
+
+            // Skill_11: the normal attack turns into a heal that heals 20 % more.
+            healer.battle_Character_Info.AddEntry(EntryNameEnum.Skill_11, 1);
+            var heal = new ActionData(healer) { ActionType = ActionType.CommonAttack };
+            Battle.CurrentAction = heal;
+            EntryTrriger.TrrigerWhenCulTarget(heal);
+            var recovery = new Recovery_Recorder();
+            EntryTrriger.TrrigerWhenRecovery(healer, heal.TargetList[0], recovery);
+            Assert.Equal(ActionType.Recovery, heal.ActionType);
+            Assert.Contains(20, recovery.PercentAddition);
+
+            // Skill_51: 10 SP a round to the owner and each ally, the owner once.
+            healer.battle_Character_Info.AddEntry(EntryNameEnum.Skill_51, 1);
+            healer.battle_Character_Info.SP = 0;
+            EntryTrriger.Trriger_WhenRoundStart(healer);
+            Assert.Equal(10, healer.battle_Character_Info.SP);
+
+            // Boss_9_1: 50 % more reflected damage, the counter-attack left alone.
+            var stats = boss.battle_Character_Info.BattleData_Manager;
+            var reflect = stats.GetFinalValue(PropertyTypeEnum.RetrunDamage);
+            var counter = stats.GetFinalValue(PropertyTypeEnum.FanJi);
+            boss.battle_Character_Info.AddEntry(EntryNameEnum.Boss_9_1, 1);
+            Assert.Equal((reflect + 50, counter), (stats.GetFinalValue(PropertyTypeEnum.RetrunDamage), stats.GetFinalValue(PropertyTypeEnum.FanJi)));
+        }
+
+        [Fact]
         public void EnemyEntriesTriggerWhenTheBattleStarts()
         {
             Run(NewGame);

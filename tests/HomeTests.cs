@@ -311,18 +311,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AutoSmeltTakesGearUnderTheLevelFirstElseUnderTheGrade()
+        public void AutoSmeltTakesGearThatMeetsEitherTickedRule()
         {
-            int low = PropHelper.GenerateEquip(EquipType.Cape, 2, 3), plain = PropHelper.GenerateEquip(EquipType.Belt, 8, 1);
-            Give(low, 1);
-            Give(plain, 1);
+            int low = PropHelper.GenerateEquip(EquipType.Cape, 2, 3), plain = PropHelper.GenerateEquip(EquipType.Belt, 8, 1),
+                kept = PropHelper.GenerateEquip(EquipType.Cloth, 8, 3);
+            foreach (var id in new[] { low, plain, kept }) Give(id, 1);
             Run("click UIPanel_MainFunction/DaZao", $"click {Make}/Button_MTF/RongLian_Button", $"click {Make}/UIBlock_RongLian/AutoRongLianButton",
                 "click UIBlock_AutoRongLian/AutoRongLianLevel", "type UIBlock_AutoRongLian/RongLian_Level 5", "click UIBlock_AutoRongLian/Sure");
-            Assert.Equal(0, Has(low));
-            Assert.Equal(1, Has(plain)); // grade 1 would go too, but the level rule wins
-            Run($"click {Make}/UIBlock_RongLian/AutoRongLianButton", "click UIBlock_AutoRongLian/AutoRongLianLevel", "click UIBlock_AutoRongLian/Sure");
-            Assert.Equal(0, Has(plain));
             Assert.True(OverAllData_Controller.PlayerSetting_OnGame.OpenAutoRongLian_LowerPinZhi);
+            Assert.Equal((0, 0, 1), (Has(low), Has(plain), Has(kept))); // under level 5, of the lowest grade, neither
         }
 
         [Fact]

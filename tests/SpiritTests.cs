@@ -242,6 +242,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HoveringABondLightsEachTierTheLineupReaches()
+        {
+            int start = NewGame();
+            Run("click UIPanel_MainFunction/SyviTec");
+            foreach (int i in new[] { 4, 5, 6 }.Where(i => i != start)) Contract(i);
+            Run("click " + Hub + "/BuZhen_Button", "hover UIPanel_BuZhen/JiBanGrid/UIFrame_JiBanShow(Clone)");
+            const string Rows = "UIShowInfoPanel/JiBan_Frame/uIFrame_JiBanInfoFramesList";
+            Assert.Equal(CharacterHelper.JiBanData[2].GetName, Find("UIShowInfoPanel/Jiban_Name").GetComponent<UILabel>().text);
+            Assert.True(Shown(Rows + "0/Trriger_GO")); // 3 members reach the 2-member tier
+            Assert.True(Shown(Rows + "1/Un_Trriger_GO"));
+        }
+
+        [Fact]
         public void LineupPresetsSaveLoadAndDelete()
         {
             int start = NewGame(), other = start == 1 ? 2 : 1;

@@ -76,7 +76,7 @@ namespace SyviTec.BattleSystem
             //命中提高30%、反伤提高50%
             characterInfo.BattleData_Manager.ChangeProprtyValue(CharacterSystem.PropertyTypeEnum.MingZhong, 30, true, true);
             // Both stats are raised once, when the entry is added, not per battle start.
-            characterInfo.BattleData_Manager.ChangeProprtyValue(CharacterSystem.PropertyTypeEnum.FanJi, 50, true, true);
+            characterInfo.BattleData_Manager.ChangeProprtyValue(CharacterSystem.PropertyTypeEnum.RetrunDamage, 50, true, true);
         }
 
         public override void WhenAttack_Cul_1(EntryRecord entryRecord, Battle_Character Attacker, Battle_Character Behiter, Damage_Recorder damage_Recorder)

@@ -30,8 +30,7 @@ namespace SyviTec.BattleSystem
 
                 actionData.TargetList = FrameWorkHelper.ToolClass.GetCountByOrder(_list, getrandom);
 
-                // The action is turned into a heal. WhenRecovery still checks for CommonAttack, so
-                // it must see the original type.
+                // The action is turned into a heal; AnimType keeps CommonAttack for WhenRecovery.
                 actionData.ActionType = ActionType.Recovery;
                 actionData.AnimType = ActionType.CommonAttack;
             }
@@ -39,7 +38,7 @@ namespace SyviTec.BattleSystem
 
         public override void WhenRecovery(EntryRecord entryRecord, Battle_Character Doctor, Battle_Character sickMan, Recovery_Recorder recovery_Recorder)
         {
-            if (EntryTrriger.CheckCurActionType(ActionType.CommonAttack))
+            if (EntryTrriger.CheckCurActionType_Anim(ActionType.CommonAttack))
             {
                 base.WhenRecovery(entryRecord, Doctor, sickMan, recovery_Recorder);
                 //提供20%的恢复量

@@ -15,14 +15,13 @@ namespace SyviTec.BattleSystem
         public override void WhenRoundStart(EntryRecord entryRecord, Battle_Character battle_Character)
         {
             base.WhenRoundStart(entryRecord, battle_Character);
-            // The multiplier gives 10 SP per recipient, or 20 with the foundation state.
+            // The multiplier gives 10 SP per recipient, or 20 with the foundation state; the allies
+            // include the owner.
             int jcht= 1;
             if (EntryTrriger.GetEntryLevel(battle_Character.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1033) > 0)
             {
                 jcht = 2;
             }
-            // The owner gets SP once here, in addition to the ally loop below.
-            battle_Character.battle_Character_Info.Sp_Change(10 * jcht);
             List<Battle_Character> allys = battle_Character.GetCha_Dead_Alive(false);
             foreach (var item in allys)
             {

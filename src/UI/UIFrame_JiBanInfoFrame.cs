@@ -26,8 +26,7 @@ namespace SyviTec.UI
             gameObject.SetActive(true);
             HumandCount.text = $"{jiBanData.Count}人";
             Effect.text = jiBanData.GetJiBanEffectString();
-            // Lit only on an exact match, so a count above this tier shows it as unlit.
-            SetAsTrriger(CurTrrigerCount == jiBanData.Count);
+            SetAsTrriger(CurTrrigerCount >= jiBanData.Count);
         }
 
         void SetAsTrriger(bool state)

@@ -64,7 +64,7 @@ namespace UnityEngine
                     var arr = Array.CreateInstance(et, n);
                     if (value != null) Array.Copy((Array)value, arr, ((Array)value).Length);
                     for (int i = 0; i < n; i++)
-                        if (arr.GetValue(i) == null || (arr.GetValue(i) is Object eo && !eo)) arr.SetValue(Element(et, f.Name + i, c), i);
+                        if (arr.GetValue(i) == null || (arr.GetValue(i) is Object eo && !eo)) arr.SetValue(Element(et, f.Name + i, c, Holder(c, f.Name)), i);
                     f.SetValue(c, arr);
                 }
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
@@ -72,7 +72,7 @@ namespace UnityEngine
                     var list = (IList)(value ?? Activator.CreateInstance(ft));
                     var et = ft.GetGenericArguments()[0];
                     int n = ListCount(c.GetType(), f.Name);
-                    for (int i = list.Count; i < n; i++) list.Add(Element(et, f.Name + i, c));
+                    for (int i = list.Count; i < n; i++) list.Add(Element(et, f.Name + i, c, Holder(c, f.Name)));
                     f.SetValue(c, list);
                 }
                 else if (ft == typeof(string))
@@ -114,9 +114,9 @@ namespace UnityEngine
             }
         }
 
-        static object Element(Type et, string name, Component owner)
+        static object Element(Type et, string name, Component owner, Transform holder)
         {
-            if (typeof(Object).IsAssignableFrom(et)) return Make(et, name, owner);
+            if (typeof(Object).IsAssignableFrom(et)) return Make(et, name, owner, holder);
             if (et == typeof(string)) return "";
             return et.IsValueType || et.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(et) : null;
         }
