@@ -27,6 +27,13 @@ namespace Game.Tests
         static List<Battle_Character> Alive(Character_BattleType side) =>
             Battle.battle_Characters_CurBattle.FindAll(c => c.Cur_BattleType == side && c.Cur_State == StateType.Alive);
 
+        /// <summary>Wins the running battle: every living enemy takes ten times its HP.</summary>
+        static void KillTheEnemies()
+        {
+            foreach (var enemy in Alive(Character_BattleType.Enemy))
+                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+        }
+
         static void Change(Battle_Character c, PropertyTypeEnum p, double value) =>
             c.battle_Character_Info.BattleData_Manager.ChangeProprtyValue(p, value);
 
@@ -79,8 +86,7 @@ namespace Game.Tests
             Map1.CurRound = 5;
             var yuLi = GR.GetAssetValue(AssetType.YuLi);
             Battle.EnterBattleForMap();
-            foreach (var enemy in Alive(Character_BattleType.Enemy))
-                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+            KillTheEnemies();
             Assert.False(Battle.Battle_ing);
             Assert.True(Battle.Win);
             Assert.Equal(6, Map1.CurRound);
@@ -105,15 +111,13 @@ namespace Game.Tests
             Run(NewGame);
             Run("click UIPanel_MainFunction/WanJiaGongJu", "click UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa");
             Assert.True(Shown("UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa/TrueShow_GO"));
-            foreach (var enemy in Alive(Character_BattleType.Enemy))
-                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+            KillTheEnemies();
             Assert.True(Battle.Win);
             Assert.Equal(1, Map1.CurRound);
 
             Run("wait 2", "click UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa");
             Assert.False(Shown("UIPanelWanJiaGongJu/UI_CheckBox_LockGuanKa/TrueShow_GO"));
-            foreach (var enemy in Alive(Character_BattleType.Enemy))
-                enemy.battle_Character_Info.ReduceHP(enemy.battle_Character_Info.Cur_HP * 10);
+            KillTheEnemies();
             Assert.Equal(2, Map1.CurRound);
         }
 
