@@ -87,7 +87,7 @@ namespace SyviTec.BattleSystem
         /// <summary>
         /// Runs after both sides are seeded: bond entries go onto every player slot, the formation
         /// entry is applied for the player side, and each enemy gets its own pre-battle trigger. In
-        /// arena battles TrrigerEffect_Enemy then fires those enemy triggers a second time.
+        /// arena battles those enemy triggers are left to TrrigerEffect_Enemy.
         /// </summary>
         void TrrigerEffect_Player()
         {
@@ -114,9 +114,9 @@ namespace SyviTec.BattleSystem
             }
 
             var _Temp_Enemy = battle_Characters_CurBattle.FindAll(a => a.Cur_BattleType == Character_BattleType.Enemy);
-            // FindAll never returns null, so this check always passes; an empty result just skips
-            // the loop.
-            if (_Temp_Enemy != null)
+            // FindAll never returns null, so the null check always passes; an empty result just
+            // skips the loop. Arena battles skip it here, as TrrigerEffect_Enemy fires them.
+            if (_Temp_Enemy != null && _battleTargetType != BattleTargetType.JingJi)
             {
                 foreach (Battle_Character _Character in _Temp_Enemy)
                 {
