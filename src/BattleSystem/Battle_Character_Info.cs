@@ -272,10 +272,16 @@ namespace SyviTec.BattleSystem
             BigInteger Final_Value = Value * base_Value / 100;
             EntryTrriger.TrrigerWhenRecoveryHP_Self(this.Battle_Character, Final_Value);
             this.Cur_HP += Final_Value;
-            // A negative HP result also resets HP to the maximum.
-            if (this.Cur_HP > BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP) || this.Cur_HP < 0 )
+            // A negative HP result stops at 0 and counts as a death.
+            if (this.Cur_HP > BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP))
             {
                 this.Cur_HP = BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP);
+            }
+            else if (this.Cur_HP < 0)
+            {
+                this.Cur_HP = 0;
+                this.SP_Clear();
+                Dead(null);
             }
             this.Battle_Character.Battle_InfoShow_UI.RefreBloodAndNuQi();
             this.Battle_Character.Battle_InfoShow_UI.ShowRecovery((float)Final_Value, ShowStringType.ZhiLiao);
