@@ -16,7 +16,7 @@ namespace SyviTec.BattleSystem
             //增加攻击力，3点提升1%
             var _BigInteger = Behiter.battle_Character_Info.BattleData_Manager.GetFinalValue((CharacterSystem.PropertyTypeEnum.ShanBi)) * this.Base * entryRecord.Level / 10;
 
-            Behiter.battle_Character_Info.AddEntry(EntryNameEnum.Add_ATK, (int)_BigInteger,2);
+            Behiter.battle_Character_Info.AddEntry(EntryNameEnum.Add_ATK, (int)(_BigInteger > int.MaxValue ? int.MaxValue : _BigInteger),2);
 
         }
 
