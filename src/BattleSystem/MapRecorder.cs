@@ -539,9 +539,9 @@ namespace SyviTec.BattleSystem
             if (!UIPanelWanJiaGongJu.lockGuanKa)
             {
                 CurRound++;
-                // Whenever the current round catches up with MaxRound, MaxRound is set to the last
-                // cleared round, one below current.
-                if (CurRound >= MaxRound)
+                // Whenever the last cleared round, one below current, passes MaxRound, MaxRound is
+                // raised to it.
+                if (CurRound - 1 > MaxRound)
                 {
                     MaxRound = CurRound - 1;
                 }
@@ -704,7 +704,7 @@ namespace SyviTec.BattleSystem
         {
             // Recomputes the expected bonus points from the level and grants only the missing
             // ones, so older saves catch up without double counting.
-            long Heci = (CurStrength + 250) / 250;
+            long Heci = (CurStrength + 249) / 250;
             if (Heci > special)
             {
                 Character_NPC _Character_Self = OverAllData_Controller.Cha_Dic[1];
