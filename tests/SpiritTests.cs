@@ -97,8 +97,12 @@ namespace Game.Tests
             Assert.Equal(500, spirit.Max_Level);
 
             Give(3, 1);
+            var speed = spirit.BattleData_Manager.GetFinalValue(PropertyTypeEnum.Speed, spirit);
             Run("click UIPanel_SyviTec/LevelUP_BT", "click UIBlock_SyviTec_LevelUp/Max_Level_GO/LevelMaxLevel");
             Assert.Equal(1000, spirit.Max_Level);
+            // The raise gives the cap effects the panel lists, not a star's.
+            Assert.Equal(1000, (long)spirit.BattleData_Manager.GetFinalValue(PropertyTypeEnum.MAX_HP_EX, spirit));
+            Assert.Equal(speed, spirit.BattleData_Manager.GetFinalValue(PropertyTypeEnum.Speed, spirit));
             Assert.Equal(0, Has(3));
             Assert.True(Shown("UIBlock_SyviTec_LevelUp/Common_GO/Level_100"));
         }

@@ -299,10 +299,10 @@ namespace SyviTec.CharacterSystem
         }
         public void AddMaxLevel()
         {
-            // The cap rises before the star effect list is applied.
+            // The cap rises before the cap effect list is applied.
             Max_Level += 500;
 
-            foreach (EffectRecoder effectRecoder in GetLevelUpStarEffect())
+            foreach (EffectRecoder effectRecoder in GetLevelUpMaxLevelEffect())
             {
                 effectRecoder.GetReflectionClass().TrrigerDaily(this, effectRecoder);
             }
