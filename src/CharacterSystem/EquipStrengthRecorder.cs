@@ -33,9 +33,10 @@ namespace SyviTec.CharacterSystem
             // The cost is deducted without checking stock, so callers must check it first.
             PropRecorder Prop = GetStrengthRemand();
             OverAllData_Controller.GameRecorder.ChangeProp(Prop, false, true);
-            // CurStrength is never increased here, so every call costs and grants the same
-            // amounts.
+            // CurStrength is increased on every call, so costs and grants scale with the
+            // level.
             long Addition = GetNextAddition();
+            CurStrength++;
             AdditionCur += Addition;
             character_NPC.BattleData_Manager.ChangeProprtyValue(PropertyTypeEnum.HP, Addition, false, true);
             character_NPC.BattleData_Manager.ChangeProprtyValue(PropertyTypeEnum.ATK, Addition, false, true);
