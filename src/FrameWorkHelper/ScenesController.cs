@@ -52,9 +52,8 @@ namespace FrameWorkHelper
             yield return null;
             //调用sceneManager的激活异步函数
             AsyncOperation asyncOperation = SceneManager.LoadSceneAsync(ScenesName);
-            // The null check is on _afterLoadingScenes but the call is on hander, so a non-null
-            // _afterLoadingScenes with a null hander throws here.
-            if (_afterLoadingScenes != null)
+            // The passed callback is invoked only when one was given.
+            if (hander != null)
             {
                 hander();
             }
