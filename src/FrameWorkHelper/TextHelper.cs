@@ -143,23 +143,28 @@ namespace FrameWorkHelper
                 chineseStr = nums[n] + units[i] + chineseStr;
             }
             // 处理特殊情况
-            chineseStr = chineseStr.Replace("零十", "零").Replace("零百", "零").Replace("零千", "零").Replace("亿万", "亿").Replace("一十", "十");
+            chineseStr = chineseStr.Replace("零十", "零").Replace("零百", "零").Replace("零千", "零");
             while (chineseStr.Contains("零零"))
             {
                 chineseStr = chineseStr.Replace("零零", "零");
             }
+            chineseStr = chineseStr.Replace("零万", "万").Replace("零亿", "亿").Replace("亿万", "亿");
             if (chineseStr.EndsWith("零"))
             {
                 chineseStr = chineseStr.Remove(chineseStr.Length - 1);
+            }
+            if (chineseStr.StartsWith("一十"))
+            {
+                chineseStr = chineseStr.Substring(1);
             }
             result += chineseStr;
             return result;
         }
         public static string ConvertToChinese(int number)
         {
-            // Units beyond 万 are whole words, so each digit gets its own full unit, for example
-            // 120000 becomes 一十万二万.
-            string[] units = { "", "十", "百", "千", "万", "十万", "百万", "千万", "亿" };
+            // Units repeat in four-digit sections closed by 万 or 亿, for example
+            // 120000 becomes 一十二万.
+            string[] units = { "", "十", "百", "千", "万", "十", "百", "千", "亿", "十" };
             string[] nums = { "零", "一", "二", "三", "四", "五", "六", "七", "八", "九" };
             if (number == 0)
                 return nums[0];
@@ -180,17 +185,21 @@ namespace FrameWorkHelper
                     }
                     result.Insert(0, nums[section] + units[unitPos]);
                 }
-                else if (result.Length > 0 && result[0] != nums[0][0])
+                else if ((unitPos == 4 || unitPos == 8) && number % 10000 != 0)
+                {
+                    if (needZero)
+                    {
+                        result.Insert(0, nums[0]);
+                        needZero = false;
+                    }
+                    result.Insert(0, units[unitPos]);
+                }
+                else if (result.Length > 0 && result[0] != nums[0][0] && result[0] != units[4][0])
                 {
                     needZero = true;
                 }
                 number /= 10;
                 unitPos++;
-            }
-            if (result.ToString().EndsWith("一十"))
-            {
-                result.Length -= 2;
-                result.Append("十");
             }
             while (result.Length > 0 && result[result.Length - 1] == nums[0][0])
             {
