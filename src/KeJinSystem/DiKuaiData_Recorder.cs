@@ -57,7 +57,7 @@ namespace SyviTec.KeJinSystem
 			this.RemandHP -= Damage;
 			if (this.RemandHP <= 0L)
 			{
-				this.Initail(playerZhengDouRecord.CurZhengYing);
+				this.Initail(playerZhengDouRecord != null ? playerZhengDouRecord.CurZhengYing : this.ZhenYingBelong);
 				OverAllData_Controller.GameRecorder.GetZhengDouData().CheckDaBenYing();
 				if (playerZhengDouRecord != null)
 				{
