@@ -41,8 +41,8 @@ namespace SyviTec.TaskSystem
         public bool CheckCanFinish()
         {
             if (this.Finish) return false;
-            // GetData is null when TaskID is not in Task_Dic, and this call does not check for
-            // that.
+            // GetData is null when TaskID is not in Task_Dic; such a task cannot be finished here.
+            if (GetData == null) return false;
             return GetData.CanFinish();
         }
 
