@@ -157,8 +157,8 @@ namespace UI.FrameWork
 
                 yield return null;
             }
-            // Ends at the local origin, not at originalPos.
-            gameObject.transform.localPosition = Vector3.zero;
+            // Ends at originalPos.
+            gameObject.transform.localPosition = originalPos;
         }
 
         /// <summary>
