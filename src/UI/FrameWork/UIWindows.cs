@@ -13,8 +13,13 @@ namespace UI.FrameWork
 
         public virtual void SetVisible(bool state, float delay)
         {
-            // The GameObject must already be active here, since Unity cannot start a coroutine on
-            // an inactive object.
+            // Unity cannot start a coroutine on an inactive object, so an inactive panel
+            // takes the new state at once.
+            if (!this.gameObject.activeInHierarchy)
+            {
+                this.gameObject.SetActive(state);
+                return;
+            }
             StartCoroutine(DelaySetPanelVisible(state, delay));
         }
         public virtual void SetVisible(bool state)
