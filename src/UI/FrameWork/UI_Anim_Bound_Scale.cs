@@ -87,12 +87,13 @@ namespace UI.FrameWork
         }
 
         /// <summary>
-        /// If the object is disabled mid-bounce, isAnimationPlaying stays true, because the
-        /// coroutine is stopped before it can clear the flag.
+        /// If the object is disabled mid-bounce, the coroutine is stopped before it can clear
+        /// the flag, so isAnimationPlaying is cleared here.
         /// </summary>
         void OnDisable()
         {
             StopAllCoroutines();
+            isAnimationPlaying = false;
         }
     }
 }
