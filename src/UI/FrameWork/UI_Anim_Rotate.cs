@@ -10,9 +10,9 @@ namespace UI.FrameWork
     {
         public float rotationSpeed = 30f; // 旋转速度，单位是度/秒
 
-        void FixedUpdate()
+        void Update()
         {
-            float adjustedRotation = rotationSpeed * Time.fixedUnscaledDeltaTime;
+            float adjustedRotation = rotationSpeed * Time.unscaledDeltaTime;
             transform.Rotate(0, 0, adjustedRotation);
         }
 
