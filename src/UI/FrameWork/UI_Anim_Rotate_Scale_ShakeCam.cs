@@ -86,6 +86,8 @@ namespace UI.FrameWork
             StopAllCoroutines();
             isAnimationStarted = false;
             iTween.Stop(gameObject);
+            iTween.Stop(targetTransform.gameObject);
+            iTween.Stop(uiCamera.gameObject);
             targetTransform.localRotation = Quaternion.Euler(Vector3.zero);
             targetTransform.localScale = Vector3.one;
             uiCamera.transform.localPosition = Vector3.zero; // 重置相机位置
