@@ -17,11 +17,11 @@ namespace UI.FrameWork
 
         public bool isAnimationStarted = false;
 
-        void FixedUpdate()
+        void Update()
         {
             if (isAnimationStarted)
             {
-                float adjustedChange = (1 - 0) / changeDuration * Time.fixedUnscaledDeltaTime;
+                float adjustedChange = (1 - 0) / changeDuration * Time.unscaledDeltaTime;
                 currentValue += adjustedChange;
 
                 UISprite.fillAmount = currentValue;
