@@ -18,13 +18,13 @@ namespace UI.FrameWork
 
         public bool isAnimationStarted = false;
 
-        void FixedUpdate()
+        void Update()
         {
             if (isAnimationStarted)
             {
-                // Example: with changeDuration 0.3 and a fixed step of 0.02, alpha rises by about
-                // 0.067 per step and reaches 1 after 15 steps.
-                float adjustedChange = (1 - 0) / changeDuration * Time.fixedUnscaledDeltaTime;
+                // Example: with changeDuration 0.3 and a frame time of 0.02, alpha rises by about
+                // 0.067 per frame and reaches 1 after 15 frames.
+                float adjustedChange = (1 - 0) / changeDuration * Time.unscaledDeltaTime;
                 currentValue += adjustedChange;
 
                 UISprite.color = new Color(UISprite.color.r, UISprite.color.g, UISprite.color.b, currentValue);
