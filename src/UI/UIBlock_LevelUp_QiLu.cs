@@ -67,9 +67,9 @@ namespace SyviTec.UI
 
                 uIFrame_MakeEquipPercentsList.AddChildToList(grid.transform);
             }
-            // Uses += unlike the other handlers, so each extra call to Initial adds another
+            // Assigned like the other handlers, so each extra call to Initial replaces the
             // level-up handler.
-            UIEventListener.Get(LevelUp.gameObject).onClick += (GameObject a) =>
+            UIEventListener.Get(LevelUp.gameObject).onClick = (GameObject a) =>
             {
                 LevelUpClick();
             };
