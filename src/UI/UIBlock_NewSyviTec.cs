@@ -60,6 +60,7 @@ namespace SyviTec.UI
             }
             else
             {
+                OK = false;
                 Close();
                 // The 0.16 s delay lets the 0.15 s shrink tween finish before the object hides.
                 base.SetVisible(false, 0.16f);

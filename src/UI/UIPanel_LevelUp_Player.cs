@@ -100,6 +100,7 @@ namespace SyviTec.UI
                 Open();
                 return;
             }
+            OK = false;
             Close();
             // Deactivation is delayed 0.16 s, just past the 0.15 s close tween, so the shrink is
             // seen.
@@ -117,8 +118,8 @@ namespace SyviTec.UI
 
         void Update()
         {
-            // GetMouseButton is true on every frame the button is held, so SetVisible(false)
-            // repeats until the panel deactivates.
+            // GetMouseButton is true on every frame the button is held; SetVisible(false) clears
+            // OK, so the close runs once.
             if (OK && Input.GetMouseButton(0))
             {
                 SetVisible(false);
