@@ -189,6 +189,7 @@ namespace SyviTec.UI
                 if (!ShengShou_Record.CheckMaxOK(CurMapRecorder.GetMaxRound()))
                 {
                     Leveling = false;
+                    RefreData();
                     yield break;
                 }
 
