@@ -117,13 +117,16 @@ namespace SyviTec.UI
             AutoTiaoZhan.SetState(OverAllData_Controller.PlayerSetting_OnGame.AutoWorldBoss);
 
 
-            // Reward slots beyond the prop count are hidden; a slot that was hidden before is not
-            // reactivated here.
+            // Reward slots beyond the prop count are hidden; a slot that was hidden before is
+            // reactivated when it is filled again.
             List<PropSystem.PropRecorder> props = JingJiHelper.GetWorlBossAllRewrad(WorldBossManage.Index);
             for (int i = 0; i < AllHumandReward.Count; i++)
             {
                 if (i < props.Count)
+                {
+                    AllHumandReward[i].gameObject.SetActive(true);
                     AllHumandReward[i].SetThisFrame(props[i]);
+                }
                 else
                     AllHumandReward[i].gameObject.SetActive(false);
 
