@@ -86,13 +86,13 @@ namespace SyviTec.UI
 
                 ConfigurationReader.LoadSystemToStringDic(Save, Save_Des, 10);
 
-                // Add throws on a key already present, so a file holding only one of ZhanLi or
-                // SaveTime would fail here.
+                // Assignment replaces a key already present, so a file holding only one of ZhanLi or
+                // SaveTime gets placeholder text here.
                 if (!Save_Des.ContainsKey("ZhanLi") || !Save_Des.ContainsKey("SaveTime"))
                 {
-                    Save_Des.Add("ZhanLi", "自动修复");
-                    Save_Des.Add("SaveTime", "自动修复");
-                    Save_Des.Add("SaveName", "自动修复");
+                    Save_Des["ZhanLi"] = "自动修复";
+                    Save_Des["SaveTime"] = "自动修复";
+                    Save_Des["SaveName"] = "自动修复";
                 }
                 return true;
             }
