@@ -213,7 +213,7 @@ namespace SyviTec.UI
                     this.CangKuobjectFramesList[a].SetAsEmpty();
                 }
             }
-            // Unlike the combining panel, an empty page clears the selection with SetCurProp(0).
+            // As in the combining panel, an empty page clears the selection with SetCurProp(0).
             if (this.CurEquipID != 0 &&this.CurrentShowProp.CheckContain(this.CurEquipID))
             {
                 SetCurProp(CurEquipID);

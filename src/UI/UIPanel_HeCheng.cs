@@ -216,7 +216,7 @@ namespace SyviTec.UI
                 }
             }
             // The selection is kept only if it is still on this page. Otherwise the first item is
-            // picked. An empty page leaves CurProp unchanged.
+            // picked. An empty page clears the selection.
             if (CurProp != 0 && CurrentShowProp.CheckContain(this.CurProp))
             {
                 SetCurProp(CurProp);
@@ -226,6 +226,10 @@ namespace SyviTec.UI
                 if (this.CurrentShowProp.Count > 0)
                 {
                     this.ObjectClickEvent(this.CangKuobjectFramesList[0].gameObject);
+                }
+                else
+                {
+                    SetCurProp(0);
                 }
             }
         }
