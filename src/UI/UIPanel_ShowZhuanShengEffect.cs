@@ -91,10 +91,10 @@ namespace SyviTec.UI
         #region 开关动效
         public void Open()
         {
-            OK = true;
+            OK = false;
             TweenGO.transform.localScale = TarGetPosition;
             iTween.ScaleTo(TweenGO, iTween.Hash("scale", OriginalPosition, "Time", 0.25f, "IsLocal", true, "ignoretimescale", true, "oncomplete",
-                "DealOK"));
+                "DealOK", "oncompletetarget", gameObject));
         }
         public void Close()
         {
@@ -117,6 +117,7 @@ namespace SyviTec.UI
             }
             else
             {
+                OK = false;
                 Close();
                 // The hide is delayed 0.16s, just past the 0.15s shrink tween, so the shrink can
                 // finish before the object goes inactive.
