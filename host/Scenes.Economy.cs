@@ -23,6 +23,8 @@ namespace Host
             Children["UIBlock_ShowPropPercent.DropPercent_MTF"] = (6, "SyviTec.UI.UIFrame_DropPercent");
             // The task filters: all, main line, clearing, exchange.
             RootSetup["UIPanel_Task"] = go => Lay(go, "Type_MTF", 4, (c, i) => c.AddComponent<ChooseType_TaskType>().TaskType = (SyviTec.TaskSystem.TaskType)i);
+            // The claim-all confirmation holds its sure button and its don't-ask-again box.
+            Inside["UIPanel_Task.Sure_AllFinishButton"] = Inside["UIPanel_Task.DonShowTips"] = "TipsFrame";
             // The mail panel holds its detail block (shown with it) and the block four reward slots.
             RootSetup["UIPanel_YouJian"] = go => Nest(go, "UIBlock_YouJianShow");
             Children["UIBlock_YouJianShow.PropGet"] = (4, "SyviTec.UI.UIFrame_Object_CanMask");

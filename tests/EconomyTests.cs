@@ -143,7 +143,7 @@ namespace Game.Tests
             Run("click UIPanel_Task/Type_MTF/3");
             Assert.Equal(GR.GetTask().Count(t => t.GetData.taskType == SyviTec.TaskSystem.TaskType.Task_DuiHuan),
                 Find("UIPanel_Task/Grid").transform.Cast<UnityEngine.Transform>().Count(c => c.gameObject.activeSelf));
-            Run("click UIPanel_Task/AllFinishButton");
+            Run("click UIPanel_Task/AllFinishButton", "click UIPanel_Task/TipsFrame/Sure_AllFinishButton");
             Assert.True(Shown("UIPanel_ShowGetProp"));
             Assert.True(Has(1) < 100);
             Assert.Equal(yuanBao + 120, Has(95));
@@ -155,6 +155,8 @@ namespace Game.Tests
             NewGame("key C", "key G", "click UIPanel_MainFunction/Task", "click UIPanel_Task/DonGetHuiShouTask");
             long iron = Has(1), yuanBao = Has(95);
             Run("click UIPanel_Task/AllFinishButton");
+            Assert.Equal(yuanBao, Has(95));
+            Run("click UIPanel_Task/TipsFrame/DonShowTips", "click UIPanel_Task/TipsFrame/Sure_AllFinishButton");
             Assert.Equal(iron, Has(1));
             Assert.True(Has(95) > yuanBao);
             Assert.Equal(4, GR.GetTask().Count(t => t.GetData.Task_Detail == SyviTec.TaskSystem.Task_Detail.HuiShou && !t.Finish));

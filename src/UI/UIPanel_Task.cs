@@ -156,7 +156,14 @@ namespace SyviTec.UI
                 return;
             }
 
-            AllFinish_True();
+            if (OverAllData_Controller.PlayerSetting_OnGame.DontShowTaskTips)
+            {
+                AllFinish_True();
+            }
+            else
+            {
+                ShowTips();
+            }
         }
 
         /// <summary>
