@@ -14,6 +14,7 @@ namespace SyviTec.UI
         /// prop to the inventory.
         /// </summary>
         private PropRecorder PropRecorder;
+        private bool propPending;
         [SerializeField]  private UISprite Prop_Icon;
         public float parabolaHeightFactor = 0.2f;
         public float timer_DropTime = 0.5f;
@@ -27,6 +28,7 @@ namespace SyviTec.UI
             Prop_Icon.spriteName = OverAllData_Controller.GetProp(PropRecorder.PropID).IconName;
             // Movement uses unscaled time, so the flight keeps going while the game is paused or
             // slowed.
+            propPending = true;
             StartCoroutine(MovePropWithParabola(transform, StartPostion, EndPostion, timer_DropTime));
         }
 
@@ -93,17 +95,22 @@ namespace SyviTec.UI
 
         private void EndMove()
         {
+            propPending = false;
             OverAllData_Controller.GameRecorder.ChangeProp(PropRecorder, true, true);
             this.gameObject.SetActive(false);
         }
 
         /// <summary>
-        /// Disabling stops the flight before the prop is added, so an icon disabled mid-flight adds
-        /// nothing.
+        /// Disabling stops the flight; an icon disabled mid-flight still adds its prop.
         /// </summary>
         private void OnDisable()
         {
             StopAllCoroutines();
+            if (propPending)
+            {
+                propPending = false;
+                OverAllData_Controller.GameRecorder.ChangeProp(PropRecorder, true, true);
+            }
         }
     }
 }
