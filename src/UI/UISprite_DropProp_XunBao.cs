@@ -13,6 +13,7 @@ namespace SyviTec.UI
     public class UISprite_DropProp_XunBao : MonoBehaviour
     {
         private PropRecorder PropRecorder;
+        private bool propPending;
 
         [SerializeField] private UISprite Prop_Icon;
         public float parabolaHeightFactor = 0.2f;
@@ -25,6 +26,7 @@ namespace SyviTec.UI
             gameObject.SetActive(true);
             transform.localScale = Vector3.one;
             PropRecorder = propRecorder;
+            propPending = true;
             Prop_Icon.spriteName = OverAllData_Controller.GetProp(PropRecorder.PropID).IconName;
             StartCoroutine(MovePropWithParabola(transform, StartPostion, EndPostion, timer_DropTime));
         }
@@ -84,14 +86,20 @@ namespace SyviTec.UI
         {
             // The prop goes into the treasure-hunt manager's list, not into the player's
             // inventory.
+            propPending = false;
             PropHelper.ChangePropInPropList(OverAllData_Controller.GameRecorder.GetXunBaoManager().GetProp, PropRecorder.PropID, PropRecorder.Nums);
             this.gameObject.SetActive(false);
         }
 
         private void OnDisable()
         {
-            // Disabling cancels the flight, so the prop is never added.
+            // Disabling cancels the flight; a prop still in flight is added at once.
             StopAllCoroutines();
+            if (propPending)
+            {
+                propPending = false;
+                PropHelper.ChangePropInPropList(OverAllData_Controller.GameRecorder.GetXunBaoManager().GetProp, PropRecorder.PropID, PropRecorder.Nums);
+            }
         }
     }
 }
