@@ -1,5 +1,5 @@
 // What the arena, bounty, world boss, faction war, trial tower and endgame panels hold in the game
-// screen (issue 12).
+// screen.
 using SyviTec.UI;
 
 namespace Host

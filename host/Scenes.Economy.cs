@@ -1,5 +1,5 @@
 // What the store, lottery, tasks, mail, codes, card market, VIP, treasure hunt and merchant panels
-// hold in the game screen (issue 11).
+// hold in the game screen.
 using SyviTec.PropSystem;
 using SyviTec.UI;
 

@@ -1,4 +1,4 @@
-// The game screen's own contents (issue 8): the map panel's map tiles and tabs, the drop block's
+// The game screen's own contents: the map panel's map tiles and tabs, the drop block's
 // enemy heads, the sweep rows and the damage list, as the scene laid them out; the tooltip panel
 // always shown; the boss-key cover; the panels that Esc closes.
 using SyviTec.UI;

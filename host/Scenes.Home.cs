@@ -1,4 +1,4 @@
-// The home panel, the bag and the equipment panels (issue 9): the slots and grids their scene held.
+// The home panel, the bag and the equipment panels: the slots and grids their scene held.
 using SyviTec.UI;
 using SyviTec.PropSystem;
 using UI.FrameWork;

@@ -1,4 +1,4 @@
-// The spirit panels, the lineup, formations, research and bestiary (issue 10): the frames their scene held.
+// The spirit panels, the lineup, formations, research and bestiary: the frames their scene held.
 using System.Collections.Generic;
 using System.Linq;
 using SyviTec.CharacterSystem;

@@ -1,4 +1,4 @@
-// The start menu's part of the scenes (issue 7): what the save, settings and cash-out panels hold.
+// The start menu's part of the scenes: what the save, settings and cash-out panels hold.
 namespace Host
 {
     public static partial class Scenes

@@ -1,5 +1,5 @@
 // The arena, bounty, world boss, faction war, trial tower and endgame bosses, played from the host
-// on a new game (issue 12).
+// on a new game.
 using System.Linq;
 using SyviTec;
 using SyviTec.BattleSystem;

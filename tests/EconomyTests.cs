@@ -1,4 +1,4 @@
-// Store, lottery, tasks, mail, codes, card market, VIP, treasure hunt and merchant (issue 11),
+// Store, lottery, tasks, mail, codes, card market, VIP, treasure hunt and merchant,
 // played from the host on the shipped data.
 using System.Linq;
 using SyviTec;

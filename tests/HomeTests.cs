@@ -1,4 +1,4 @@
-// The home panel, the bag and the equipment jobs (issue 9), played through the host.
+// The home panel, the bag and the equipment jobs, played through the host.
 using System.Linq;
 using SyviTec;
 using SyviTec.BattleSystem;
