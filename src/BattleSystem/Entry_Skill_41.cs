@@ -36,14 +36,14 @@ namespace SyviTec.BattleSystem
             // Checks the animation type, because ActionType was changed to Gain.
             if (EntryTrriger.CheckCurActionType_Anim(ActionType.CommonAttack))
             {
-                BigInteger krb = 1;
+                BigInteger multiplier = 1;
                 // The foundation state on the caster doubles the shield. For example, ATK 500
                 // gives a 500 shield, or 1000 with the foundation.
                 if (EntryTrriger.GetEntryLevel(Gainer.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1026) > 0)
                 {
-                    krb = 2;
+                    multiplier = 2;
                 }
-                Be_Gainer.battle_Character_Info.HuDun_Add(Gainer.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) * krb);
+                Be_Gainer.battle_Character_Info.HuDun_Add(Gainer.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) * multiplier);
             }
         }
 

@@ -48,9 +48,9 @@ namespace SyviTec.BattleSystem
                     }
                     if (entryc > 0)
                     {
-                        BigInteger cxv = Attacker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP) * entryc / 100;
+                        BigInteger heal = Attacker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP) * entryc / 100;
                         // The heal happens during damage calculation, once for each target hit.
-                        Attacker.battle_Character_Info.RecoveryHP(cxv);
+                        Attacker.battle_Character_Info.RecoveryHP(heal);
                     }
                 }
             }

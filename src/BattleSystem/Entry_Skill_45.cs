@@ -12,26 +12,26 @@ namespace SyviTec.BattleSystem
         public override void WhenBeAttack_Cul_1(EntryRecord entryRecord, Battle_Character Attacker, Battle_Character Behiter, Damage_Recorder damage_Recorder)
         {
             base.WhenBeAttack_Cul_1(entryRecord, Attacker, Behiter, damage_Recorder);
-            int KRBDJJ = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1028);
+            int foundationLevel = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1028);
             float v = Behiter.battle_Character_Info.GetHP_Percent;
             // The cast truncates toward zero. For example, 40% HP gives 60 lost, then 60 / 3 = 20%
             // reduction.
-            int vv = (int)((1 - v) * 100);
-            vv = vv / 3;
+            int reduction = (int)((1 - v) * 100);
+            reduction = reduction / 3;
             // The cap is reached at 99% HP lost. The foundation doubles the capped value, so the
             // maximum reduction is 66%.
-            if (vv > 33)
+            if (reduction > 33)
             {
-                vv = 33;
+                reduction = 33;
             }
-            if (KRBDJJ > 0)
+            if (foundationLevel > 0)
             {
-                vv *= 2;
+                reduction *= 2;
             }
-            // At full HP vv is 0, so no entry is added.
-            if (vv > 0)
+            // At full HP reduction is 0, so no entry is added.
+            if (reduction > 0)
             {
-                damage_Recorder.PercentAddition.Add(-vv);
+                damage_Recorder.PercentAddition.Add(-reduction);
             }
         }
     }

@@ -25,13 +25,13 @@ namespace SyviTec.BattleSystem
             base.WhenCulTarget(entryRecord, actionData);
             if (EntryTrriger.CheckCurActionType(ActionType.Skill, actionData))
             {
-                List<Battle_Character> varbatte = actionData.Action_Cha.GetCha_Dead_Alive();
+                List<Battle_Character> enemies = actionData.Action_Cha.GetCha_Dead_Alive();
                 // Without the foundation state, the method returns and the skill keeps its default
                 // targets.
                 if (EntryTrriger.GetEntryLevel(actionData.Action_Cha.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1030) < 1) return;
                 // With the foundation, up to 5 random enemies are hit. The list returned is
                 // shorter if fewer enemies exist.
-                actionData.TargetList = varbatte.GetRandomObjectInList(5);
+                actionData.TargetList = enemies.GetRandomObjectInList(5);
             }
         }
         public override void WhenAttack_Cul_1(EntryRecord entryRecord, Battle_Character Attacker, Battle_Character Behiter, Damage_Recorder damage_Recorder)
@@ -48,15 +48,15 @@ namespace SyviTec.BattleSystem
 
             if (EntryTrriger.CheckCurActionType(ActionType.Skill))
             {
-                int KRB = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.LiuXie);
-                if (KRB < 1)
+                int bleedLevel = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.LiuXie);
+                if (bleedLevel < 1)
                     return;
                 // For example, ATK 1000 and 4 bleed layers give 1000 * 4 * 3 / 100 = 120 ATK
                 // added. The gain is repeated for every target hit, and it stacks because it is
                 // based on current final ATK.
-                BigInteger cxv = Attaker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) * KRB * Base / 100;
+                BigInteger atkGain = Attaker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) * bleedLevel * Base / 100;
                 Attaker.Battle_InfoShow_UI.ShowString("攻击提升");
-                Attaker.battle_Character_Info.BattleData_Manager.ChangeProprtyValue(PropertyTypeEnum.ATK, (double)cxv);
+                Attaker.battle_Character_Info.BattleData_Manager.ChangeProprtyValue(PropertyTypeEnum.ATK, (double)atkGain);
             }
         }
 

@@ -17,15 +17,15 @@ namespace SyviTec.BattleSystem
             base.WhenRoundStart(entryRecord, battle_Character);
             // The multiplier gives 10 SP per recipient, or 20 with the foundation state; the allies
             // include the owner.
-            int jcht= 1;
+            int multiplier= 1;
             if (EntryTrriger.GetEntryLevel(battle_Character.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1033) > 0)
             {
-                jcht = 2;
+                multiplier = 2;
             }
             List<Battle_Character> allys = battle_Character.GetCha_Dead_Alive(false);
             foreach (var item in allys)
             {
-                item.battle_Character_Info.Sp_Change(10 * jcht);
+                item.battle_Character_Info.Sp_Change(10 * multiplier);
             }
         }
     }

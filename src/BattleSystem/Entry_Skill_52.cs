@@ -30,14 +30,14 @@ namespace SyviTec.BattleSystem
                 int cc = MonoSingleton<BattleManagerCenter>.Instance.CurrentAction.TargetList.Count;
                 if (cc < 1)
                     return;
-                int jcg = 1;
+                int multiplier = 1;
                 if (EntryTrriger.GetEntryLevel(Attacker.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1034) > 0)
                 {
-                    jcg = 2;
+                    multiplier = 2;
                 }
                 // Integer math. For example, 3 targets give 300 / 3 - 100 = 0%, 1 target gives
                 // +200%, and 5 targets give -40%. With the foundation, 3 targets give +100%.
-                int  ds = 300 * jcg / cc - 100;
+                int  ds = 300 * multiplier / cc - 100;
                 damage_Recorder.PercentAddition.Add(ds);
             }
         }

@@ -13,15 +13,15 @@ namespace SyviTec.BattleSystem
         public override void AfterAttakEnemy(EntryRecord entryRecord, Battle_Character Attaker, Battle_Character Behiter, Damage_Recorder damage_Recorder)
         {
             base.AfterAttakEnemy(entryRecord, Attaker, Behiter, damage_Recorder);
-            int KRB = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList,EntryNameEnum.LiuXie);
+            int bleedLevel = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList,EntryNameEnum.LiuXie);
             // Nothing happens when the target has no bleed.
-            if (KRB < 1)
+            if (bleedLevel < 1)
                 return;
-            EntryRecord entryRecord1 = new EntryRecord(EntryNameEnum.LiuXie, KRB);
+            EntryRecord entryRecord1 = new EntryRecord(EntryNameEnum.LiuXie, bleedLevel);
             // A temporary record at the target's bleed level supplies the per-layer value, which
             // is then multiplied by the layer count. The target's bleed layers are not consumed.
-            BigInteger ffde = (entryRecord1.GetReflection() as Entry_LiuXie).GetTrrigerValue(entryRecord1, Behiter) *  KRB;
-            Behiter.battle_Character_Info.ReduceHP(ffde, "流血-", Attaker);
+            BigInteger damage = (entryRecord1.GetReflection() as Entry_LiuXie).GetTrrigerValue(entryRecord1, Behiter) *  bleedLevel;
+            Behiter.battle_Character_Info.ReduceHP(damage, "流血-", Attaker);
         }
     }
 }

@@ -29,15 +29,15 @@ namespace SyviTec.BattleSystem
             base.WhenGain(entryRecord, Gainer, Be_Gainer);
             if (EntryTrriger.CheckCurActionType_Anim(ActionType.Skill))
             {
-                int jcht = 1;
+                int multiplier = 1;
                 if (EntryTrriger.GetEntryLevel(Gainer.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1036) > 0)
                 {
-                    jcht = 2;
+                    multiplier = 2;
                 }
                 // Multiplying before dividing keeps precision. For example, ATK 1000 gives a 300
                 // shield, or 600 with the foundation.
-                BigInteger gd = Gainer.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) *3 * jcht / 10;
-                Be_Gainer.battle_Character_Info.HuDun_Add( gd );
+                BigInteger shield = Gainer.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.ATK) *3 * multiplier / 10;
+                Be_Gainer.battle_Character_Info.HuDun_Add( shield );
             }
         }
     }

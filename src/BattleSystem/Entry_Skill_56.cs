@@ -29,13 +29,13 @@ namespace SyviTec.BattleSystem
             if (EntryTrriger.CheckCurActionType_Anim(ActionType.CommonAttack))
             {
                 base.WhenRecovery(entryRecord, Doctor, sickMan, recovery_Recorder);
-                int jcht = 0;
+                int foundation = 0;
                 if (EntryTrriger.GetEntryLevel(Doctor.battle_Character_Info._StateEntryList, EntryNameEnum.Skill_1036) > 0)
                 {
-                    jcht = 1;
+                    foundation = 1;
                 }
                 // Adds -70%, or -40% when the caster has the foundation state.
-                recovery_Recorder.PercentAddition.Add(-70 + jcht * 30);
+                recovery_Recorder.PercentAddition.Add(-70 + foundation * 30);
             }
         }
     }

@@ -27,8 +27,8 @@ namespace SyviTec.BattleSystem
                 damage_Recorder.PercentAddition.Add(-50);
                 // For example, 2000 max HP adds 400 flat base damage, while the -50% goes into the
                 // percent pool.
-                BigInteger cxv = Attacker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP) * 20 / 100;
-                damage_Recorder.BaseAttack += cxv;
+                BigInteger hpDamage = Attacker.battle_Character_Info.BattleData_Manager.GetFinalValue(PropertyTypeEnum.HP) * 20 / 100;
+                damage_Recorder.BaseAttack += hpDamage;
             }
         }
         public override void AfterAttakEnemy(EntryRecord entryRecord, Battle_Character Attaker, Battle_Character Behiter, Damage_Recorder damage_Recorder)

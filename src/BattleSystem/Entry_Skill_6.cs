@@ -14,11 +14,11 @@ namespace SyviTec.BattleSystem
         {
             base.WhenAttack_Cul_1(entryRecord, Attacker, Behiter, damage_Recorder);
             // 10% per ZhenShe layer on the target. For example, 3 layers give +30%.
-            int ksfds = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.ZhenShe)* Base;
+            int bonus = EntryTrriger.GetEntryLevel(Behiter.battle_Character_Info._StateEntryList, EntryNameEnum.ZhenShe)* Base;
             // No entry is added when the target has no ZhenShe.
-            if (ksfds > 0)
+            if (bonus > 0)
             {
-                damage_Recorder.PercentAddition.Add(ksfds);
+                damage_Recorder.PercentAddition.Add(bonus);
             }
         }
     }
