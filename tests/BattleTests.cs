@@ -212,7 +212,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SkillEntriesHealHarderPayTheirSpOnceAndTheBossRaisesItsReflect()
+        public void SkillEntriesHealHarderPayTheirSpOnceTheBossRaisesItsReflectAndTheLastEntryCapsAHit()
         {
             Run(NewGame);
             Battle.Battle_ing = false;
@@ -241,6 +241,13 @@ namespace Game.Tests
             var counter = stats.GetFinalValue(PropertyTypeEnum.FanJi);
             boss.battle_Character_Info.AddEntry(EntryNameEnum.Boss_9_1, 1);
             Assert.Equal((reflect + 50, counter), (stats.GetFinalValue(PropertyTypeEnum.RetrunDamage), stats.GetFinalValue(PropertyTypeEnum.FanJi)));
+
+            // ZhongJu_5: no hit takes more than 35 % of HP, a bleed tick (which has no recorder) too.
+            boss.battle_Character_Info.AddEntry(EntryNameEnum.ZhongJu_5, 1);
+            var max = stats.GetFinalValue(PropertyTypeEnum.HP);
+            boss.battle_Character_Info.Cur_HP = max;
+            boss.battle_Character_Info.ReduceHP(max, "流血-");
+            Assert.Equal(max - max * 35 / 100, boss.battle_Character_Info.Cur_HP);
         }
 
         [Fact]

@@ -262,6 +262,8 @@ namespace Game.Tests
             Run("click UIPanel_MainFunction/DaZao", $"click {Make}/DuanZaoPanel/UIBlock_LevelUp_QiLu/LevelUp");
             Assert.True(Forge.LevelUp);
             Assert.Equal(5, Has(2));
+            Run("wait 2"); // the upgrade's clock runs with real time
+            Assert.InRange(Forge.Time_Cost, 1.9, 2.1);
             Give(85, 1);
             Run("click " + Cell(85), "wait 0.5");
             Assert.Equal(2, Forge.QiLu_Level);

@@ -235,16 +235,19 @@ namespace SyviTec.BattleSystem
 
         public override void WhenBeDamage(EntryRecord entryRecord, Battle_Character Target, ref BigInteger Damage, Damage_Recorder damage_Recorder = null)
         {
-            base.WhenBeDamage(entryRecord, Target, ref Damage, null);
+            base.WhenBeDamage(entryRecord, Target, ref Damage, damage_Recorder);
             // The cap is 35% of the target's final HP value; for example, with HP 1000 the cap is
             // 350, so an incoming 500 becomes 350 and an incoming 200 is left as is.
             var hp = Target.battle_Character_Info.BattleData_Manager.GetFinalValue(CharacterSystem.PropertyTypeEnum.HP) * 35 / 100;
-            // Both the ref Damage and the recorder's FinalDamage are lowered, so later steps
-            // reading either one see the capped value.
+            // Both the ref Damage and the recorder's FinalDamage, when a recorder is given (bleed
+            // has none), are lowered, so later steps reading either one see the capped value.
             if (hp < Damage)
             {
                 Damage = hp;
-                damage_Recorder.FinalDamage = hp;
+                if (damage_Recorder != null)
+                {
+                    damage_Recorder.FinalDamage = hp;
+                }
             }
         }
     }

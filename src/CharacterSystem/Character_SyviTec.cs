@@ -94,9 +94,9 @@ namespace SyviTec.CharacterSystem
         }
         public void LevelToTargetLevel(int TargetLevel, int cur_CengShu)
         {
-            // Only a jump of two or more levels does anything here; a jump of exactly one level
-            // leaves both level and stats unchanged.
-            if (TargetLevel - Cur_Level > 1)
+            // Only a raise does anything here; a target at or below the current level leaves both
+            // level and stats unchanged.
+            if (TargetLevel - Cur_Level > 0)
             {
                 // LevelUpTo adds the summed per-level stat gains first; the loop below then
                 // overwrites percent and base fields for each property according to cur_CengShu.

@@ -45,11 +45,6 @@ namespace SyviTec.CharacterSystem
         public float JinDu;
 
         /// <summary>
-        /// Sub-second carry used by AddLvTime; not a public field, so plain serialization does not
-        /// keep it.
-        /// </summary>
-        float temp_Time_Cul;
-        /// <summary>
         /// 是否正在升级
         /// </summary>
         public bool LevelUp;
@@ -108,15 +103,6 @@ namespace SyviTec.CharacterSystem
 
         public void AddLvTime(float Addtime)
         {
-            // Each time the carry passes one second, one extra second is added on top of the real
-            // elapsed time, so upgrades run slightly faster than the clock.
-            temp_Time_Cul += Addtime;
-            if (temp_Time_Cul > 1)
-            {
-                Time_Cost += 1;
-                temp_Time_Cul = 0;
-            }
-
             // Time_Cost is in seconds, while LevelUpRemandTime is in minutes, hence the * 60 in
             // every comparison.
             Time_Cost += Addtime;

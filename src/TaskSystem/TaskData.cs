@@ -112,7 +112,7 @@ namespace SyviTec.TaskSystem
 
         public bool CheckFinish()
         {
-            return CheckFinish();
+            return this.CanFinish();
         }
  
 
